@@ -1,0 +1,58 @@
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace PRIVEMEX.Data.Db._Customization.Models.VG;
+
+/// <summary>
+/// One parameter of a report, matched to its report through ObjectId.
+/// </summary>
+public class PRIVEMEX_ReportParameter
+{
+	public int ObjectId
+	{
+		get;
+		set;
+	}
+
+	public string Name
+	{
+		get;
+		set;
+	}
+
+	public int ParameterId
+	{
+		get;
+		set;
+	}
+
+	public string DataType
+	{
+		get;
+		set;
+	}
+
+	/// <summary>
+	/// Short, so lengths above 32767 cannot be held.
+	/// </summary>
+	public short MaxLength
+	{
+		get;
+		set;
+	}
+
+	public byte? Precision
+	{
+		get;
+		set;
+	}
+
+	/// <summary>
+	/// Null when the data type has no scale.
+	/// </summary>
+	public byte? Scale
+	{
+		get;
+		set;
+	}
+}

@@ -1,0 +1,52 @@
+using AutoMapper;
+using PRIVEMEX.Data.Db.VgFinal;
+using PRIVEMEX.Data.Libs.Extensions;
+using PRIVEMEX.Data.Models.VG;
+using PRIVEMEX.Data.Models.VgFinal;
+using PRIVEMEX.Data.Records.Export;
+using PRIVEMEX.Data.Records.VGFinal;
+using PRIVEMEX.Data.Services;
+
+namespace PRIVEMEX.Data.MappingProfiles;
+
+public partial class VgFinalProfile : Profile
+{
+    /// <summary>
+    /// Blank and whitespace-only segments are dropped, so "a\r\r b\r" counts 2.
+    /// </summary>
+    private static int ComputeCount(string value, char delimeter = '\r') => value.IsNullOrEmpty() ? 0 : value.Split(delimeter).ToList().Where(s => !string.IsNullOrWhiteSpace(s)).ToList().Count();
+
+    private static bool CandidateHasQuestionnaire(CanF can)
+    {
+        if (can.CanQuestFs.Any(x => x.CanQuestLs.Any(a => !a.Answer.IsNullOrEmpty()))) return true;
+        // When CanDataF is null the comparison is false, so it falls through to a null split and
+        // returns false.
+        if (can.CanDataF?.SurvAns.Length < 1) return false;
+        var surveyAnswers = can.CanDataF?.SurvAns.Split('\r');
+        if (surveyAnswers is not null)
+        {
+            foreach (var row in surveyAnswers)
+            {
+                // A row containing "did not answer" in any letter case is skipped, so only rows
+                // without that phrase count as answers.
+                if (row.Contains("did not answer", StringComparison.OrdinalIgnoreCase)) continue;
+                return true;
+            }
+        }
+
+        return false;
+    }
+
+    private static CandidateGradeModel GetDisplayGrade(CanF can)
+    {
+        var grd = LookupStatic.GetGrade(255);
+        var elr = can.RaceF?.ElecKNavigation;
+        if (elr == null) return grd;
+        // The stored grade shows only for "--" state, publish type 30 or office level 5; otherwise
+        // grade 255 stays.
+        if (elr.StateK == "--" || elr.ElecPublishTypeK.GetValueOrDefault() == 30 || can.RaceF.OfficeLevelK == 5)
+            grd = LookupStatic.GetGrade(can.GradeK.Value);
+
+        return grd;
+    }
+}

@@ -1,0 +1,125 @@
+using AutoMapper;
+
+using PRIVEMEX.Data.Db._Customization.Contexts;
+using PRIVEMEX.Data.Db.Context;
+using PRIVEMEX.Data.Db.VG;
+using PRIVEMEX.Data.Libs;
+using PRIVEMEX.Data.Models.VG;
+
+using System.Linq.Expressions;
+
+using Microsoft.EntityFrameworkCore;
+
+namespace PRIVEMEX.Data.Repositories.VG;
+
+public partial class AuthorizationRepository
+{
+    #region AuthorizationItemModel
+    /// <summary>
+    /// Blocks the caller until GetAsync completes, run through Task.Run so the awaited continuation
+    /// does not need the caller's synchronization context.
+    /// </summary>
+    public IEnumerable<AuthorizationItemModel> Get(List<Expression<Func<AuthorizationItemN, bool>>>? filterList = null, string includeProperties = "")
+    {
+        return Task.Run(async () => { return await GetAsync(filterList, includeProperties); }).Result;
+    }
+
+    /// <summary>
+    /// All filters are ANDed; includeProperties is a comma-separated list of navigation paths.
+    /// Query errors reach the caller.
+    /// </summary>
+    public async Task<IEnumerable<AuthorizationItemModel>> GetAsync(List<Expression<Func<AuthorizationItemN, bool>>>? filterList = null, string includeProperties = "")
+    {
+        using (var context = DbContextFactory.NewContext<VGContext>())
+        {
+            IQueryable<AuthorizationItemN> query = context.AuthorizationItemNs;
+
+            if (filterList != null && filterList.Count > 0)
+            {
+                foreach (var filter in filterList)
+                {
+                    query = query.Where(filter);
+                }
+            }
+
+            if (!string.IsNullOrEmpty(includeProperties))
+            {
+                foreach (var includeProperty in includeProperties.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    query = query.Include(includeProperty);
+                }
+            }
+
+            var resultList = await query.ToListAsync();
+            return _mapper.Map<List<AuthorizationItemN>, IEnumerable<AuthorizationItemModel>>(resultList);
+        }
+    }
+
+    /// <summary>
+    /// The task is started and not awaited, so the caller is not told when the save finishes or
+    /// whether it fails.
+    /// </summary>
+    public void Upsert(AuthorizationItemModel entityToUpsert)
+    {
+        Task.Run(async () => { await UpsertAsync(entityToUpsert); });
+    }
+
+    /// <summary>
+    /// A key above zero means update and zero or less means insert; on insert the generated key is
+    /// written back to entityToUpsert.
+    /// </summary>
+    public async Task UpsertAsync(AuthorizationItemModel entityToUpsert)
+    {
+        using (var context = DbContextFactory.NewContext<VGContext>())
+        {
+            AuthorizationItemN objToUpsert;
+
+            /* Update */
+            if (entityToUpsert.AuthorizationItemK > 0)
+            {
+                objToUpsert = await context.AuthorizationItemNs.SingleOrDefaultAsync(x => x.AuthorizationItemK == entityToUpsert.AuthorizationItemK);
+
+                // On update every mapped column of the tracked row is overwritten from the model.
+                _mapper.Map(entityToUpsert, objToUpsert);
+
+                context.AuthorizationItemNs.Update(objToUpsert);
+            }
+            /* Insert */
+            else
+            {
+                objToUpsert = _mapper.Map<AuthorizationItemModel, AuthorizationItemN>(entityToUpsert);
+                context.AuthorizationItemNs.Add(objToUpsert);
+            }
+
+            if (context.Entry(objToUpsert).State != EntityState.Unchanged)
+            {
+                try
+                {
+                    await context.SaveChangesAsync();
+                    entityToUpsert.AuthorizationItemK = objToUpsert.AuthorizationItemK;
+                }
+                catch (Exception ex)
+                {
+                    await StaticLog.LogException(ex);
+
+                    throw;
+                }
+            }
+        }
+    }
+
+    public async Task DeleteAsync(AuthorizationItemModel entityToDelete)
+    {
+        using (var context = DbContextFactory.NewContext<VGContext>())
+        {
+            // Deleting a key that does not exist does nothing and raises no error.
+            var objToDelete = await context.AuthorizationItemNs.Where(x => x.AuthorizationItemK == entityToDelete.AuthorizationItemK).SingleOrDefaultAsync();
+            if (objToDelete != null)
+            {
+                context.AuthorizationItemNs.Remove(objToDelete);
+                await context.SaveChangesAsync();
+            }
+        }
+    }
+    #endregion
+}

@@ -1,0 +1,130 @@
+using AutoMapper;
+using PRIVEMEX.Data.Db._Customization.Contexts;
+using PRIVEMEX.Data.Db.Context;
+using PRIVEMEX.Data.Db.VG;
+using PRIVEMEX.Data.Libs;
+using PRIVEMEX.Data.Models.VG;
+using Microsoft.EntityFrameworkCore;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Threading.Tasks;
+
+namespace PRIVEMEX.Data.Repositories.VG
+{
+    /// <summary>
+    /// Stores one row per partner and visit year.
+    /// </summary>
+    public class VisitorByPartnerYearRepository : IVisitorByPartnerYearRepository
+    {
+        readonly private IMapper _mapper;
+
+        public VisitorByPartnerYearRepository(IMapper mapper)
+        {
+            _mapper = mapper;
+        }
+
+
+        /// <summary>
+        /// Rows are read with AsNoTracking because the context is disposed before the mapped models
+        /// are returned. A null filter returns all rows. includeProperties follows the same comma
+        /// rule as the other repositories.
+        /// </summary>
+        public async Task<IEnumerable<VisitorsByPartnerYearModel>> GetAsync(
+         Expression<Func<TVVisitorsByPartnerYearT, bool>> filter = null,
+         string includeProperties = "")
+        {
+            using (VGContext context = DbContextFactory.NewContext<VGContext>(300))
+            {
+                IQueryable<TVVisitorsByPartnerYearT> raworders = context.TVVisitorsByPartnerYearTs;
+
+                if (filter != null)
+                {
+                    raworders = raworders.Where(filter);
+                }
+
+                if (!string.IsNullOrEmpty(includeProperties))
+                {
+                    foreach (var includeProperty in includeProperties.Split
+                        (new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                    {
+                        raworders = raworders.Include(includeProperty);
+                    }
+                }
+
+
+
+                List<Db.VG.TVVisitorsByPartnerYearT> dbReturnObject = await raworders
+                .AsNoTracking()
+                .ToListAsync();
+
+                return _mapper.Map<IEnumerable<VisitorsByPartnerYearModel>>(dbReturnObject);
+
+            }
+        }
+
+        /// <summary>
+        /// Upsert is keyed by VisitYear and PartnerK. More than one existing row for the pair makes
+        /// SingleOrDefault throw. A match is changed in place; otherwise a new row is added.
+        /// </summary>
+        public async Task UpsertAsync(VisitorsByPartnerYearModel entityToUpsert)
+        {
+            using (VGContext context = DbContextFactory.NewContext<VGContext>(300))
+            {
+
+                TVVisitorsByPartnerYearT izv = await context.TVVisitorsByPartnerYearTs.Where(x => x.VisitYear == entityToUpsert.VisitYear
+                && x.PartnerK == entityToUpsert.PartnerK).SingleOrDefaultAsync();
+
+                if (izv == null)
+                {
+                    izv = _mapper.Map<Db.VG.TVVisitorsByPartnerYearT>(entityToUpsert);
+
+                    context.TVVisitorsByPartnerYearTs.Add(izv);
+                }
+                else
+                {
+                    _mapper.Map<VisitorsByPartnerYearModel, TVVisitorsByPartnerYearT>(entityToUpsert, izv);
+
+                    context.TVVisitorsByPartnerYearTs.Update(izv);
+                }
+
+                // After Add or Update the entity is never Unchanged, so a save always happens.
+                if (context.Entry(izv).State != EntityState.Unchanged)
+                {
+                    await context.SaveChangesAsync();
+
+                }
+            }
+        }
+
+        /// <summary>
+        /// If there is no row for that year and partner, nothing is done.
+        /// </summary>
+        public async Task Delete(VisitorsByPartnerYearModel entityToDelete)
+        {
+            using (VGContext context = DbContextFactory.NewContext<VGContext>(300))
+            {
+                TVVisitorsByPartnerYearT izv = await context.TVVisitorsByPartnerYearTs
+                    .Where(x => x.VisitYear == entityToDelete.VisitYear
+                && x.PartnerK == entityToDelete.PartnerK).SingleOrDefaultAsync();
+
+                if (izv != null)
+                {
+                    context.TVVisitorsByPartnerYearTs.Remove(izv);
+
+                    context.SaveChanges();
+                }
+            }
+        }
+
+        public async Task RefreshTable()
+        {
+            await Task.CompletedTask;
+        }
+
+
+
+
+    }
+}

@@ -1,0 +1,28 @@
+using PRIVEMEX.Data.Db.VG;
+using PRIVEMEX.Data.Models.VG;
+using System;
+using System.Collections.Generic;
+using System.Linq.Expressions;
+
+namespace PRIVEMEX.Data.Repositories.VG
+{
+    public partial class VoterWebContentRepository
+    {
+        // now for the synchronous invocations that some must have
+        public void Upsert(VoterWebContentModel entityToUpsert) => UpsertAsync(entityToUpsert).Wait();
+        /// <summary>
+        /// .Result blocks the caller and wraps any exception in an AggregateException.
+        /// </summary>
+        public IEnumerable<VoterWebContentModel> Get(List<Expression<Func<VoterWebContentN, bool>>>? filterList = null, string includeProperties = "") => GetAsync(filterList, includeProperties).Result;
+
+        /// <summary>
+        /// Blocking form of the key/value pair upsert.
+        /// </summary>
+        public void Upsert(VoterWebContentKeyValuePairModel entityToUpsert) => UpsertAsync(entityToUpsert).Wait();
+        /// <summary>
+        /// Blocking form of the key/value pair read.
+        /// </summary>
+        public IEnumerable<VoterWebContentKeyValuePairModel> Get(List<Expression<Func<VoterWebContentKeyValuePairN, bool>>>? filterList = null, string includeProperties = "") => GetAsync(filterList, includeProperties).Result;
+
+    }
+}
