@@ -1,7 +1,7 @@
 using PRIVEMEX.Data.Db.Context;
 using PRIVEMEX.Data.Db.VG;
 using PRIVEMEX.Data.Db._Customization.Contexts;
-using PRIVEMEX.Data.Libs.DbEnums;
+using static PRIVEMEX.Data.Libs.DbEnums;
 using PRIVEMEX.Data.Libs.Extensions;
 using PRIVEMEX.Data.Models.VG;
 using Microsoft.EntityFrameworkCore;

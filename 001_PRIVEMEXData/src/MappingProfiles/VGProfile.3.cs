@@ -1,9 +1,7 @@
 using System.Net;
 using AutoMapper;
-using PRIVEMEX.Core.Common;
 using PRIVEMEX.Data.Db.VG;
 using PRIVEMEX.Data.Models.VG;
-using Privemex.Core.SqlHelper;
 using ArticleL = PRIVEMEX.Data.Db.VG.ArticleL;
 using ArticleModel = PRIVEMEX.Data.Models.VG.ArticleModel;
 

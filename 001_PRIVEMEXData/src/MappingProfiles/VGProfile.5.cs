@@ -1,7 +1,5 @@
 using AutoMapper;
-using InfluenceVoterGuide.Data.Models.Tokens;
 using PRIVEMEX.Data.Db.VG;
-using PRIVEMEX.Data.Helpers;
 using PRIVEMEX.Data.Models.VG;
 using TimeZoneConverter;
 

@@ -4,13 +4,11 @@ using System.Linq.Expressions;
 
 using AutoMapper;
 
-using PRIVEMEX.Data.Db._Customization.Enums;
 using PRIVEMEX.Data.Db._Customization.Models.VG;
 using PRIVEMEX.Data.Db.VG;
 using PRIVEMEX.Data.Models.VG;
 using PRIVEMEX.Data.Records.VGFinal;
 
-using PRIVEMEX.Data.Db._Shared.Enums;
 
 namespace PRIVEMEX.Data.MappingProfiles {
     /// <summary>
@@ -19,7 +17,7 @@ namespace PRIVEMEX.Data.MappingProfiles {
     /// used. A renamed property on either side silently stops mapping unless configuration
     /// validation is run.
     /// </summary>
-    public class VGProfile : Profile {
+    public partial class VGProfile : Profile {
         public VGProfile() {
             // Pairs with no ForMember rely on AutoMapper matching properties by name. They map
             // both ways only because each direction is registered separately; CreateMap does not

@@ -1,6 +1,6 @@
 using AutoMapper;
 using PRIVEMEX.Data.Db.VgLogs;
-using PRIVEMEX.Data.Libs.DbEnums;
+using static PRIVEMEX.Data.Libs.DbEnums;
 using PRIVEMEX.Data.Models.VgLogs;
 
 namespace PRIVEMEX.Data.MappingProfiles;

@@ -1,4 +1,3 @@
-using PRIVEMEX.Data.Enums;
 using System;
 using System.Threading.Tasks;
 

@@ -2,12 +2,10 @@ using Microsoft.EntityFrameworkCore;
 using System.Diagnostics;
 using System.Text;
 using PRIVEMEX.Data.Models;
-using PRIVEMEX.Data.Services.Impl;
 using PRIVEMEX.Data.Db._Customization.Contexts;
 using PRIVEMEX.Data.Models.VG;
 using AutoMapper;
 using PRIVEMEX.Data.Db._Customization.Models.VG;
-using PRIVEMEX.Data.Models.VG.Impl;
 using PRIVEMEX.Data.Libs;
 
 namespace PRIVEMEX.Data.Services

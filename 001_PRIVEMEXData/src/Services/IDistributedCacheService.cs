@@ -1,4 +1,3 @@
-using PRIVEMEX.Data.Libs.LookupLibraries;
 using PRIVEMEX.Data.Models.PFL;
 using PRIVEMEX.Data.Models.VG;
 using PRIVEMEX.Data.Models.VgHistory;

@@ -1,5 +1,4 @@
-using PRIVEMEX.Data.Libs.DbEnums;
-using PRIVEMEX.Data.Libs.LookupLibraries;
+using static PRIVEMEX.Data.Libs.DbEnums;
 using PRIVEMEX.Data.Models.VG;
 using PRIVEMEX.Data.Models.VgLogs;
 using PRIVEMEX.Data.Repositories.VG;

@@ -1,4 +1,3 @@
-using PRIVEMEX.Data.Libs.LookupLibraries;
 using PRIVEMEX.Data.Models.PFL;
 using PRIVEMEX.Data.Repositories.PFL;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using PRIVEMEX.Data.Models.VG;
 using PRIVEMEX.Data.Models.VgHistory;
 using PRIVEMEX.Data.Models.VgLogs;
 using PRIVEMEX.Data.Repositories.VG;
-using PRIVEMEX.Data.Services.VgHistory.StatService;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

@@ -9,7 +9,7 @@ using PRIVEMEX.Data.Db.Context;
 using System.Web;
 using System.Drawing.Imaging;
 using PRIVEMEX.Data.Libs.Extensions;
-using PRIVEMEX.Data.Libs.DbEnums;
+using static PRIVEMEX.Data.Libs.DbEnums;
 using Microsoft.EntityFrameworkCore;
 using System.Globalization;
 

@@ -1,6 +1,6 @@
 using PRIVEMEX.Data.Db.VG;
 using PRIVEMEX.Data.Libs;
-using PRIVEMEX.Data.Libs.DbEnums;
+using static PRIVEMEX.Data.Libs.DbEnums;
 using PRIVEMEX.Data.Libs.Extensions;
 using PRIVEMEX.Data.Models;
 using PRIVEMEX.Data.Models.VG;

@@ -12,7 +12,7 @@ using PRIVEMEX.Data.Db.AppIdentity;
 using PRIVEMEX.Data.Db.Context;
 using PRIVEMEX.Data.Db.VgCache;
 using PRIVEMEX.Data.Libs;
-using PRIVEMEX.Data.Libs.DbEnums;
+using static PRIVEMEX.Data.Libs.DbEnums;
 using PRIVEMEX.Data.Libs.ExtensionMethods.Decimals;
 using PRIVEMEX.Data.Libs.Extensions;
 using PRIVEMEX.Data.Libs.String;

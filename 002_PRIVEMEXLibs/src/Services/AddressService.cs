@@ -1,5 +1,5 @@
 using PRIVEMEX.Data.Libs;
-using PRIVEMEX.Data.Libs.DbEnums;
+using static PRIVEMEX.Data.Libs.DbEnums;
 using PRIVEMEX.Data.Libs.Extensions;
 using PRIVEMEX.Data.Models.VG;
 using PRIVEMEX.Data.Models.VgCache;

@@ -10,7 +10,7 @@ using PRIVEMEX.Libs.Census;
 using PRIVEMEX.Libs.Cicero;
 using AutoMapper;
 using PRIVEMEX.Data.Models;
-using PRIVEMEX.Data.Libs.DbEnums;
+using static PRIVEMEX.Data.Libs.DbEnums;
 
 namespace PRIVEMEX.Libs.VotingDistricts
 {

@@ -346,4 +346,10 @@ public partial class VGContext : DbContext
     /// </summary>
     public virtual DbSet<WinnerStatusN> WinnerStatusNs { get; set; }
 
+    protected override void OnModelCreating(ModelBuilder modelBuilder)
+    {
+        OnModelCreatingPartial(modelBuilder);
+    }
+
+    partial void OnModelCreatingPartial(ModelBuilder modelBuilder);
 }

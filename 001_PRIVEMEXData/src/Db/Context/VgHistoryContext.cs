@@ -1,8 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using PRIVEMEX.Data.Db.VgHistory;
-using PRIVEMEX.Data.Json;
-using PRIVEMEX.Data.Storage;
-using PRIVEMEX.Data.Util;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Diagnostics;
 using Microsoft.Extensions.DependencyInjection;

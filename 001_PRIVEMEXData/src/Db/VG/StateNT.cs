@@ -198,4 +198,6 @@ public class StateNT
     public virtual ICollection<StateElectionDataT> StateElectionDataTs { get; set; }
     [InverseProperty(nameof(VRatingOrgT.StateKNavigation))]
     public virtual ICollection<VRatingOrgT> VRatingOrgTs { get; set; }
+    [InverseProperty(nameof(ZipDistrictN.StateKNavigation))]
+    public virtual ICollection<ZipDistrictN> ZipDistrictNs { get; set; }
 }

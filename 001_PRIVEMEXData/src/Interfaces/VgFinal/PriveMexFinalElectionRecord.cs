@@ -5,6 +5,7 @@ namespace PRIVEMEX.Data.Interfaces.VgFinal
 
     using PRIVEMEX.Data.Models.VG;
     using PRIVEMEX.Data.Models.VgFinal;
+    using ElectionLanguageModel = PRIVEMEX.Data.Models.VgFinal.ElectionLanguageModel;
 
     /// <summary>
     /// Contract for an election record. Members without a setter are read-only through this

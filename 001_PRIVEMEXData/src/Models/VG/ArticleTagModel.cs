@@ -3,7 +3,6 @@ using Microsoft.EntityFrameworkCore;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using D = PRIVEMEX.Data.Libs.DbEnums;
-using ML = PRIVEMEX.Data.Libs.ModelsLegacy;
 
 namespace PRIVEMEX.Data.Models.VG;
 

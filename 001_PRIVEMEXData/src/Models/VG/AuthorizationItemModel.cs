@@ -1,5 +1,3 @@
-using PRIVEMEX.Data.Libs.Authorization;
-using PRIVEMEX.Data.Models.VG.Authorization;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 

@@ -1,5 +1,3 @@
-using PRIVEMEX.Data.Db.CRM;
-using PRIVEMEX.Data.Validation;
 using PRIVEMEX.Data.Models.Interfaces;
 
 namespace PRIVEMEX.Data.Models.VG;

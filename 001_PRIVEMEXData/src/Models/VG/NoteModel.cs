@@ -1,4 +1,3 @@
-using PRIVEMEX.Data.Db.CRM;
 using PRIVEMEX.Data.Models.Interfaces;
 
 

@@ -1,6 +1,4 @@
-using PRIVEMEX.Data.Db.Vote;
 using PRIVEMEX.Data.Db.VG;
-using PRIVEMEX.Data.Validation;
 
 namespace PRIVEMEX.Data.Models.VG;
 

@@ -1,5 +1,4 @@
 using PRIVEMEX.Data.Db.VG;
-using PRIVEMEX.Data.Validation;
 
 namespace PRIVEMEX.Data.Models.VG;
 

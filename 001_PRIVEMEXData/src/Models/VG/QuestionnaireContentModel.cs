@@ -1,4 +1,4 @@
-using PRIVEMEX.Data.Libs.DbEnums;
+using static PRIVEMEX.Data.Libs.DbEnums;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.ComponentModel.DataAnnotations;

@@ -1,4 +1,4 @@
-using PRIVEMEX.Data.Libs.DbEnums;
+using static PRIVEMEX.Data.Libs.DbEnums;
 using PRIVEMEX.Data.Libs.Extensions;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using PRIVEMEX.Data.Factories;
 
 namespace PRIVEMEX.Data.Models.VG;
 

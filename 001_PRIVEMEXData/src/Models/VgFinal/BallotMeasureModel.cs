@@ -1,5 +1,5 @@
 using System.ComponentModel.DataAnnotations;
-using PRIVEMEX.Data.Libs.DbEnums;
+using static PRIVEMEX.Data.Libs.DbEnums;
 using Microsoft.EntityFrameworkCore;
 
 namespace PRIVEMEX.Data.Models.VgFinal;

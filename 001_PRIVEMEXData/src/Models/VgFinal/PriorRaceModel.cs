@@ -1,5 +1,4 @@
 using PRIVEMEX.Data.Models.VG;
-using PRIVEMEX.Data.Models.VgData;
 using PRIVEMEX.Data.Services;
 
 namespace PRIVEMEX.Data.Models.VgFinal

@@ -1,4 +1,3 @@
-using PRIVEMEX.Data.Helpers;
 using PRIVEMEX.Data.Models.VG;
 
 namespace PRIVEMEX.Data.Models.VgFinal

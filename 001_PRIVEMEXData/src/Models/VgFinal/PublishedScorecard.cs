@@ -1,4 +1,3 @@
-using PRIVEMEX.Data.Models.Common;
 using PRIVEMEX.Data.Models.VG;
 using PRIVEMEX.Data.Services;
 

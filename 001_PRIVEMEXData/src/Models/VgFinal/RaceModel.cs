@@ -1,7 +1,7 @@
 #nullable disable
  
 using PRIVEMEX.Data.Interfaces.VgFinal;
-using PRIVEMEX.Data.Libs.DbEnums;
+using static PRIVEMEX.Data.Libs.DbEnums;
 using PRIVEMEX.Data.Libs.Extensions;
 using PRIVEMEX.Data.Models.Interfaces;
 using PRIVEMEX.Data.Models.VG;

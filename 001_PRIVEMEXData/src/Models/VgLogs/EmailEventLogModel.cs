@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Diagnostics.CodeAnalysis;
-using PRIVEMEX.Data.Libs.DbEnums;
+using static PRIVEMEX.Data.Libs.DbEnums;
 
 namespace PRIVEMEX.Data.Models.VgLogs
 {

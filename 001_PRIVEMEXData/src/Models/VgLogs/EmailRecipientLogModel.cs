@@ -1,6 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
-using PRIVEMEX.Data.Libs.DbEnums;
+using static PRIVEMEX.Data.Libs.DbEnums;
 
 namespace PRIVEMEX.Data.Models.VgLogs
 {

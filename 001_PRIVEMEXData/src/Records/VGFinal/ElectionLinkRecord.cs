@@ -1,4 +1,4 @@
-using PRIVEMEX.Data.Libs.DbEnums;
+using static PRIVEMEX.Data.Libs.DbEnums;
 using System;
 
 namespace PRIVEMEX.Data.Records.VGFinal

@@ -1,9 +1,10 @@
 using PRIVEMEX.Data.Models.VgFinal;
 using PRIVEMEX.Data.Models.VG;
-using PRIVEMEX.Data.Libs.DbEnums;
+using static PRIVEMEX.Data.Libs.DbEnums;
 using System.Text.Json.Serialization;
 using System.Collections.Generic;
 using System.Linq;
+using BallotMeasureLanguageModel = PRIVEMEX.Data.Models.VgFinal.BallotMeasureLanguageModel;
 
 namespace PRIVEMEX.Data.Records.VGFinal;
 /// <summary>

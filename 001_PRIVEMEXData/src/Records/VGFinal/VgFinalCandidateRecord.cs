@@ -1,4 +1,4 @@
-using PRIVEMEX.Data.Libs.DbEnums;
+using static PRIVEMEX.Data.Libs.DbEnums;
 using PRIVEMEX.Data.Models;
 using PRIVEMEX.Data.Models.VG;
 using PRIVEMEX.Data.Models.VgFinal;
@@ -7,6 +7,8 @@ using System.Linq;
 
 namespace PRIVEMEX.Data.Records.VGFinal
 {
+    using PoliticalPartyModel = PRIVEMEX.Data.Models.VgFinal.PoliticalPartyModel;
+
     /// <summary>
     /// Candidate row shaped for the final voter guide; the computed properties below read
     /// WinnerStatus and CandidateNotes, so both must be loaded before use.

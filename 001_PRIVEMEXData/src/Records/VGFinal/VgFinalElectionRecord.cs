@@ -3,6 +3,7 @@ using PRIVEMEX.Data.Models;
 using PRIVEMEX.Data.Models.VG;
 using PRIVEMEX.Data.Models.VgFinal;
 using System.Text.Json.Serialization;
+using ElectionLanguageModel = PRIVEMEX.Data.Models.VgFinal.ElectionLanguageModel;
 
 namespace PRIVEMEX.Data.Records.VGFinal;
 

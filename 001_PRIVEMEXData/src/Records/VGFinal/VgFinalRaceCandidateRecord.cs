@@ -3,6 +3,8 @@ using PRIVEMEX.Data.Models.VgFinal;
 
 namespace PRIVEMEX.Data.Records.VGFinal
 {
+    using PoliticalPartyModel = PRIVEMEX.Data.Models.VgFinal.PoliticalPartyModel;
+
     public class VgFinalRaceCandidateRecord : ICandidateBasic
     {
         public int ElecK { get; set; }

@@ -2,6 +2,7 @@ using PRIVEMEX.Data.Models.VG;
 using PRIVEMEX.Data.Models.VgFinal;
 using System.Text.Json.Serialization;
 using PRIVEMEX.Data.Interfaces.VgFinal;
+using RaceLanguageModel = PRIVEMEX.Data.Models.VgFinal.RaceLanguageModel;
 
 namespace PRIVEMEX.Data.Records.VGFinal;
 

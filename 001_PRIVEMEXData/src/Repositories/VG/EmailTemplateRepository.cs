@@ -3,7 +3,7 @@ using PRIVEMEX.Data.Db._Customization.Contexts;
 using PRIVEMEX.Data.Db.Context;
 using PRIVEMEX.Data.Db.VG;
 using PRIVEMEX.Data.Libs;
-using PRIVEMEX.Data.Libs.DbEnums;
+using static PRIVEMEX.Data.Libs.DbEnums;
 using PRIVEMEX.Data.Models.VG;
 using Microsoft.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;

@@ -1,5 +1,4 @@
 using AutoMapper;
-using Privemex.Shared.CrossCutting.ErrorHandling.Exceptions;
 using PRIVEMEX.Data.Db._Customization.Contexts;
 using PRIVEMEX.Data.Db.Context;
 using PRIVEMEX.Data.Models.VG;

@@ -1,6 +1,5 @@
 using AutoMapper;
 using AutoMapper.QueryableExtensions;
-using Privemex.Shared.CrossCutting.ErrorHandling.Exceptions;
 using PRIVEMEX.Data.Db._Customization.Contexts;
 using PRIVEMEX.Data.Db.Context;
 using PRIVEMEX.Data.Db.VG;

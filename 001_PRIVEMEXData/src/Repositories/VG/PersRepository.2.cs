@@ -1,10 +1,7 @@
 using AutoMapper;
 using PRIVEMEX.Data.Db.Context;
-using PRIVEMEX.Data.Db.Ref;
 using PRIVEMEX.Data.Db.VG;
 using PRIVEMEX.Data.Libs;
-using PRIVEMEX.Data.Libs.Static;
-using PRIVEMEX.Data.Models.Ref;
 using PRIVEMEX.Data.Models.VG;
 using Microsoft.EntityFrameworkCore;
 
@@ -14,14 +11,8 @@ namespace PRIVEMEX.Data.Repositories.VG
     /// Each method opens its own short-lived context, so no entity tracking carries over between
     /// calls.
     /// </summary>
-    public class PersRepository : IPersRepository
+    public partial class PersRepository : IPersRepository
     {
-        #region Props
-
-        internal readonly IMapper _mapper;
-
-        #endregion
-
         #region Methods
 
         public async Task<PersonModel> Insert(PersonModel entity)
@@ -202,6 +193,19 @@ namespace PRIVEMEX.Data.Repositories.VG
                 await StaticLog.LogException(oExcp);
             }
 
+        }
+
+        /// <summary>
+        /// True when the election of the person's primary race is published: it stands in VgFinal
+        /// under its own key, below the preview keys that start at 10000.
+        /// </summary>
+        public bool ElectionPublished(PersonModel workingOn)
+        {
+            var elecK = workingOn?.PrimaryRace?.Office?.ElecK;
+            if (elecK is null or >= 10000) return false;
+
+            using var context = Db._Customization.Contexts.DbContextFactory.NewContext<VgFinalContext>(300);
+            return context.ElecFs.Any(e => e.ElecK == elecK);
         }
 
         #endregion Methods

@@ -2,21 +2,9 @@ using AutoMapper;
 using PRIVEMEX.Data.Db._Customization.Contexts;
 using PRIVEMEX.Data.Db.Context;
 using PRIVEMEX.Data.Db.VG;
-using PRIVEMEX.Data.Libs.AutoMapper._Interfaces;
-using PRIVEMEX.Data.Libs.Enums;
-using PRIVEMEX.Data.Libs.Exceptions;
 using PRIVEMEX.Data.Libs.Extensions;
-using PRIVEMEX.Data.Libs.Json;
 using PRIVEMEX.Data.Models.VG;
-using PRIVEMEX.Data.Queues;
-using PRIVEMEX.Data.Repositories.Base;
-using PRIVEMEX.Data.Repositories.Queries;
-using PRIVEMEX.Data.Repositories.Queries.VG.Pers;
 using PRIVEMEX.Data.Services;
-using PRIVEMEX.Data.Services.Geo._Interface;
-using PRIVEMEX.Data.Services.VG;
-using PRIVEMEX.Data.Services.VG._Interfaces;
-using PRIVEMEX.Data.Settings;
 using EFCore.BulkExtensions;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
@@ -28,15 +16,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using PRIVEMEX.Data.Libs;
-using PRIVEMEX.Data.Libs.Statics;
 using System.Security.Cryptography;
-using PRIVEMEX.Data.Services.Log._Interfaces;
-using PRIVEMEX.Data.Libs.Extensions.Db;
-using PRIVEMEX.Data.Repositories.Queries.VG.AutoCompletes;
-using PRIVEMEX.Data.Libs.Extensions.Json;
-using PRIVEMEX.Data.Jobs;
-using PRIVEMEX.Data.Services.Accounts;
-using PRIVEMEX.Data.Repositories._Interfaces.VG;
 
 namespace PRIVEMEX.Data.Repositories.VG
 {

@@ -12,7 +12,6 @@ using PRIVEMEX.Data.Db.VG;
 using PRIVEMEX.Data.Db._Customization.Contexts;
 using PRIVEMEX.Data.Libs;
 using PRIVEMEX.Data.Models;
-using PRIVEMEX.Data.Models._Customization;
 
 #nullable disable
 

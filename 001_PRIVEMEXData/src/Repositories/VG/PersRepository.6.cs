@@ -4,8 +4,6 @@ using PRIVEMEX.Data.Db._Customization.Contexts;
 using PRIVEMEX.Data.Db.Context;
 using PRIVEMEX.Data.Db.VG;
 using PRIVEMEX.Data.Models.VG;
-using PRIVEMEX.Data.Repositories.VG.Interface;
-using PRIVEMEX.Data.Utility;
 using Microsoft.EntityFrameworkCore;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;

@@ -3,7 +3,6 @@ using Castle.Core.Internal;
 using PRIVEMEX.Data.Db._Customization.Contexts;
 using PRIVEMEX.Data.Db.Context;
 using PRIVEMEX.Data.Db.VG;
-using PRIVEMEX.Data.Interfaces.Services;
 using PRIVEMEX.Data.Libs;
 using PRIVEMEX.Data.Models;
 using PRIVEMEX.Data.Models.VG;

@@ -1,11 +1,9 @@
 using AutoMapper;
 using PRIVEMEX.Data.Db;
-using PRIVEMEX.Data.Db.Extensions;
 using PRIVEMEX.Data.Db.VG;
 using PRIVEMEX.Data.Libs;
 using PRIVEMEX.Data.Models;
 using PRIVEMEX.Data.Models.VG;
-using PRIVEMEX.Data.Repositories.Extensions;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
@@ -15,28 +13,6 @@ using System.Threading.Tasks;
 
 namespace PRIVEMEX.Data.Repositories.VG
 {
-    /// <summary>
-    /// Contract for question-answer rows, their tags and their language rows. The list overloads
-    /// take several filter expressions rather than a single one.
-    /// </summary>
-    public interface IQuestionAnswerRepository
-    {
-        Task<QuestionAnswerModel> GetByIDAsync(int id);
-        Task UpsertAsync(QuestionAnswerModel entityToUpsert);
-        Task DeleteAsync(QuestionAnswerModel entityToDelete);
-        void Upsert(QuestionAnswerModel entityToUpsert);
-        IEnumerable<QuestionAnswerModel> Get(List<Expression<Func<QuestionAnswerN, bool>>> filterList = null, string includeProperties = "");
-        Task<IEnumerable<QuestionAnswerModel>> GetAsync(List<Expression<Func<QuestionAnswerN, bool>>> filterList = null, string includeProperties = "");
-        Task<PagedResults<QuestionAnswerModel>> GetPagedItemsAsync(List<Expression<Func<QuestionAnswerN, bool>>> filterList = null, string includeProperties = "", int page = 1, int pageSize = 6);
-        IEnumerable<QuestionAnswerTagModel> Get(List<Expression<Func<QuestionAnswerTagT, bool>>> filterList = null, string includeProperties = "");
-        Task<IEnumerable<QuestionAnswerTagModel>> GetAsync(List<Expression<Func<QuestionAnswerTagT, bool>>> filterList = null, string includeProperties = "");
-        void Upsert(QuestionAnswerTagModel entityToUpsert);
-        Task UpsertAsync(QuestionAnswerTagModel entityToUpsert);
-        Task DeleteAsync(QuestionAnswerTagModel entityToDelete);
-        Task<IEnumerable<QuestionAnswerLanguageModel>> GetAsync(List<Expression<Func<QuestionAnswerL, bool>>> filterList = null, string includeProperties = "");
-        Task UpsertAsync(QuestionAnswerLanguageModel entityToUpsert);
-    }
-
     public partial class QuestionAnswerRepository : GenericRespository<VG_Context>, IQuestionAnswerRepository
     {
         /// <summary>

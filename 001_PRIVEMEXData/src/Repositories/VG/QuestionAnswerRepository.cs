@@ -12,6 +12,28 @@ using System.Linq.Expressions;
 namespace PRIVEMEX.Data.Repositories.VG
 {   
     /// <summary>
+    /// Contract for question-answer rows, their tags and their language rows. The list overloads
+    /// take several filter expressions rather than a single one.
+    /// </summary>
+    public interface IQuestionAnswerRepository
+    {
+        Task<QuestionAnswerModel> GetByIDAsync(int id);
+        Task UpsertAsync(QuestionAnswerModel entityToUpsert);
+        Task DeleteAsync(QuestionAnswerModel entityToDelete);
+        void Upsert(QuestionAnswerModel entityToUpsert);
+        IEnumerable<QuestionAnswerModel> Get(List<Expression<Func<QuestionAnswerN, bool>>> filterList = null, string includeProperties = "");
+        Task<IEnumerable<QuestionAnswerModel>> GetAsync(List<Expression<Func<QuestionAnswerN, bool>>> filterList = null, string includeProperties = "");
+        Task<PagedResults<QuestionAnswerModel>> GetPagedItemsAsync(List<Expression<Func<QuestionAnswerN, bool>>> filterList = null, string includeProperties = "", int page = 1, int pageSize = 6);
+        IEnumerable<QuestionAnswerTagModel> Get(List<Expression<Func<QuestionAnswerTagT, bool>>> filterList = null, string includeProperties = "");
+        Task<IEnumerable<QuestionAnswerTagModel>> GetAsync(List<Expression<Func<QuestionAnswerTagT, bool>>> filterList = null, string includeProperties = "");
+        void Upsert(QuestionAnswerTagModel entityToUpsert);
+        Task UpsertAsync(QuestionAnswerTagModel entityToUpsert);
+        Task DeleteAsync(QuestionAnswerTagModel entityToDelete);
+        Task<IEnumerable<QuestionAnswerLanguageModel>> GetAsync(List<Expression<Func<QuestionAnswerL, bool>>> filterList = null, string includeProperties = "");
+        Task UpsertAsync(QuestionAnswerLanguageModel entityToUpsert);
+    }
+
+    /// <summary>
     /// The question answer repository.
     /// </summary>
     public class QuestionAnswerRepository : IQuestionAnswerRepository

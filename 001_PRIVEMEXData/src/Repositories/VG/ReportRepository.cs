@@ -11,6 +11,25 @@ using PRIVEMEX.Data.Libs;
 namespace PRIVEMEX.Data.Repositories.VG
 {
     /// <summary>
+    /// Contract for report result rows.
+    /// </summary>
+    public interface IReportRepository
+    {
+        Task DeleteReportResult(ReportResultModel entityToDelete);
+        /// <summary>
+        /// The synchronous twin of GetReportResultAsync.
+        /// </summary>
+        IEnumerable<ReportResultModel> GetReportResult(Expression<Func<ReportResultT, bool>> filter = null, string includeProperties = "");
+        Task<IEnumerable<ReportResultModel>> GetReportResultAsync(Expression<Func<ReportResultT, bool>> filter = null, string includeProperties = "");
+        /// <summary>
+        /// Returns null when no row has this key.
+        /// </summary>
+        Task<ReportResultModel> GetReportResultByID(int id);
+        Task InsertReportResult(ReportResultModel entityToInsert);
+        Task UpdateReportResult(ReportResultModel entityToUpdate);
+    }
+
+    /// <summary>
     /// Reads and writes report results; every method opens its own context and disposes it before
     /// returning, so no tracked entity outlives a call.
     /// </summary>

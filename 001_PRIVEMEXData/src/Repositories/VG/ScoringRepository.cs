@@ -11,10 +11,33 @@ using PRIVEMEX.Data.Libs;
 namespace PRIVEMEX.Data.Repositories.VG
 {
     /// <summary>
+    /// Contract for scoring rows on questions (ScoreQuesT) and on candidates (ScoreCanT).
+    /// </summary>
+    public interface IScoringRepository
+    {
+        /// <summary>
+        /// Overloads are chosen by the entity type in the filter list.
+        /// </summary>
+        IEnumerable<ScoreQuestionModel> Get(List<Expression<Func<ScoreQuesT, bool>>> filterList = null, string includeProperties = "");
+        Task<IEnumerable<ScoreQuestionModel>> GetAsync(List<Expression<Func<ScoreQuesT, bool>>> filterList = null, string includeProperties = "");
+        /// <summary>
+        /// Blocking form of UpsertAsync.
+        /// </summary>
+        void Upsert(ScoreQuestionModel entityToUpsert);
+        Task UpsertAsync(ScoreQuestionModel entityToUpsert);
+        Task DeleteAsync(ScoreQuestionModel entityToDelete);
+        IEnumerable<ScoreCandidateModel> Get(List<Expression<Func<ScoreCanT, bool>>> filterList = null, string includeProperties = "");
+        Task<IEnumerable<ScoreCandidateModel>> GetAsync(List<Expression<Func<ScoreCanT, bool>>> filterList = null, string includeProperties = "");
+        void Upsert(ScoreCandidateModel entityToUpsert);
+        Task UpsertAsync(ScoreCandidateModel entityToUpsert);
+        Task DeleteAsync(ScoreCandidateModel entityToDelete);
+    }
+
+    /// <summary>
     /// Scores per question (candidate, panelist, question) and per candidate overall (candidate,
     /// panelist).
     /// </summary>
-    public class ScoringRepository : IScoringRepository
+    public partial class ScoringRepository : IScoringRepository
     {
 
         internal readonly IMapper _mapper;
@@ -73,19 +96,6 @@ namespace PRIVEMEX.Data.Repositories.VG
 
                 return lmodel;
             }
-        }
-
-        /// <summary>
-        /// Update score Question
-        /// </summary>
-        public void Upsert(ScoreQuestionModel entityToUpsert)
-        {
-            // The task is started but not awaited; this returns before the save finishes and any
-            // failure is never seen by the caller.
-            Task.Run(async() =>
-            {
-                await UpsertAsync(entityToUpsert);
-            });
         }
 
         /// <summary>
@@ -195,19 +205,6 @@ namespace PRIVEMEX.Data.Repositories.VG
 
                 return lmodel;
             }
-        }
-
-        /// <summary>
-        /// Update score Candidate
-        /// </summary>
-        public void Upsert(ScoreCandidateModel entityToUpsert)
-        {
-            // Also fire-and-forget; the generated key written back by UpsertAsync may not be set
-            // when this returns.
-            Task.Run(async () =>
-            {
-                await UpsertAsync(entityToUpsert);
-            });
         }
 
         /// <summary>

@@ -7,13 +7,27 @@ using PRIVEMEX.Data.Models.VG;
 using PRIVEMEX.Data.Db.Context;
 using PRIVEMEX.Data.Db._Customization.Contexts;
 using PRIVEMEX.Data.Libs;
-using PRIVEMEX.Data.Db._Customization.Extensions;
 using System.Threading.Tasks;
 using System.Data;
 
 namespace PRIVEMEX.Data.Repositories.VG
 {
-    public class SectionWeightRepository : ISectionWeightRepository
+    /// <summary>
+    /// Contract for reading and updating section weights. It offers no insert or delete.
+    /// </summary>
+    public interface ISectionWeightRepository
+    {
+        /// <summary>
+        /// Returns every section weight, with no filter.
+        /// </summary>
+        Task<IEnumerable<SectionWeightModel>> GetAsync();
+        /// <summary>
+        /// Updates one section weight.
+        /// </summary>
+        Task Update(SectionWeightModel entityToUpdate);
+    }
+
+    public partial class SectionWeightRepository : ISectionWeightRepository
     {
         /// <summary>
         /// Public constant; none of the methods here read it.

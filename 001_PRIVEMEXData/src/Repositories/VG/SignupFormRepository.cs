@@ -8,34 +8,6 @@ using System.Threading.Tasks;
 
 namespace PRIVEMEX.Data.Repositories.VG
 {
-    /// <summary>
-    /// Signup forms are keyed by a string ID, while their locations use an int ID.
-    /// </summary>
-    public interface ISignupFormRepository
-    {
-        /// <summary>
-        /// Blocking wrapper over DeleteAsync.
-        /// </summary>
-        void Delete(SignupFormModel entityToDelete);
-        void Delete(string ID);
-        Task<IEnumerable<SignupFormModel>> GetAsync(Expression<Func<SignupFormT, bool>> filter = null, string includeProperties = "");
-        SignupFormModel GetByID(string ID);
-        Task<SignupFormModel> GetByIDAsync(string ID);
-        Task UpsertAsync(SignupFormModel entityToUpsert);
-        /// <summary>
-        /// newSignupFormK sets the string key of the copy.
-        /// </summary>
-        Task<SignupFormModel> CopyAsync(SignupFormModel entityToCopy, string newSignupFormK);
-        void Delete(SignupFormLocationModel entityToDelete);
-        Task<IEnumerable<SignupFormLocationModel>> GetAsync(Expression<Func<SignupFormLocationN, bool>> filter = null, string includeProperties = "");
-        /// <summary>
-        /// Uses the int key, so it looks up a location rather than a form.
-        /// </summary>
-        SignupFormLocationModel GetByID(int ID);
-        Task<SignupFormLocationModel> GetByIDAsync(int ID);
-        Task UpsertAsync(SignupFormLocationModel entityToUpsert);
-    }
-
     public partial class SignupFormRepository : GenericRespository<VG_Context>, ISignupFormRepository
     {
         #region CTOR ======================================================================================================

@@ -9,27 +9,6 @@ using System.Threading.Tasks;
 namespace PRIVEMEX.Data.Repositories.VG
 {
     /// <summary>
-    /// Contract for the single settings row and its cached copy.
-    /// </summary>
-    public interface ISingletonRepository
-    {
-        /// <summary>
-        /// With the default of true, a copy already loaded is returned instead of reading the
-        /// database again.
-        /// </summary>
-        Task<SingletonModel> GetSingleton(bool useLoadedSingletonIfAvailable = true);
-        /// <summary>
-        /// Reads the database again and replaces the cached copy.
-        /// </summary>
-        Task<SingletonModel> RefreshSingleton();
-        Task Update(SingletonModel valueToUpdate);
-        /// <summary>
-        /// Looks up the person held as volunteer coordinator.
-        /// </summary>
-        Task<PersonModel> VolunteerCoordinator();
-    }
-
-    /// <summary>
     ///     Repository for maniuplating the Singleton table
     /// </summary>
     /// <remarks>

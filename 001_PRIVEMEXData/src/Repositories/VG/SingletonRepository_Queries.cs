@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Runtime.CompilerServices;
 using System.Security.AccessControl;
-using PRIVEMEX.Data.Repositories.Extensions;
 using Microsoft.EntityFrameworkCore;
 
 namespace PRIVEMEX.Data.Repositories.VG

@@ -16,10 +16,34 @@ using PRIVEMEX.Data.Models.VG;
 namespace PRIVEMEX.Data.Repositories.VG
 {
     /// <summary>
+    /// Contract for store items, with synchronous twins for Get and Upsert.
+    /// </summary>
+    public interface IStoreItemRepository
+    {
+        /// <summary>
+        /// Deletes one store item.
+        /// </summary>
+        Task DeleteAsync(StoreItemModel entityToDelete);
+        /// <summary>
+        /// Blocking form of GetAsync.
+        /// </summary>
+        IEnumerable<StoreItemModel> Get(List<Expression<Func<StoreItemT, bool>>> filterList = null, string includeProperties = "");
+        Task<IEnumerable<StoreItemModel>> GetAsync(List<Expression<Func<StoreItemT, bool>>> filterList = null, string includeProperties = "");
+        /// <summary>
+        /// Blocking form of UpsertAsync.
+        /// </summary>
+        void Upsert(StoreItemModel entityToUpsert);
+        /// <summary>
+        /// Inserts the item when it is new, otherwise updates it.
+        /// </summary>
+        Task UpsertAsync(StoreItemModel entityToUpsert);
+    }
+
+    /// <summary>
     /// Each operation opens its own short-lived context, so no entity stays tracked between calls
     /// and every read sees the current database state.
     /// </summary>
-    public class StoreItemRepository : IStoreItemRepository
+    public partial class StoreItemRepository : IStoreItemRepository
     {
         internal readonly IMapper _mapper;
 
@@ -68,13 +92,6 @@ namespace PRIVEMEX.Data.Repositories.VG
 
             var toReturn = await query1.ToListAsync();
             return _mapper.Map<List<StoreItemT>, IEnumerable<StoreItemModel>>(toReturn);
-        }
-
-        public void Upsert(StoreItemModel entityToUpsert)
-        {
-            // The task is not awaited, so this returns before the save runs and any exception
-            // thrown by the save never reaches the caller.
-            Task.Run(async () => { await UpsertAsync(entityToUpsert); });
         }
 
         public async Task UpsertAsync(StoreItemModel entityToUpsert)

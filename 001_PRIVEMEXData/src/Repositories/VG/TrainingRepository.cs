@@ -14,7 +14,32 @@ using PRIVEMEX.Data.Models.VG;
 
 namespace PRIVEMEX.Data.Repositories.VG
 {
-    public class TrainingRepository : ITrainingRepository
+    /// <summary>
+    /// Contract for trainings and the meetings shown to a person.
+    /// </summary>
+    public interface ITrainingRepository
+    {
+        Task<IEnumerable<TrainingModel>> GetAsync(Expression<Func<TrainingT, bool>> filter = null, string includeProperties = "");
+        /// <summary>
+        /// Meetings before doNotShowBefore are left out.
+        /// </summary>
+        Task<IEnumerable<MeetingSummaryModel>> GetMeetingSummaryAsync(PersonModel person, DateTime doNotShowBefore);
+        /// <summary>
+        /// The host person is included by default. Pass an empty string to skip it.
+        /// </summary>
+        Task<TrainingModel> GetByID(int ID, string includeProperties = "HostPersKNavigation");
+        Task UpsertAsync(TrainingModel entityToUpsert);
+        /// <summary>
+        /// Deletes by key.
+        /// </summary>
+        void Delete(int ID);
+        /// <summary>
+        /// Deletes using the model.
+        /// </summary>
+        void Delete(TrainingModel entityToDelete);
+    }
+
+    public partial class TrainingRepository : ITrainingRepository
     {
         private readonly IMapper _mapper;
 

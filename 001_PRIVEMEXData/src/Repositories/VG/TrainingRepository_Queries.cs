@@ -1,11 +1,9 @@
 using PRIVEMEX.Data.Db.VG;
 using PRIVEMEX.Data.Libs;
 using PRIVEMEX.Data.Models.VG;
-using PRIVEMEX.Data.Repositories.Extensions;
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;
 using System.Runtime.Intrinsics.X86;
-using PRIVEMEX.Data.Repositories.Options;
 using System.Net.Http.Headers;
 
 namespace PRIVEMEX.Data.Repositories.VG

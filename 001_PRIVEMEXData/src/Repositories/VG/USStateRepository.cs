@@ -14,6 +14,21 @@ using System.Threading.Tasks;
 namespace PRIVEMEX.Data.Repositories.VG
 {
     /// <summary>
+    /// Contract for updating state rows and state election data. It offers no reads.
+    /// </summary>
+    public interface IUSStateRepository
+    {
+        /// <summary>
+        /// Updates the state row.
+        /// </summary>
+        Task UpdateUSStateAsync(USStateModel entityToUpdate);
+        /// <summary>
+        /// Updates the state election data row.
+        /// </summary>
+        Task UpdateUSStateElectionDataAsync(USStateElectionDataModel entityToUpdate);
+    }
+
+    /// <summary>
     /// Updates existing state rows only. It never inserts.
     /// </summary>
     public class USStateRepository : IUSStateRepository

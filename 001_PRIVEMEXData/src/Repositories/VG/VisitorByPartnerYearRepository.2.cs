@@ -3,7 +3,6 @@ using PRIVEMEX.Data;
 using PRIVEMEX.Data.Db.VG;
 using PRIVEMEX.Data.Models.VG;
 using PRIVEMEX.Data.Repositories.VG;
-using PRIVEMEX.Data.Repositories.VG.Extensions;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
@@ -12,23 +11,6 @@ using System.Threading.Tasks;
 
 namespace PRIVEMEX.Data.Repositories.VG
 {
-    /// <summary>
-    /// Contract for visitor statistics by partner and year.
-    /// </summary>
-    public interface IVisitorByPartnerYearRepository
-    {
-        Task Delete(VisitorsByPartnerYearModel entityToDelete);
-        Task<IEnumerable<VisitorsByPartnerYearModel>> GetAsync(Expression<Func<TVVisitorsByPartnerYearT, bool>> filter = null, string includeProperties = "");
-        /// <summary>
-        /// Rebuilds the table's contents.
-        /// </summary>
-        Task RefreshTable();
-        /// <summary>
-        /// Inserts a new row or updates an existing one.
-        /// </summary>
-        Task UpsertAsync(VisitorsByPartnerYearModel entityToUpsert);
-    }
-
     public partial class VisitorByPartnerYearRepository : GenericRespository<VG_Context>, IVisitorByPartnerYearRepository
     {
         #region CTOR ======================================================================================================

@@ -14,9 +14,26 @@ using System.Threading.Tasks;
 namespace PRIVEMEX.Data.Repositories.VG
 {
     /// <summary>
+    /// Contract for visitor statistics by partner and year.
+    /// </summary>
+    public interface IVisitorByPartnerYearRepository
+    {
+        Task Delete(VisitorsByPartnerYearModel entityToDelete);
+        Task<IEnumerable<VisitorsByPartnerYearModel>> GetAsync(Expression<Func<TVVisitorsByPartnerYearT, bool>> filter = null, string includeProperties = "");
+        /// <summary>
+        /// Rebuilds the table's contents.
+        /// </summary>
+        Task RefreshTable();
+        /// <summary>
+        /// Inserts a new row or updates an existing one.
+        /// </summary>
+        Task UpsertAsync(VisitorsByPartnerYearModel entityToUpsert);
+    }
+
+    /// <summary>
     /// Stores one row per partner and visit year.
     /// </summary>
-    public class VisitorByPartnerYearRepository : IVisitorByPartnerYearRepository
+    public partial class VisitorByPartnerYearRepository : IVisitorByPartnerYearRepository
     {
         readonly private IMapper _mapper;
 

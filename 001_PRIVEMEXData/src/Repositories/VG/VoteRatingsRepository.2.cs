@@ -10,35 +10,6 @@ using System.Threading.Tasks;
 
 namespace PRIVEMEX.Data.Repositories.VG
 {
-    /// <summary>
-    /// Contract for vote ratings, their scorecards and rating organizations.
-    /// </summary>
-    public interface IVoteRatingsRepository
-    {
-        /// <summary>
-        /// Delete by key. It blocks the caller.
-        /// </summary>
-        void Delete(int ID);
-        Task Delete(VoteRatingModel entityToDelete);
-        void Delete(VoteRatingScorecardModel entityToDelete);
-        Task<IEnumerable<VoteRatingModel>> GetAsync(Expression<Func<VRatingRT, bool>> filter = null, string includeProperties = "");
-        /// <summary>
-        /// weight defaults to Other and narrows which rating is chosen for each organization.
-        /// </summary>
-        Task<IEnumerable<VoteRatingModel>> GetMostRecentFromOrgAsync(Expression<Func<VRatingRT, bool>> filter = null, string includeProperties = "", PRIVEMEX.Data.Libs.DbEnums.VRatingWeight weight = PRIVEMEX.Data.Libs.DbEnums.VRatingWeight.Other);
-        Task<IEnumerable<VoteRatingScorecardModel>> GetAsync(Expression<Func<VRatingScorecardT, bool>> filter = null, string includeProperties = "");
-        /// <summary>
-        /// The scorecard is looked up by its int key.
-        /// </summary>
-        Task<VoteRatingScorecardModel> GetByIDAsync(int ID, string includeProperties = "");
-        /// <summary>
-        /// A synchronous lookup of one rating organization by key.
-        /// </summary>
-        VoteRatingOrganizationModel GetVoteRatingOrganizationByID(int id);
-        Task UpsertAsync(VoteRatingModel entityToUpsert);
-        Task UpsertAsync(VoteRatingScorecardModel entityToUpsert);
-    }
-
     public partial class VoteRatingsRepository : GenericRespository<VG_Context>, IVoteRatingsRepository
     {
         #region CTOR ======================================================================================================

@@ -10,19 +10,11 @@ namespace PRIVEMEX.Data.Repositories.VG
     {
         // now for the synchronous invocations that some must have
         public void Upsert(VoterWebContentModel entityToUpsert) => UpsertAsync(entityToUpsert).Wait();
-        /// <summary>
-        /// .Result blocks the caller and wraps any exception in an AggregateException.
-        /// </summary>
-        public IEnumerable<VoterWebContentModel> Get(List<Expression<Func<VoterWebContentN, bool>>>? filterList = null, string includeProperties = "") => GetAsync(filterList, includeProperties).Result;
 
         /// <summary>
         /// Blocking form of the key/value pair upsert.
         /// </summary>
         public void Upsert(VoterWebContentKeyValuePairModel entityToUpsert) => UpsertAsync(entityToUpsert).Wait();
-        /// <summary>
-        /// Blocking form of the key/value pair read.
-        /// </summary>
-        public IEnumerable<VoterWebContentKeyValuePairModel> Get(List<Expression<Func<VoterWebContentKeyValuePairN, bool>>>? filterList = null, string includeProperties = "") => GetAsync(filterList, includeProperties).Result;
 
     }
 }

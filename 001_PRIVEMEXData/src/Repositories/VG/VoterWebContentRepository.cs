@@ -18,10 +18,39 @@ using Microsoft.EntityFrameworkCore;
 namespace PRIVEMEX.Data.Repositories.VG
 {
     /// <summary>
+    /// Contract for web content entries and their key/value pairs.
+    /// </summary>
+    public interface TalraRiaWebContentRepository
+    {
+        /// <summary>
+        /// Overloads are chosen by the filter's entity type.
+        /// </summary>
+        IEnumerable<VoterWebContentModel> Get(List<Expression<Func<VoterWebContentN, bool>>> filterList = null, string includeProperties = "");
+        Task<IEnumerable<VoterWebContentModel>> GetAsync(List<Expression<Func<VoterWebContentN, bool>>> filterList = null, string includeProperties = "");
+        /// <summary>
+        /// Blocking form of UpsertAsync.
+        /// </summary>
+        void Upsert(VoterWebContentModel entityToUpsert);
+        Task UpsertAsync(VoterWebContentModel entityToUpsert);
+        Task DeleteAsync(VoterWebContentModel entityToDelete);
+        /// <summary>
+        /// Reads key/value pair rows.
+        /// </summary>
+        IEnumerable<VoterWebContentKeyValuePairModel> Get(List<Expression<Func<VoterWebContentKeyValuePairN, bool>>> filterList = null, string includeProperties = "");
+        Task<IEnumerable<VoterWebContentKeyValuePairModel>> GetAsync(List<Expression<Func<VoterWebContentKeyValuePairN, bool>>> filterList = null, string includeProperties = "");
+        /// <summary>
+        /// Blocking form of the key/value pair upsert.
+        /// </summary>
+        void Upsert(VoterWebContentKeyValuePairModel entityToUpsert);
+        Task UpsertAsync(VoterWebContentKeyValuePairModel entityToUpsert);
+        Task DeleteAsync(VoterWebContentKeyValuePairModel entityToDelete);
+    }
+
+    /// <summary>
     /// Each method opens its own VGContext and disposes it before returning, so no tracked entity
     /// outlives a call.
     /// </summary>
-    public class VoterWebContentRepository : TalraRiaWebContentRepository
+    public partial class VoterWebContentRepository : TalraRiaWebContentRepository
     {
         internal readonly IMapper _mapper;
 
@@ -69,11 +98,6 @@ namespace PRIVEMEX.Data.Repositories.VG
             var raw =  await query.ToListAsync();
 
             return _mapper.Map<List<VoterWebContentN>, IEnumerable<VoterWebContentModel>>(raw);
-        }
-
-        public void Upsert(VoterWebContentModel entityToUpsert)
-        {
-            Task.Run(async () => await UpsertAsync(entityToUpsert));
         }
 
         /// <summary>
@@ -178,11 +202,6 @@ namespace PRIVEMEX.Data.Repositories.VG
             var raw = await query.ToListAsync();
 
             return _mapper.Map<List<VoterWebContentKeyValuePairN>, IEnumerable<VoterWebContentKeyValuePairModel>>(raw);
-        }
-
-        public void Upsert(VoterWebContentKeyValuePairModel entityToUpsert)
-        {
-            Task.Run(async () => await UpsertAsync(entityToUpsert));
         }
 
         /// <summary>

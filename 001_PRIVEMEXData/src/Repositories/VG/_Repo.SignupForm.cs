@@ -8,15 +8,44 @@ using AutoMapper;
 using System.Linq.Expressions;
 
 using PRIVEMEX.Data.Models.VG;
-using Db = PRIVEMEX.Data.Db.VG;
+using PRIVEMEX.Data.Db.VG;
 using PRIVEMEX.Data.Db.Context;
-using PRIVEMEX.Data.Repositories.Base;
 using PRIVEMEX.Data.Libs;
 using System.Text.Json;
 using PRIVEMEX.Data.Db._Customization.Contexts;
 
 namespace PRIVEMEX.Data.Repositories.VG
 {
+    using Db = PRIVEMEX.Data.Db.VG;
+
+    /// <summary>
+    /// Signup forms are keyed by a string ID, while their locations use an int ID.
+    /// </summary>
+    public interface ISignupFormRepository
+    {
+        /// <summary>
+        /// Blocking wrapper over DeleteAsync.
+        /// </summary>
+        void Delete(SignupFormModel entityToDelete);
+        void Delete(string ID);
+        Task<IEnumerable<SignupFormModel>> GetAsync(Expression<Func<SignupFormT, bool>> filter = null, string includeProperties = "");
+        SignupFormModel GetByID(string ID);
+        Task<SignupFormModel> GetByIDAsync(string ID);
+        Task UpsertAsync(SignupFormModel entityToUpsert);
+        /// <summary>
+        /// newSignupFormK sets the string key of the copy.
+        /// </summary>
+        Task<SignupFormModel> CopyAsync(SignupFormModel entityToCopy, string newSignupFormK);
+        void Delete(SignupFormLocationModel entityToDelete);
+        Task<IEnumerable<SignupFormLocationModel>> GetAsync(Expression<Func<SignupFormLocationN, bool>> filter = null, string includeProperties = "");
+        /// <summary>
+        /// Uses the int key, so it looks up a location rather than a form.
+        /// </summary>
+        SignupFormLocationModel GetByID(int ID);
+        Task<SignupFormLocationModel> GetByIDAsync(int ID);
+        Task UpsertAsync(SignupFormLocationModel entityToUpsert);
+    }
+
     /// <summary>
     /// Repository for signup forms and their locations; every method opens its own short-lived
     /// context, so nothing is tracked between calls.

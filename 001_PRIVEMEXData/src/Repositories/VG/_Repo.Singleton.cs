@@ -4,12 +4,34 @@ using AutoMapper;
 using Microsoft.EntityFrameworkCore;
 
 using PRIVEMEX.Data.Models.VG;
-using Db = PRIVEMEX.Data.Db.VG;
 using PRIVEMEX.Data.Db._Customization.Contexts;
 using PRIVEMEX.Data.Db.Context;
 
 namespace PRIVEMEX.Data.Repositories.VG
 {
+    using Db = PRIVEMEX.Data.Db.VG;
+
+    /// <summary>
+    /// Contract for the single settings row and its cached copy.
+    /// </summary>
+    public interface ISingletonRepository
+    {
+        /// <summary>
+        /// With the default of true, a copy already loaded is returned instead of reading the
+        /// database again.
+        /// </summary>
+        Task<SingletonModel> GetSingleton(bool useLoadedSingletonIfAvailable = true);
+        /// <summary>
+        /// Reads the database again and replaces the cached copy.
+        /// </summary>
+        Task<SingletonModel> RefreshSingleton();
+        Task Update(SingletonModel valueToUpdate);
+        /// <summary>
+        /// Looks up the person held as volunteer coordinator.
+        /// </summary>
+        Task<PersonModel> VolunteerCoordinator();
+    }
+
     /// <summary>
     /// Holds one cached copy of the single settings row for the lifetime of this repository
     /// instance.

@@ -2,7 +2,6 @@ using PRIVEMEX.Data.Db.Context;
 using PRIVEMEX.Data.Db.VG;
 using PRIVEMEX.Data.Models;
 using PRIVEMEX.Data.Records.VGFinal;
-using PRIVEMEX.Data.Repositories.Contracts.VgFinal;
 using System;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
 using System.Collections;
@@ -14,8 +13,6 @@ using PRIVEMEX.Data.Db.VgFinal;
 using PRIVEMEX.Data.Libs;
 using PRIVEMEX.Data.Libs.Extensions;
 using PRIVEMEX.Data.Models.VgFinal;
-using PRIVEMEX.Data.Records.Common;
-using PRIVEMEX.Data.Records.Paging;
 using PRIVEMEX.Data.Services;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Generic;
@@ -23,7 +20,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Text.Json;
 using System.Threading.Tasks;
-using PRIVEMEX.Data.Services.Languages;
 
 namespace PRIVEMEX.Data.Repositories.VgFinal {
     /// <summary>

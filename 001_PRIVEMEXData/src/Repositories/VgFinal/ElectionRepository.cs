@@ -12,34 +12,21 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 using PRIVEMEX.Data.Db;
 using PRIVEMEX.Data.Db._Customization.Contexts;
-using PRIVEMEX.Data.Db.ApSquare;
 using PRIVEMEX.Data.Models;
 using PRIVEMEX.Data.Db.Context;
-using PRIVEMEX.Data.Models.ApSquare;
 using PRIVEMEX.Data.Records;
-using PRIVEMEX.Data.Db.Common;
 using PRIVEMEX.Data.Db.VgFinal;
-using PRIVEMEX.Data.Models.References;
 using PRIVEMEX.Data.Models.VG;
 using PRIVEMEX.Data.Models.VgFinal;
 using PRIVEMEX.Data.Records.VGFinal;
 using PRIVEMEX.Data.Services;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
-using PRIVEMEX.Data.Extensions;
 using PRIVEMEX.Data.Libs;
 using Race = PRIVEMEX.Data.Db.VgFinal.RaceF;
 using ElecL = PRIVEMEX.Data.Db.VgFinal.ElecL;
 using RaceL = PRIVEMEX.Data.Db.VgFinal.RaceL;
-using RaceCandidateL = PRIVEMEX.Data.Db.VgFinal.RaceCandidateL;
-using OfficeL = PRIVEMEX.Data.Db.VgFinal.OfficeL;
-using ResultSummaryF = PRIVEMEX.Data.Db.VgFinal.ResultSummaryF;
-using RaceLocationL = PRIVEMEX.Data.Db.VgFinal.RaceLocationL;
-using RaceLocationType = PRIVEMEX.Data.Db.VgFinal.RaceLocationType;
-using RaceType = PRIVEMEX.Data.Db.VgFinal.RaceType;
 using ElecT = PRIVEMEX.Data.Db.VgFinal.ElecF;
 using RaceCandidateV = PRIVEMEX.Data.Db.VgFinal.RaceCandidateV;
-using Url = PRIVEMEX.Data.Db.ApSquare.Url;
-using Label = PRIVEMEX.Data.Db.ApSquare.Label;
 using System.Collections;
 using PRIVEMEX.Data.Records.VGFinal;
 using PRIVEMEX.Data.Models.VG;
@@ -48,6 +35,8 @@ using Newtonsoft.Json;
 using StackExchange.Redis;
 
 namespace PRIVEMEX.Data.Repositories.VgFinal {
+    using ElectionModel = PRIVEMEX.Data.Models.VgFinal.ElectionModel;
+
   /// <summary>
   /// Reads and writes elections in the VgFinal context. Keys above 10000 are previews; subtracting
   /// 10000 from a preview key gives the key of its published election.

@@ -11,6 +11,8 @@ using PRIVEMEX.Data.Models.VG;
 
 namespace PRIVEMEX.Data.Repositories.VgFinal
 {
+    using ElectionModel = PRIVEMEX.Data.Models.VgFinal.ElectionModel;
+
     /// <summary>
     /// Election access, including the preview and publish steps and the race candidate view.
     /// </summary>

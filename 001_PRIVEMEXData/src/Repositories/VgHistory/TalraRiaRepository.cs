@@ -1,5 +1,4 @@
 using PRIVEMEX.Data.Db.VgHistory;
-using PRIVEMEX.Data.Extensions;
 using PRIVEMEX.Data.Models.VgHistory;
 using System;
 using System.Collections.Generic;

@@ -4,7 +4,6 @@ using PRIVEMEX.Data.Db.Context;
 using PRIVEMEX.Data.Db.VgLogs;
 using PRIVEMEX.Data.Libs;
 using PRIVEMEX.Data.Models.VgLogs;
-using PRIVEMEX.Data.Patterns;
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;
 

@@ -1,5 +1,4 @@
 using PRIVEMEX.Data.Db.VgLogs;
-using PRIVEMEX.Data.Extensions;
 using PRIVEMEX.Data.Models.VgLogs;
 using System;
 using System.Collections.Generic;

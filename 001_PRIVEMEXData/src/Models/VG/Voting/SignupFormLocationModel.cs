@@ -1,7 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using Microsoft.EntityFrameworkCore;
 
-namespace PRIVEMEX.Data.Models.VG.Voting;
+namespace PRIVEMEX.Data.Models.VG;
 
 /// <summary>
 /// Links a named location to an English and a Spanish signup form by their 16-character keys.

@@ -1,7 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using Microsoft.EntityFrameworkCore;
 
-namespace PRIVEMEX.Data.Models.VG.Voting;
+namespace PRIVEMEX.Data.Models.VG;
 
 /// <summary>
 /// Signup form settings keyed by a short non-Unicode string.
