@@ -825,24 +825,4 @@ public static class SubstitutionCodesUtil
 
         return logoHtm;
     }
-
-    private static void AppendItem(StringBuilder sb, string val, string type = "(Select)")
-    {
-        val = HttpUtility.HtmlEncode(val.Trim());
-        type = type.Trim();
-
-        if (val == "")
-        {
-            return;
-        }
-
-        if (type == "(Select)")
-        {
-            sb.AppendFormat("<li>{0}</li>\r\n", val);
-
-            return;
-        }
-
-        sb.AppendFormat("<li>{0} ({1})</li>\r\n", val, type);
-    }
 }

@@ -53,11 +53,11 @@ namespace PRIVEMEX.Data.Db
             if (VGContext == null)
             {
                 using var context = DbContextFactory.NewContext<VGContext>(SqlTimeout);
-                _records = await context.DonByCanWithYear.AsNoTracking().FromSqlRaw(StoredProcedureCommand).ToListAsync();
+                _records = await context.DonByCanWithYear.FromSqlRaw(StoredProcedureCommand).AsNoTracking().ToListAsync();
             }
             else
             {
-                _records = await VGContext.DonByCanWithYear.AsNoTracking().FromSqlRaw(StoredProcedureCommand).ToListAsync();
+                _records = await VGContext.DonByCanWithYear.FromSqlRaw(StoredProcedureCommand).AsNoTracking().ToListAsync();
             }
 
             return _records;
@@ -72,11 +72,11 @@ namespace PRIVEMEX.Data.Db
             if (VGContext == null)
             {
                 using var context = DbContextFactory.NewContext<VGContext>(SqlTimeout);
-                _records = await context.DonLegDirect.AsNoTracking().FromSqlRaw(StoredProcedureCommand).ToListAsync();
+                _records = await context.DonLegDirect.FromSqlRaw(StoredProcedureCommand).AsNoTracking().ToListAsync();
             }
             else
             {
-                _records = await VGContext.DonLegDirect.AsNoTracking().FromSqlRaw(StoredProcedureCommand).ToListAsync();
+                _records = await VGContext.DonLegDirect.FromSqlRaw(StoredProcedureCommand).AsNoTracking().ToListAsync();
             }
 
             return _records;
@@ -92,11 +92,11 @@ namespace PRIVEMEX.Data.Db
             if (VGContext == null)
             {
                 using var context = DbContextFactory.NewContext<VGContext>(SqlTimeout);
-                _records = await context.VerifyContribs.AsNoTracking().FromSqlRaw(StoredProcedureCommand).ToListAsync();
+                _records = await context.VerifyContribs.FromSqlRaw(StoredProcedureCommand).AsNoTracking().ToListAsync();
             }
             else
             {
-                _records = await VGContext.VerifyContribs.AsNoTracking().FromSqlRaw(StoredProcedureCommand).ToListAsync();
+                _records = await VGContext.VerifyContribs.FromSqlRaw(StoredProcedureCommand).AsNoTracking().ToListAsync();
             }
 
             return _records;
@@ -118,7 +118,7 @@ namespace PRIVEMEX.Data.Db
             using var vgContribsContext = DbContextFactory.NewContext<VgContribsContext>(300);
             string StoredProcedureCommand = $"EXEC CandMatch_GetPendingKs2 {candidatePersK}, {stateK}, '{fullText}', {maxToShow}";
 
-            var result = await vgContribsContext.ScalarIntValue.AsNoTracking().FromSqlRaw(StoredProcedureCommand).ToListAsync(cancellationTokenSource.Token);
+            var result = await vgContribsContext.ScalarIntValue.FromSqlRaw(StoredProcedureCommand).AsNoTracking().ToListAsync(cancellationTokenSource.Token);
             return result;
         }
 
@@ -141,11 +141,11 @@ namespace PRIVEMEX.Data.Db
             if (VGContext == null)
             {
                 using var context = DbContextFactory.NewContext<VGContext>(SqlTimeout);
-                _records = await context.DonFindEntityMatches.AsNoTracking().FromSqlRaw(StoredProcedureCommand).ToListAsync(cancellationTokenSource.Token);
+                _records = await context.DonFindEntityMatches.FromSqlRaw(StoredProcedureCommand).AsNoTracking().ToListAsync(cancellationTokenSource.Token);
             }
             else
             {
-                _records = await VGContext.DonFindEntityMatches.AsNoTracking().FromSqlRaw(StoredProcedureCommand).ToListAsync(cancellationTokenSource.Token);
+                _records = await VGContext.DonFindEntityMatches.FromSqlRaw(StoredProcedureCommand).AsNoTracking().ToListAsync(cancellationTokenSource.Token);
             }
 
             return _records;
@@ -156,7 +156,7 @@ namespace PRIVEMEX.Data.Db
             string storedProcedureCommand = "EXEC GetArticleImageLengthModel";
             
             using var context = DbContextFactory.NewContext<VGContext>(360);
-            var _records = await context.ArticleImageLength.AsNoTracking().FromSqlRaw(storedProcedureCommand).ToListAsync();
+            var _records = await context.ArticleImageLength.FromSqlRaw(storedProcedureCommand).AsNoTracking().ToListAsync();
             return _records;
         }
 
@@ -197,7 +197,7 @@ namespace PRIVEMEX.Data.Db
             string sqlCommand = $"EXEC Elec_Copy {elecK}";
 
             using var vgContext = DbContextFactory.NewContext<VGContext>(300);
-            var records = await vgContext.ElecTs.AsNoTracking().FromSqlRaw(sqlCommand).ToListAsync();
+            var records = await vgContext.ElecTs.FromSqlRaw(sqlCommand).AsNoTracking().ToListAsync();
             return records.FirstOrDefault();
         }
 
@@ -217,7 +217,7 @@ namespace PRIVEMEX.Data.Db
 
             try
             {
-                reportResult = await context.RunReport.AsNoTracking().FromSqlRaw(sqlCommand).ToListAsync();
+                reportResult = await context.RunReport.FromSqlRaw(sqlCommand).AsNoTracking().ToListAsync();
             }
             catch
             {
@@ -302,11 +302,11 @@ namespace PRIVEMEX.Data.Db
             if (VGContext == null)
             {
                 using var context = DbContextFactory.NewContext<VGContext>(SqlTimeout);
-                records = await context.EndorsingOrganizations.AsNoTracking().FromSqlRaw(sqlCommand).ToListAsync();
+                records = await context.EndorsingOrganizations.FromSqlRaw(sqlCommand).AsNoTracking().ToListAsync();
             }
             else
             {
-                records = await VGContext.EndorsingOrganizations.AsNoTracking().FromSqlRaw(sqlCommand).ToListAsync();
+                records = await VGContext.EndorsingOrganizations.FromSqlRaw(sqlCommand).AsNoTracking().ToListAsync();
             }
 
             return records;
@@ -320,7 +320,7 @@ namespace PRIVEMEX.Data.Db
             var cultureInfoKParam = new SqlParameter("@CultureInfoK", SqlDbType.VarChar, 10) { Value = cultureInfoK };
 
             await using var context = DbContextFactory.NewContext<VGContext>(300);
-            var _records = await context.GetOfficeLevelsForElection.AsNoTracking().FromSqlRaw(storedProcedureCommand, officeLevelParam, cultureInfoKParam).ToListAsync();
+            var _records = await context.GetOfficeLevelsForElection.FromSqlRaw(storedProcedureCommand, officeLevelParam, cultureInfoKParam).AsNoTracking().ToListAsync();
 
             return _records;
         }
@@ -336,7 +336,7 @@ namespace PRIVEMEX.Data.Db
             try
             {
                 using var context = DbContextFactory.NewContext<VGContext>(300);
-                var _records = await context.GetElectionLinksForAddress.AsNoTracking().FromSqlRaw(storedProcedureCommand).ToListAsync();
+                var _records = await context.GetElectionLinksForAddress.FromSqlRaw(storedProcedureCommand).AsNoTracking().ToListAsync();
                 return new ElectionLinkRecords(_records);
             }
             catch (Exception ex)
@@ -354,7 +354,7 @@ namespace PRIVEMEX.Data.Db
             try
             {
                 using var context = DbContextFactory.NewContext<VGContext>(300);
-                var _records = await context.GetElectionLinksForState.AsNoTracking().FromSqlRaw(storedProcedureCommand).ToListAsync();
+                var _records = await context.GetElectionLinksForState.FromSqlRaw(storedProcedureCommand).AsNoTracking().ToListAsync();
                 return new ElectionLinkRecords(_records);
             }
             catch (Exception ex)

@@ -504,6 +504,16 @@ public static class DbEnums
 	}
 	
 	/// <summary>
+	/// A ballot measure's grade folded into its leaning.
+	/// </summary>
+	public enum BallotMeasureGrade
+	{
+		Liberal = -1,
+		NoGrade = 0,
+		Conservative = 1
+	}
+	
+	/// <summary>
 	/// There is no zero member, so an unset value of this type matches no name, and Enum.IsDefined
 	/// returns false for it.
 	/// </summary>
@@ -1056,6 +1066,25 @@ public static class DbEnums
 		Candidate = 30,
 		Judicial = 40,
 		All = 99
+	}
+	
+	/// <summary>
+	/// Reserved translation keys: the number of each translated field within its table, in the
+	/// order the language models declare the fields.
+	/// </summary>
+	public enum ReservedTranslationK
+	{
+		BallotMeasureTranslationDataK = 1,
+		BallotMeasureBallotLanguageTranslationDataK = 2,
+		BallotMeasureWhatItMeansTranslationDataK = 3,
+		BallotMeasureWhatItMeansAcceptTranslationDataK = 4,
+		BallotMeasureWhatItMeansRejectTranslationDataK = 5,
+		BallotMeasureTermForAcceptTranslationDataK = 6,
+		BallotMeasureTermForRejectTranslationDataK = 7,
+		CandidateGradeMeaningDataK = 1,
+		CandidateGradeJudicialMeaningDataK = 2,
+		CandidateGradeDescriptionDataK = 3,
+		CandidateGradeJudicialDescriptionDataK = 4
 	}
 	
 	/// <summary>

@@ -16,7 +16,7 @@ public static class VRatingFuncs
     {
         return vRatingRTs is null || vRatingRTs.Length < 1
             ? (byte?) null
-            : (byte) Math.Round(vRatingRTs.Select(r => r.ScoreMainPct.Value).Average());
+            : (byte) Math.Round(vRatingRTs.Select(r => (int)r.ScoreMainPct.Value).Average());
     }
 
     /// <summary>
@@ -28,6 +28,6 @@ public static class VRatingFuncs
     {
         return voteRatings is null || voteRatings.Length < 1
             ? (byte?) null
-            : (byte) Math.Round(voteRatings.Select(r => r.ScoreMainPct.Value).Average());
+            : (byte) Math.Round(voteRatings.Select(r => (int)r.ScoreMainPct.Value).Average());
     }
 }

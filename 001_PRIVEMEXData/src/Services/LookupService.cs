@@ -464,7 +464,7 @@ public class LookupService : ILookupService
     /// </summary>
     public string[] GetOfficeSubstCodes(string officeText)
     {
-        string officeSubsType = EmailSubsType.O.SubsType().ToString();
+        string officeSubsType = EmailSubsType.OfficeRaceSubsCodesNotEmail.SubsType().ToString();
         var lstSubsOffice = new List<string>();
         // Only codes whose TypeK matches the office substitution type are tried, in order of their
         // Text.

@@ -347,7 +347,7 @@ namespace PRIVEMEX.Data.Services
 			ContactFields.Add(nameof(PersonModel.Address), false);
 			ContactFields.Add(nameof(PersonModel.City), false);
 			ContactFields.Add(nameof(PersonModel.Zip), false);
-			ContactFields.Add(nameof(PersonModel.OtherInformation), false);
+			ContactFields.Add(nameof(PersonModel.Addresses), false);
 
 			if (QuestionnaireTaker == null)
 			{
@@ -395,7 +395,7 @@ namespace PRIVEMEX.Data.Services
 				QuestionnaireTaker.Zip.IsNullOrEmpty();
 
 			//Other Addr
-			ContactFields[nameof(PersonModel.OtherInformation)] =
+			ContactFields[nameof(PersonModel.Addresses)] =
 				!QuestionnaireTaker.IsCandidate ||
 				!QuestionnaireTaker.Addresses.Any();
 

@@ -76,8 +76,8 @@ public class AuthorizationModel
     /// These flags compare only AccessLevelK, so they hold even when AccessLevel is not loaded or a
     /// shallow copy was made.
     /// </summary>
-    public bool IsNoAccess => AccessLevelK == (int)Libs.DbEnums.AccessLevel.NoAccess;
-    public bool IsReadOnly => AccessLevelK == (int)Libs.DbEnums.AccessLevel.ReadOnly;
-    public bool IsReadWrite => AccessLevelK == (int)Libs.DbEnums.AccessLevel.ReadWrite;
-    public bool HasAccess => AccessLevelK == (int)Libs.DbEnums.AccessLevel.HasAccess;
+    public bool IsNoAccess => AccessLevelK == (int)Libs.DbEnums.AccessLevel.NA;
+    public bool IsReadOnly => AccessLevelK == (int)Libs.DbEnums.AccessLevel.RO;
+    public bool IsReadWrite => AccessLevelK == (int)Libs.DbEnums.AccessLevel.RW;
+    public bool HasAccess => AccessLevelK == (int)Libs.DbEnums.AccessLevel.HA;
 }

@@ -24,8 +24,8 @@ namespace PRIVEMEX.Data.Models.VG
         /// These defaults mark new rows as belonging to the info type text translation; changing
         /// them would attach translations to a different table or reserved key.
         /// </summary>
-        public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.BallotMeasureInfoType_Text;
-        public int TextK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.ReservedTranslationK.BallotMeasureTranslationDataK;
+        public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.BallotMeasureInfoType;
+        public int TextK { get; set; } = (int)Data.Libs.DbEnums.ReservedTranslationK.BallotMeasureTranslationDataK;
 
         /// <summary>
         /// Explicit implementation so shared translation code can set the owning key without

@@ -22,13 +22,13 @@ namespace PRIVEMEX.Data.Models.VG
         /// altering one would mix up which stored text fills which field.
         /// </summary>
         public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.BallotMeasure;
-        public int? AlertK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.ReservedTranslationK.BallotMeasureTranslationDataK;
-        public int? BallotLanguageK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.ReservedTranslationK.BallotMeasureBallotLanguageTranslationDataK;
-        public int? WhatItMeansK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.ReservedTranslationK.BallotMeasureWhatItMeansTranslationDataK;
-        public int? WhatItMeansAcceptK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.ReservedTranslationK.BallotMeasureWhatItMeansAcceptTranslationDataK;
-        public int? WhatItMeansRejectK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.ReservedTranslationK.BallotMeasureWhatItMeansRejectTranslationDataK;
-        public int? TermForAcceptK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.ReservedTranslationK.BallotMeasureTermForAcceptTranslationDataK;
-        public int? TermForRejectK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.ReservedTranslationK.BallotMeasureTermForRejectTranslationDataK;
+        public int? AlertK { get; set; } = (int)Data.Libs.DbEnums.ReservedTranslationK.BallotMeasureTranslationDataK;
+        public int? BallotLanguageK { get; set; } = (int)Data.Libs.DbEnums.ReservedTranslationK.BallotMeasureBallotLanguageTranslationDataK;
+        public int? WhatItMeansK { get; set; } = (int)Data.Libs.DbEnums.ReservedTranslationK.BallotMeasureWhatItMeansTranslationDataK;
+        public int? WhatItMeansAcceptK { get; set; } = (int)Data.Libs.DbEnums.ReservedTranslationK.BallotMeasureWhatItMeansAcceptTranslationDataK;
+        public int? WhatItMeansRejectK { get; set; } = (int)Data.Libs.DbEnums.ReservedTranslationK.BallotMeasureWhatItMeansRejectTranslationDataK;
+        public int? TermForAcceptK { get; set; } = (int)Data.Libs.DbEnums.ReservedTranslationK.BallotMeasureTermForAcceptTranslationDataK;
+        public int? TermForRejectK { get; set; } = (int)Data.Libs.DbEnums.ReservedTranslationK.BallotMeasureTermForRejectTranslationDataK;
 
         int ILanguageModel.ObjectIntK
         {

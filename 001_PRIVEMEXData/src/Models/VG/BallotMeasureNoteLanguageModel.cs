@@ -22,7 +22,7 @@ namespace PRIVEMEX.Data.Models.VG
         /// Defaults route new rows to the note translation table with the reserved translation key.
         /// </summary>
         public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.BallotMeasureNote;
-        public int NoteK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.ReservedTranslationK.BallotMeasureTranslationDataK;
+        public int NoteK { get; set; } = (int)Data.Libs.DbEnums.ReservedTranslationK.BallotMeasureTranslationDataK;
 
         int ILanguageModel.ObjectIntK
         {

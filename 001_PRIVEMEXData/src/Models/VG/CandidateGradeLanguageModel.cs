@@ -26,11 +26,11 @@ namespace PRIVEMEX.Data.Models.VG
         /// Each field defaults to its own reserved translation key under the grade text table;
         /// swapping them would show one text in another's place.
         /// </summary>
-        public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.GradeText;
-        public int MeaningK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.ReservedTranslationK.CandidateGradeMeaningDataK;
-        public int JudicialMeaningK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.ReservedTranslationK.CandidateGradeJudicialMeaningDataK;
-        public int DescriptionK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.ReservedTranslationK.CandidateGradeDescriptionDataK;
-        public int JudicialDescriptionK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.ReservedTranslationK.CandidateGradeJudicialDescriptionDataK;
+        public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.CandidateGrades;
+        public int MeaningK { get; set; } = (int)Data.Libs.DbEnums.ReservedTranslationK.CandidateGradeMeaningDataK;
+        public int JudicialMeaningK { get; set; } = (int)Data.Libs.DbEnums.ReservedTranslationK.CandidateGradeJudicialMeaningDataK;
+        public int DescriptionK { get; set; } = (int)Data.Libs.DbEnums.ReservedTranslationK.CandidateGradeDescriptionDataK;
+        public int JudicialDescriptionK { get; set; } = (int)Data.Libs.DbEnums.ReservedTranslationK.CandidateGradeJudicialDescriptionDataK;
 
         int ILanguageModel.ObjectIntK
         {

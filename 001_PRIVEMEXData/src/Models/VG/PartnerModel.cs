@@ -49,9 +49,9 @@ namespace PRIVEMEX.Data.Models.VG
             return $"<b>Partner Code:</b> {PartnerK}\r\n" + 
                 $"<b>Partner Name:</b> {HttpUtility.HtmlEncode(Text)}\r\n" +
                 $"<b>State:</b> {StateK}\r\n" +
-                $"<b>BallotMeasure Support:</b> {BallotMeasureSup.ToYesNo()}\r\n" +
-                $"<b>Show Panel Evaluations:</b> {ShowPanelEvals.ToYesNo()}\r\n" +
-                $"<b>Show Details of Unopposed Candidates:</b> {ShowUnoppDetails.ToYesNo()} (Extra charge for 'Yes')\r\n" +
+                $"<b>BallotMeasure Support:</b> {Util.YesNo(BallotMeasureSup)}\r\n" +
+                $"<b>Show Panel Evaluations:</b> {Util.YesNo(ShowPanelEvals)}\r\n" +
+                $"<b>Show Details of Unopposed Candidates:</b> {Util.YesNo(ShowUnoppDetails)} (Extra charge for 'Yes')\r\n" +
                 $"<b>Donation URL:</b> {HttpUtility.HtmlEncode(DonationUrl)}\r\n" +
                 $"<b>Home URL:</b> {HttpUtility.HtmlEncode(HomeUrl)}\r\n" +
                 $"<b>Refer Friends URL:</b> {HttpUtility.HtmlEncode(ReferFriendsUrl)}\r\n" +

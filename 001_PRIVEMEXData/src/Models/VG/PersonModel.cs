@@ -498,16 +498,16 @@ public class PersonModel
                     case DbEnums.CandidateType.Withdrawn:
                         // A null CandidateOnBallot counts as not on the ballot.
                         PersTypeK = (CandidateOnBallot ?? false)
-                            ? (int)DbEnums.PersType.Candidate_WithdrawnStillOnBallot
-                            : (int)DbEnums.PersType.Candidate_WithdrawnDeceasedNotOnBallot;
+                            ? (byte)DbEnums.PersType.Candidate_WithdrawnStillOnBallot
+                            : (byte)DbEnums.PersType.Candidate_WithdrawnDeceasedNotOnBallot;
                         break;
 
                     case DbEnums.CandidateType.NotRunning:
                         // A candidate who is not running maps to Former only while still Active.
                         // Otherwise it shares the withdrawn/not-on-ballot type.
                         PersTypeK = PersActiveTypeK == (int)DbEnums.PersActiveType.Active
-                            ? (int)DbEnums.PersType.Candidate_Former
-                            : (int)DbEnums.PersType.Candidate_WithdrawnDeceasedNotOnBallot;
+                            ? (byte)DbEnums.PersType.Candidate_Former
+                            : (byte)DbEnums.PersType.Candidate_WithdrawnDeceasedNotOnBallot;
                         break;
 
                     default:

@@ -114,9 +114,9 @@ public class SqlReportParameterModel
 		set
 		{
 			_intValue = value;
-			// The narrower copies come from the ToShort and ToByte extensions.
-			_shortValue = value.ToShort();
-			_byteValue = value.ToByte();
+			// The narrower copies are casts of the value.
+			_shortValue = (short?)value;
+			_byteValue = (byte?)value;
 		}
 	}
 	public short? ShortValue
@@ -126,7 +126,7 @@ public class SqlReportParameterModel
 		{
 			_shortValue = value;
 			_intValue = value;
-			_byteValue = value.ToByte();
+			_byteValue = (byte?)value;
 		}
 	}
 	public byte? ByteValue

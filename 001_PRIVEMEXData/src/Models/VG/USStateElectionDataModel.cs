@@ -23,8 +23,8 @@ namespace PRIVEMEX.Data.Models.VG
         /// Matches culture codes case-insensitively and falls back to a fresh English model, so
         /// callers never get null here.
         /// </summary>
-        public USStateElectionDataLanguageModel EnglishLanguage => Languages.FirstOrDefault(x => x.CultureInfoK.ToLower() == CommonConstants.CultureInfoCodes.EN_US.ToLower()) ?? TranslationFactory.NewLanguageModel<USStateElectionDataLanguageModel>(CommonConstants.CultureInfoCodes.EN_US);
-        public USStateElectionDataLanguageModel SpanishLanguage => Languages.FirstOrDefault(x => x.CultureInfoK.ToLower() == CommonConstants.CultureInfoCodes.ES_US.ToLower()) ?? TranslationFactory.NewLanguageModel<USStateElectionDataLanguageModel>(CommonConstants.CultureInfoCodes.ES_US);
+        public USStateElectionDataLanguageModel EnglishLanguage => Languages.FirstOrDefault(x => x.CultureInfoK.ToLower() == Libs.Constants.CultureInfoKs.English.ToLower()) ?? TranslationFactory.NewLanguageModel<USStateElectionDataLanguageModel>(Libs.Constants.CultureInfoKs.English);
+        public USStateElectionDataLanguageModel SpanishLanguage => Languages.FirstOrDefault(x => x.CultureInfoK.ToLower() == Libs.Constants.CultureInfoKs.Spanish.ToLower()) ?? TranslationFactory.NewLanguageModel<USStateElectionDataLanguageModel>(Libs.Constants.CultureInfoKs.Spanish);
 
         /// <summary>
         /// Any culture other than the Spanish code gets English text; an unset blurb comes back as
@@ -32,7 +32,7 @@ namespace PRIVEMEX.Data.Models.VG
         /// </summary>
         public string StateCoverageBlurb(string cultureInfoK)
         {
-            return cultureInfoK.ToLower() == CommonConstants.CultureInfoCodes.ES_US.ToLower() ? SpanishLanguage?.StateCoverageBlurbText ?? "" : EnglishLanguage?.StateCoverageBlurbText ?? "";
+            return cultureInfoK.ToLower() == Libs.Constants.CultureInfoKs.Spanish.ToLower() ? SpanishLanguage?.StateCoverageBlurbText ?? "" : EnglishLanguage?.StateCoverageBlurbText ?? "";
         }
 
         [Key]

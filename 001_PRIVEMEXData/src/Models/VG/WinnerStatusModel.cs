@@ -16,8 +16,8 @@ namespace PRIVEMEX.Data.Models.VG
         /// Culture match is case-sensitive here, and a missing language gives null with no
         /// fallback.
         /// </summary>
-        public WinnerStatusLanguageModel EnglishLanguage => Languages.FirstOrDefault(x => x.CultureInfoK == CommonConstants.CultureInfoCodes.EN_US);
-        public WinnerStatusLanguageModel SpanishLanguage => Languages.FirstOrDefault(x => x.CultureInfoK == CommonConstants.CultureInfoCodes.ES_US);
+        public WinnerStatusLanguageModel EnglishLanguage => Languages.FirstOrDefault(x => x.CultureInfoK == Libs.Constants.CultureInfoKs.English);
+        public WinnerStatusLanguageModel SpanishLanguage => Languages.FirstOrDefault(x => x.CultureInfoK == Libs.Constants.CultureInfoKs.Spanish);
 
         /// <summary>
         /// A non-Spanish culture gets English; if the chosen language row or its translation data
@@ -25,7 +25,7 @@ namespace PRIVEMEX.Data.Models.VG
         /// </summary>
         public string Text(string cultureInfoK)
         {
-            return cultureInfoK.ToLower() == CommonConstants.CultureInfoCodes.ES_US.ToLower()
+            return cultureInfoK.ToLower() == Libs.Constants.CultureInfoKs.Spanish.ToLower()
                 ? SpanishLanguage.TranslationTextData.Value
                 : EnglishLanguage.TranslationTextData.Value;
         }

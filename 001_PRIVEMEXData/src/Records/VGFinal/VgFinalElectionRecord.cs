@@ -4,6 +4,7 @@ using PRIVEMEX.Data.Models.VG;
 using PRIVEMEX.Data.Models.VgFinal;
 using System.Text.Json.Serialization;
 using ElectionLanguageModel = PRIVEMEX.Data.Models.VgFinal.ElectionLanguageModel;
+using ElectionModel = PRIVEMEX.Data.Models.VgFinal.ElectionModel;
 
 namespace PRIVEMEX.Data.Records.VGFinal;
 
