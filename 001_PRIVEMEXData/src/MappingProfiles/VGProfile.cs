@@ -49,11 +49,11 @@ namespace PRIVEMEX.Data.MappingProfiles {
                 .ForMember(dest => dest.AuthorizationItemTypeKNavigation, opt => opt.MapFrom(src => src.AuthorizationItemType))
                 .ForMember(dest => dest.AuthorizationAreaKNavigation, opt => opt.MapFrom(src => src.AuthorizationArea));
 
-            // The record calls the collection AccessLevelAvailables while the model uses
-            // AccessLevelsAvailable. The reverse map below has no matching rename, so that
+            // The record calls the collection AuthorizationItemTypeAccessLevelRs while the model
+            // uses AccessLevelsAvailable. The reverse map below has no matching rename, so that
             // collection is not written back from the model.
             CreateMap<AuthorizationItemTypeN, AuthorizationItemTypeModel>()
-                .ForMember(dest => dest.AccessLevelsAvailable, opt => opt.MapFrom(src => src.AccessLevelAvailables));
+                .ForMember(dest => dest.AccessLevelsAvailable, opt => opt.MapFrom(src => src.AuthorizationItemTypeAccessLevelRs));
 
             CreateMap<AuthorizationItemTypeModel, AuthorizationItemTypeN>();
 
@@ -236,7 +236,7 @@ namespace PRIVEMEX.Data.MappingProfiles {
             CreateMap<BallotMeasureNoteT, BallotMeasureNoteModel>()
                 .ForMember(dest => dest.Languages, opt => opt.MapFrom(src => src.BallotMeasureNoteLs))
                 .ForMember(dest => dest.BallotMeasureInfoType, opt => opt.MapFrom(src => src.BallotMeasureInfoTypeKNavigation))
-                .ForMember(dest => dest.Author, opt => opt.MapFrom(src => src.AuthorKNavigation))
+                .ForMember(dest => dest.Author, opt => opt.MapFrom(src => src.AuthKNavigation))
                 .ForMember(dest => dest.BallotMeasure, opt => opt.MapFrom(src => src.BallotMeasureKNavigation));
 
             CreateMap<BallotMeasureNoteModel, BallotMeasureNoteT>()
@@ -280,9 +280,9 @@ namespace PRIVEMEX.Data.MappingProfiles {
             
             CreateMap<DonorModel, DonT>();
 
-            // This maps the member onto itself. Name matching would already do that.
+            // The record holds the key as DonPrevSearchT1, so name matching would miss it.
             CreateMap<DonPrevSearchT, DonorPreviousSearchModel>()
-                .ForMember(dest => dest.DonPrevSearchK, opt => opt.MapFrom(src => src.DonPrevSearchK));
+                .ForMember(dest => dest.DonPrevSearchK, opt => opt.MapFrom(src => src.DonPrevSearchT1));
             CreateMap<DonorPreviousSearchModel, DonPrevSearchT>();
 
             CreateMap<DonTypeN, DonorTypeModel>();
@@ -298,7 +298,7 @@ namespace PRIVEMEX.Data.MappingProfiles {
             // collection.
             CreateMap<ElecT, ElectionModel>()
                 .ForMember(dest => dest.ElectionType, opt => opt.MapFrom(src => src.ElecTypeKNavigation))
-                .ForMember(dest => dest.PoliticalParty, opt => opt.MapFrom(src => src.PartyKNavigation))
+                .ForMember(dest => dest.PoliticalParty, opt => opt.MapFrom(src => src.PublishPartyKNavigation))
                 .ForMember(dest => dest.USState, opt => opt.MapFrom(src => src.StateKNavigation))
                 .ForMember(dest => dest.Languages, opt => opt.MapFrom(src => src.ElecLs));
                 
@@ -337,7 +337,7 @@ namespace PRIVEMEX.Data.MappingProfiles {
             CreateMap<EmailSubstitutionTypeModel, EmailSubsTypeN>();
 
             CreateMap<EmailSubsCodeN, EmailSubstitutionCodeModel>()
-                .ForMember(dest => dest.EmailSubstitutionType, opt => opt.MapFrom(src => src.EmailSubsTypeKNavigation));
+                .ForMember(dest => dest.EmailSubstitutionType, opt => opt.MapFrom(src => src.TypeKNavigation));
             
             CreateMap<EmailSubstitutionCodeModel, EmailSubsCodeN>();
 
@@ -356,16 +356,16 @@ namespace PRIVEMEX.Data.MappingProfiles {
                 .ForMember(dest => dest.SendToKNavigation, opt => opt.MapFrom(src => src.SendTo));
 
             CreateMap<EndorserT, EndorserModel>()
-                .ForMember(dest => dest.Partner, opt => opt.MapFrom(src => src.PartnerKNavigation))
-                .ForMember(dest => dest.VoteRatingWeight, opt => opt.MapFrom(src => src.VoteRatingWeightKNavigation));
+                .ForMember(dest => dest.Partner, opt => opt.MapFrom(src => src.VgPartnerKNavigation))
+                .ForMember(dest => dest.VoteRatingWeight, opt => opt.MapFrom(src => src.WeightKNavigation));
 
             CreateMap<EndorserModel, EndorserT>();
 
             // This is the endorser model plus its ballot measure links. Mapping the other way
             // copies scalar members by name only.
             CreateMap<EndorserT, EndorserBallotMeasureModel>()
-                .ForMember(dest => dest.Partner, opt => opt.MapFrom(src => src.PartnerKNavigation))
-                .ForMember(dest => dest.VoteRatingWeight, opt => opt.MapFrom(src => src.VoteRatingWeightKNavigation))
+                .ForMember(dest => dest.Partner, opt => opt.MapFrom(src => src.VgPartnerKNavigation))
+                .ForMember(dest => dest.VoteRatingWeight, opt => opt.MapFrom(src => src.WeightKNavigation))
                 .ForMember(dest => dest.BallotMeasureEndorserLinks, opt => opt.MapFrom(src => src.BallotMeasureEndorserRs));
             
             CreateMap<EndorserBallotMeasureModel, EndorserT>();
@@ -374,7 +374,7 @@ namespace PRIVEMEX.Data.MappingProfiles {
             // Candidate and endorser both come through as nested models when reading. Writing back
             // keeps only the matching scalar fields.
             CreateMap<EndorserR, EndorserCandidateLink>()
-                .ForMember(dest => dest.Candidate, opt => opt.MapFrom(src => src.CandidateKNavigation))
+                .ForMember(dest => dest.Candidate, opt => opt.MapFrom(src => src.CanKNavigation))
                 .ForMember(dest => dest.Endorser, opt => opt.MapFrom(src => src.EndorserKNavigation));
 
             CreateMap<EndorserCandidateLink, EndorserR>();
@@ -449,14 +449,14 @@ namespace PRIVEMEX.Data.MappingProfiles {
             // SignedIn and WorkingOn are both person navigations. They are told apart only by the
             // source each one names.
             CreateMap<MostRecentlyViewedT, MostRecentlyViewedModel>()
-                .ForMember(dest => dest.SignedIn, opt => opt.MapFrom(src => src.SignedInPersKNavigation))
-                .ForMember(dest => dest.WorkingOn, opt => opt.MapFrom(src => src.WorkingOnPersKNavigation));
+                .ForMember(dest => dest.SignedIn, opt => opt.MapFrom(src => src.SignedInKNavigation))
+                .ForMember(dest => dest.WorkingOn, opt => opt.MapFrom(src => src.WorkingOnKNavigation));
             
             CreateMap<MostRecentlyViewedModel, MostRecentlyViewedT>();
             
             CreateMap<NoteT, NoteModel>()
-                .ForMember(dest => dest.Author, opt => opt.MapFrom(src => src.AuthorKNavigation))
-                .ForMember(dest => dest.Candidate, opt => opt.MapFrom(src => src.CandidateKNavigation))
+                .ForMember(dest => dest.Author, opt => opt.MapFrom(src => src.AuthKNavigation))
+                .ForMember(dest => dest.Candidate, opt => opt.MapFrom(src => src.CanKNavigation))
                 .ForMember(dest => dest.Question, opt => opt.MapFrom(src => src.QuesKNavigation))
                 .ForMember(dest => dest.Languages, opt => opt.MapFrom(src => src.NoteLs));
             
@@ -472,9 +472,9 @@ namespace PRIVEMEX.Data.MappingProfiles {
             // The grade override carries four nested models when reading. Writing back copies keys
             // and scalars by name.
             CreateMap<PartnerGrOverT, PartnerGradeOverrideModel>()
-                .ForMember(dest => dest.Candidate, opt => opt.MapFrom(src => src.CandidateKNavigation))
+                .ForMember(dest => dest.Candidate, opt => opt.MapFrom(src => src.CanKNavigation))
                 .ForMember(dest => dest.Election, opt => opt.MapFrom(src => src.ElecKNavigation))
-                .ForMember(dest => dest.CandidateGrade, opt => opt.MapFrom(src => src.GradeCanKNavigation))
+                .ForMember(dest => dest.CandidateGrade, opt => opt.MapFrom(src => src.GradeKNavigation))
                 .ForMember(dest => dest.Partner, opt => opt.MapFrom(src => src.PartnerKNavigation));
             
             CreateMap<PartnerGradeOverrideModel, PartnerGrOverT>();
@@ -498,7 +498,7 @@ namespace PRIVEMEX.Data.MappingProfiles {
             CreateMap<PostCardPremiumTypeModel, PostCardPremiumTypeN>();
 
             CreateMap<PostCardPremiumT, PostCardPremiumModel>()
-                .ForMember(dest => dest.PostCardPremiumType, opt => opt.MapFrom(src => src.PcPremiumTypeKNavigation));
+                .ForMember(dest => dest.PostCardPremiumType, opt => opt.MapFrom(src => src.PostCardPremiumTypeKNavigation));
             
             CreateMap<PostCardPremiumModel, PostCardPremiumT>();
 
@@ -687,13 +687,13 @@ namespace PRIVEMEX.Data.MappingProfiles {
 
             CreateMap<SurveyQuesR, QuestionnaireQuestionLinkModel>()
                 .ForMember(dest => dest.Question, opt => opt.MapFrom(src => src.QuesKNavigation))
-                .ForMember(dest => dest.Category, opt => opt.MapFrom(src => src.CatKNavigation));
+                .ForMember(dest => dest.Category, opt => opt.MapFrom(src => src.QuesKNavigation.CategoryKNavigation));
 
             CreateMap<QuestionnaireQuestionLinkModel, SurveyQuesR>();
 
             CreateMap<QuesT, QuestionnaireQuestionModel>()
                 .ForMember(dest => dest.Languages, opt => opt.MapFrom(src => src.QuesLs))
-                .ForMember(dest => dest.Category, opt => opt.MapFrom(src => src.CatKNavigation))
+                .ForMember(dest => dest.Category, opt => opt.MapFrom(src => src.CategoryKNavigation))
                 .ForMember(dest => dest.AnswerType, opt => opt.MapFrom(src => src.AnsTypeKNavigation));
 
             CreateMap<QuestionnaireQuestionModel, QuesT>()
@@ -747,12 +747,12 @@ namespace PRIVEMEX.Data.MappingProfiles {
             CreateMap<StaffPositionN, StaffPositionModel>();
             CreateMap<StaffPositionModel, StaffPositionN>();
 
-            // Person is the widest map. Every navigation is renamed explicitly, and the three Yn
-            // and B flags are read through .Value, so those nullable columns need a value on every
-            // row mapped.
+            // Person is the widest map. Every navigation is renamed explicitly, and the three
+            // nullable flags are read through .Value, so those nullable columns need a value on
+            // every row mapped.
             CreateMap<PersT, PersonModel>()
-                .ForMember(dest => dest.PrimaryRace, opt => opt.MapFrom(src => src.PrimaryRaceKNavigation))
-                .ForMember(dest => dest.SecondaryRace, opt => opt.MapFrom(src => src.SecondaryRaceKNavigation))
+                .ForMember(dest => dest.PrimaryRace, opt => opt.MapFrom(src => src.RaceKNavigation))
+                .ForMember(dest => dest.SecondaryRace, opt => opt.MapFrom(src => src.RaceSecKNavigation))
                 .ForMember(dest => dest.RaceWon, opt => opt.MapFrom(src => src.RaceWonKNavigation))
                 .ForMember(dest => dest.Party, opt => opt.MapFrom(src => src.PartyKNavigation))
                 .ForMember(dest => dest.Partner, opt => opt.MapFrom(src => src.PartnerKNavigation))
@@ -762,25 +762,25 @@ namespace PRIVEMEX.Data.MappingProfiles {
                 .ForMember(dest => dest.PersonQuestionnaireLinks, opt => opt.MapFrom(src => src.PersSurveyTs))
                 .ForMember(dest => dest.QuestionnaireAnswers, opt => opt.MapFrom(src => src.AnsTs))
                 .ForMember(dest => dest.PhoneToUseType, opt => opt.MapFrom(src => src.PhoneToUseTypeKNavigation))
-                .ForMember(dest => dest.PhonePermanentType, opt => opt.MapFrom(src => src.PhonePermTypeKNavigation))
+                .ForMember(dest => dest.PhonePermanentType, opt => opt.MapFrom(src => src.PhonePermanentTypeKNavigation))
                 .ForMember(dest => dest.EmailToUseType, opt => opt.MapFrom(src => src.EmailToUseTypeKNavigation))
-                .ForMember(dest => dest.EmailPermanentType, opt => opt.MapFrom(src => src.EmailPermTypeKNavigation))
-                .ForMember(dest => dest.NeverContactAgain, opt => opt.MapFrom(src => src.NeverContactAgainYn.Value))
+                .ForMember(dest => dest.EmailPermanentType, opt => opt.MapFrom(src => src.EmailPermanentTypeKNavigation))
+                .ForMember(dest => dest.NeverContactAgain, opt => opt.MapFrom(src => src.NeverContactAgain.Value))
                 .ForMember(dest => dest.AuthorizationRoles, opt => opt.MapFrom(src => src.PersAuthorizationRoleRs))
-                .ForMember(dest => dest.Deceased, opt => opt.MapFrom(src => src.DeceasedYn.Value))
-                .ForMember(dest => dest.CandidateOnBallot, opt => opt.MapFrom(src => src.CandidateOnB.Value))
+                .ForMember(dest => dest.Deceased, opt => opt.MapFrom(src => src.Deceased.Value))
+                .ForMember(dest => dest.CandidateOnBallot, opt => opt.MapFrom(src => src.CandidateOnBallot.Value))
                 .ForMember(dest => dest.PersActiveType, opt => opt.MapFrom(src => src.PersActiveTypeKNavigation))
                 .ForMember(dest => dest.PersRecordType, opt => opt.MapFrom(src => src.PersRecordTypeKNavigation))
                 .ForMember(dest => dest.CandidateType, opt => opt.MapFrom(src => src.CandidateTypeKNavigation))
                 .ForMember(dest => dest.StaffOnboardingStatus, opt => opt.MapFrom(src => src.StaffOnboardingStatusKNavigation))
                 .ForMember(dest => dest.StaffPosition, opt => opt.MapFrom(src => src.StaffPositionKNavigation))
                 .ForMember(dest => dest.PersUrlTypes, opt => opt.MapFrom(src => src.PersUrlTypeRs))
-                .ForMember(dest => dest.RunningMate, opt => opt.MapFrom(src => src.RunningMateKNavigation))
+                .ForMember(dest => dest.RunningMate, opt => opt.MapFrom(src => src.RunningMateCanKNavigation))
                 .AfterMap((s, d) => {
                     // The running mate navigation can map to an empty object whose Id is 0.
                     // Setting it to null keeps callers from treating that empty object as a real
                     // running mate.
-                    if (d.RunningMate != null && d.RunningMate.Id == 0) {
+                    if (d.RunningMate != null && d.RunningMate.PersK == 0) {
                         d.RunningMate = null;
                     }
                 });
@@ -795,11 +795,11 @@ namespace PRIVEMEX.Data.MappingProfiles {
 
             CreateMap<ProfileImageModel, PersProfileImageT>();
 
-            // UrlTypeName is copied from the English description of the URL type. That needs
+            // UrlTypeName is copied from the name of the URL type. That needs
             // UrlTypeKNavigation to be loaded for the name to come through.
             CreateMap<PersUrlTypeR, PersUrlTypeLinkModel>()
                 .ForMember(dest => dest.UrlType, opt => opt.MapFrom(src => src.UrlTypeKNavigation))
-                .ForMember(dest => dest.UrlTypeName, opt => opt.MapFrom(src => src.UrlTypeKNavigation.DescEn));
+                .ForMember(dest => dest.UrlTypeName, opt => opt.MapFrom(src => src.UrlTypeKNavigation.UrlTypeName));
             
             CreateMap<PersUrlTypeLinkModel, PersUrlTypeR>()
                 .ForMember(dest => dest.UrlTypeKNavigation, opt => opt.MapFrom(src => src.UrlType));
@@ -859,18 +859,17 @@ namespace PRIVEMEX.Data.MappingProfiles {
                 .ForMember(dest => dest.TranslationDataT, opt => opt.MapFrom(src => src.TranslationRaceAlertData));
 
             CreateMap<ScoreQuesT, ScoreQuestionModel>()
-                .ForMember(dest => dest.Candidate, opt => opt.MapFrom(src => src.CandidateKNavigation))
+                .ForMember(dest => dest.Candidate, opt => opt.MapFrom(src => src.CanKNavigation))
                 .ForMember(dest => dest.Panelist, opt => opt.MapFrom(src => src.PanelistKNavigation))
                 .ForMember(dest => dest.Question, opt => opt.MapFrom(src => src.QuesKNavigation));
             
             CreateMap<ScoreQuestionModel, ScoreQuesT>();
 
-            // CandidateGrade comes from CandidateGradeKNavigation, not from GradeCanKNavigation as
-            // in the grade override map.
+            // CandidateGrade comes from GradeKNavigation, as in the grade override map.
             CreateMap<ScoreCanT, ScoreCandidateModel>()
-                .ForMember(dest => dest.Candidate, opt => opt.MapFrom(src => src.CandidateKNavigation))
+                .ForMember(dest => dest.Candidate, opt => opt.MapFrom(src => src.CanKNavigation))
                 .ForMember(dest => dest.Panelist, opt => opt.MapFrom(src => src.PanelistKNavigation))
-                .ForMember(dest => dest.CandidateGrade, opt => opt.MapFrom(src => src.CandidateGradeKNavigation));
+                .ForMember(dest => dest.CandidateGrade, opt => opt.MapFrom(src => src.GradeKNavigation));
             
             CreateMap<ScoreCandidateModel, ScoreCanT>();
 
@@ -883,7 +882,7 @@ namespace PRIVEMEX.Data.MappingProfiles {
             CreateMap<VRatingOrgT, VoteRatingOrganizationModel>()
                 .ForMember(dest => dest.USState, opt => opt.MapFrom(src => src.StateKNavigation))
                 .ForMember(dest => dest.VoteRatingType, opt => opt.MapFrom(src => src.VRatingTypeKNavigation))
-                .ForMember(dest => dest.VoteRatingWeight, opt => opt.MapFrom(src => src.VRatingWeightKNavigation));
+                .ForMember(dest => dest.VoteRatingWeight, opt => opt.MapFrom(src => src.WeightKNavigation));
             
             CreateMap<VoteRatingOrganizationModel, VRatingOrgT>();
                 
@@ -893,7 +892,7 @@ namespace PRIVEMEX.Data.MappingProfiles {
             CreateMap<VoteRatingScorecardModel, VRatingScorecardT>();
 
             CreateMap<VRatingRT, VoteRatingModel>()
-                .ForMember(dest => dest.Candidate, opt => opt.MapFrom(src => src.CandidateKNavigation))
+                .ForMember(dest => dest.Candidate, opt => opt.MapFrom(src => src.CanKNavigation))
                 .ForMember(dest => dest.VoteRatingOrganization, opt => opt.MapFrom(src => src.VRatingOrgKNavigation))
                 .ForMember(dest => dest.VoteRatingScorecard, opt => opt.MapFrom(src => src.VRatingScorecardKNavigation));
             

@@ -49,4 +49,20 @@ public partial class VgFinalProfile : Profile
 
         return grd;
     }
+
+    /// <summary>
+    /// Keeps only the links whose URL type is active; the UrlTypeKNavigation must be loaded, or the
+    /// link is left out.
+    /// </summary>
+    private static List<CanUrlTypeFR> LimitCanUrlTypeToActive(ICollection<CanUrlTypeFR> links) => links.Where(x => x.UrlTypeKNavigation?.IsActive == true).ToList();
+
+    /// <summary>
+    /// A grade stored as text, such as "40", gives its number; blank or non-numeric text gives null.
+    /// </summary>
+    private static int? ConvertStringGradeToInt(string grade) => int.TryParse(grade, out var gradeK) ? gradeK : null;
+
+    /// <summary>
+    /// A link is a ZaldaVia link when its address names zaldavia, in any letter case.
+    /// </summary>
+    private static bool IsZaldaViaUrlType(CanUrlTypeFR link) => link.Text?.Contains("zaldavia", StringComparison.OrdinalIgnoreCase) == true;
 }

@@ -67,7 +67,7 @@ namespace PRIVEMEX.Data.MappingProfiles
             // entity's navigation properties. Those navigations must be loaded or the record gets
             // nothing for them.
             CreateMap<BallotMeasureF, VgFinalBallotMeasureRecord>()
-                .ForMember(dest => dest.OfficeType, opt => opt.MapFrom(src => src.OfficeTypeG))
+                .ForMember(dest => dest.OfficeType, opt => opt.MapFrom(src => src.OfficeTypeKNavigation))
                 .ForMember(dest => dest.Notes, opt => opt.MapFrom(src => src.BallotMeasureNoteFs))
                 .ForMember(dest => dest.Endorsers, opt => opt.MapFrom(src => src.BallotMeasureEndorserFs))
                 .ForMember(dest => dest.Election, opt => opt.Ignore())
@@ -251,14 +251,14 @@ namespace PRIVEMEX.Data.MappingProfiles
                 ;
 
             // Navigation properties are renamed onto the model here. Race and PoliticalParty come
-            // from RaceG and PartyG.
+            // from RaceF and PartyKNavigation.
             CreateMap<CanF, CandidateModel>()
-                .ForMember(dest => dest.Race, opt => opt.MapFrom(src => src.RaceG))
-                .ForMember(dest => dest.PoliticalParty, opt => opt.MapFrom(src => src.PartyG))
-                .ForMember(dest => dest.CandidateData, opt => opt.MapFrom(src => src.CanDatas.FirstOrDefault()))
+                .ForMember(dest => dest.Race, opt => opt.MapFrom(src => src.RaceF))
+                .ForMember(dest => dest.PoliticalParty, opt => opt.MapFrom(src => src.PartyKNavigation))
+                .ForMember(dest => dest.CandidateData, opt => opt.MapFrom(src => src.CanDataF))
                 .ForMember(dest => dest.CandidateNotes, opt => opt.MapFrom(src => src.CanNoteFs))
                 .ForMember(dest => dest.CandidateQuestions, opt => opt.MapFrom(src => src.CanQuestFs))
-                .ForMember(dest => dest.Links, opt => opt.MapFrom(src => LimitCanUrlTypeToActive(src.CanUrlTypeFs)))
+                .ForMember(dest => dest.Links, opt => opt.MapFrom(src => LimitCanUrlTypeToActive(src.CanUrlTypeFRs)))
                 .ForMember(dest => dest.GradeK, opt => opt.MapFrom(src => ConvertStringGradeToInt(src.Grade)))
                 .ForMember(dest => dest.Grade, opt => opt.MapFrom(src => src.GradeG))
                 .AfterMap((src, dest) =>
@@ -291,15 +291,15 @@ namespace PRIVEMEX.Data.MappingProfiles
                 .ForMember(dest => dest.WinnerStatusCode, opt => opt.Ignore())
                 ;
 
-            // Same navigation mapping as CandidateModel, including the first-CanDatas rule, but
+            // Same navigation mapping as CandidateModel, including CandidateData from CanDataF, but
             // without race or numeric grade.
             CreateMap<CanF, VgFinalCandidateRecord>()
                 .ForMember(dest => dest.Grade, opt => opt.MapFrom(src => src.GradeG))
-                .ForMember(dest => dest.PoliticalParty, opt => opt.MapFrom(src => src.PartyG))
-                .ForMember(dest => dest.CandidateData, opt => opt.MapFrom(src => src.CanDatas.FirstOrDefault()))
+                .ForMember(dest => dest.PoliticalParty, opt => opt.MapFrom(src => src.PartyKNavigation))
+                .ForMember(dest => dest.CandidateData, opt => opt.MapFrom(src => src.CanDataF))
                 .ForMember(dest => dest.CandidateNotes, opt => opt.MapFrom(src => src.CanNoteFs))
                 .ForMember(dest => dest.CandidateQuestions, opt => opt.MapFrom(src => src.CanQuestFs))
-                .ForMember(dest => dest.Links, opt => opt.MapFrom(src => LimitCanUrlTypeToActive(src.CanUrlTypeFs)))
+                .ForMember(dest => dest.Links, opt => opt.MapFrom(src => LimitCanUrlTypeToActive(src.CanUrlTypeFRs)))
                 .AfterMap((src, dest) =>
                     {
                         if (src == null)
@@ -316,13 +316,12 @@ namespace PRIVEMEX.Data.MappingProfiles
                     })
                 ;
 
-            // The Have* flags call Any() on the three collections. Those collections must be
-            // non-null, because Enumerable.Any throws on null.
+            // The Have* flags are true when the view's count for them is not 0.
             CreateMap<RaceCandidateV, VgFinalRaceCandidateRecord>()
-                .ForMember(dest => dest.GradeK, opt => opt.MapFrom(src => ConvertStringGradeToInt(src.Grade)))
-                .ForMember(dest => dest.HaveScorecards, opt => opt.MapFrom(src => src.CanScorecardFs.Any()))
-                .ForMember(dest => dest.HaveEndorsements, opt => opt.MapFrom(src => src.CanEndorseFs.Any()))
-                .ForMember(dest => dest.HaveContributions, opt => opt.MapFrom(src => src.CanContributionFs.Any()))
+                .ForMember(dest => dest.GradeK, opt => opt.MapFrom(src => src.GradeK))
+                .ForMember(dest => dest.HaveScorecards, opt => opt.MapFrom(src => src.HaveScorecards != 0))
+                .ForMember(dest => dest.HaveEndorsements, opt => opt.MapFrom(src => src.HaveEndorsements != 0))
+                .ForMember(dest => dest.HaveContributions, opt => opt.MapFrom(src => src.HaveContributions != 0))
                 .AfterMap((src, dest) =>
                     {
                         if (src == null)
@@ -401,10 +400,10 @@ namespace PRIVEMEX.Data.MappingProfiles
                     })
                 ;
 
-            // Only the office type's Code is exported. An expression MapFrom lets AutoMapper yield
-            // null when OfficeTypeG is null instead of throwing.
+            // Only the office type's OfficeTypeCode is exported. An expression MapFrom lets
+            // AutoMapper yield null when OfficeTypeKNavigation is null instead of throwing.
             CreateMap<RaceF, ExportRace>()
-                .ForMember(dest => dest.OfficeType, opt => opt.MapFrom(src => src.OfficeTypeG.Code))
+                .ForMember(dest => dest.OfficeType, opt => opt.MapFrom(src => src.OfficeTypeKNavigation.OfficeTypeCode))
                 .ForMember(dest => dest.Candidates, opt => opt.MapFrom(src => src.CanFs))
                 .AfterMap((src, dest) =>
                     {
@@ -415,16 +414,16 @@ namespace PRIVEMEX.Data.MappingProfiles
                     })
                 ;
 
-            // Only the party's Short_Name is exported, and the links pass through the same
+            // Only the party's PartyK is exported, and the links pass through the same
             // active-link filter as the model.
             CreateMap<CanF, ExportCandidate>()
-                .ForMember(dest => dest.PoliticalParty, opt => opt.MapFrom(src => src.PartyG.Short_Name))
-                .ForMember(dest => dest.Links, opt => opt.MapFrom(src => LimitCanUrlTypeToActive(src.CanUrlTypeFs)))
-                .ForMember(dest => dest.RatingK, opt => opt.MapFrom(src => string.IsNullOrEmpty(src.Grade) ? 0 : src.GradeG.Grade_K))
+                .ForMember(dest => dest.PoliticalParty, opt => opt.MapFrom(src => src.PartyKNavigation.PartyK))
+                .ForMember(dest => dest.Links, opt => opt.MapFrom(src => LimitCanUrlTypeToActive(src.CanUrlTypeFRs)))
+                .ForMember(dest => dest.RatingK, opt => opt.MapFrom(src => string.IsNullOrEmpty(src.Grade) ? 0 : src.GradeK.Value))
                 ;
 
             CreateMap<CanUrlTypeFR, ExportCandidateUrlLink>()
-                .ForMember(dest => dest.TypeName, opt => opt.MapFrom(src => IsZaldaViaUrlType(src) ? "ZaldaVia" : src.UrlTypeG.Name))
+                .ForMember(dest => dest.TypeName, opt => opt.MapFrom(src => IsZaldaViaUrlType(src) ? "ZaldaVia" : src.UrlTypeKNavigation.UrlTypeName))
                 .AfterMap((src, dest) =>
                     {
                         if (src == null)
@@ -438,9 +437,9 @@ namespace PRIVEMEX.Data.MappingProfiles
             // navigation to read the level.
             CreateMap<RaceF, RaceModel>()
                 .ForMember(dest => dest.Languages, opt => opt.MapFrom(src => src.RaceLs))
-                .ForMember(dest => dest.Election, opt => opt.MapFrom(src => src.ElecG))
-                .ForMember(dest => dest.OfficeType, opt => opt.MapFrom(src => src.OfficeTypeG))
-                .ForMember(dest => dest.OfficeLevelK, opt => opt.MapFrom(src => src.OfficeTypeG.Office_Level_K))
+                .ForMember(dest => dest.Election, opt => opt.MapFrom(src => src.ElecKNavigation))
+                .ForMember(dest => dest.OfficeType, opt => opt.MapFrom(src => src.OfficeTypeKNavigation))
+                .ForMember(dest => dest.OfficeLevelK, opt => opt.MapFrom(src => src.OfficeTypeKNavigation.OfficeLevelK))
                 .AfterMap((src, dest) =>
                     {
                         if (src == null)
@@ -481,10 +480,10 @@ namespace PRIVEMEX.Data.MappingProfiles
             CreateMap<PoliticalPartyModel, PartyFN>()
                 ;
 
-            // UrlType is taken from the UrlTypeG navigation, so it must be loaded for the model to
-            // carry the link type.
+            // UrlType is taken from the UrlTypeKNavigation navigation, so it must be loaded for the
+            // model to carry the link type.
             CreateMap<CanUrlTypeFR, CandidateUrlTypeLinkModel>()
-                .ForMember(dest => dest.UrlType, opt => opt.MapFrom(src => src.UrlTypeG))
+                .ForMember(dest => dest.UrlType, opt => opt.MapFrom(src => src.UrlTypeKNavigation))
                 ;
 
             CreateMap<CandidateUrlTypeLinkModel, CanUrlTypeFR>()
