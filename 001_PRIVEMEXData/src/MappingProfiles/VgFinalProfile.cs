@@ -5,6 +5,7 @@ using PRIVEMEX.Data.Interfaces.VgFinal;
 using PRIVEMEX.Data.Models.VgFinal;
 using PRIVEMEX.Data.Records.Export;
 using PRIVEMEX.Data.Records.VGFinal;
+using PRIVEMEX.Data.Services;
 
 namespace PRIVEMEX.Data.MappingProfiles
 {
@@ -260,7 +261,7 @@ namespace PRIVEMEX.Data.MappingProfiles
                 .ForMember(dest => dest.CandidateQuestions, opt => opt.MapFrom(src => src.CanQuestFs))
                 .ForMember(dest => dest.Links, opt => opt.MapFrom(src => LimitCanUrlTypeToActive(src.CanUrlTypeFRs)))
                 .ForMember(dest => dest.GradeK, opt => opt.MapFrom(src => ConvertStringGradeToInt(src.Grade)))
-                .ForMember(dest => dest.Grade, opt => opt.MapFrom(src => src.GradeG))
+                .ForMember(dest => dest.Grade, opt => opt.MapFrom(src => LookupStatic.GetGrade(src.GradeK.GetValueOrDefault())))
                 .AfterMap((src, dest) =>
                     {
                         if (src == null)
@@ -294,7 +295,7 @@ namespace PRIVEMEX.Data.MappingProfiles
             // Same navigation mapping as CandidateModel, including CandidateData from CanDataF, but
             // without race or numeric grade.
             CreateMap<CanF, VgFinalCandidateRecord>()
-                .ForMember(dest => dest.Grade, opt => opt.MapFrom(src => src.GradeG))
+                .ForMember(dest => dest.Grade, opt => opt.MapFrom(src => LookupStatic.GetGrade(src.GradeK.GetValueOrDefault())))
                 .ForMember(dest => dest.PoliticalParty, opt => opt.MapFrom(src => src.PartyKNavigation))
                 .ForMember(dest => dest.CandidateData, opt => opt.MapFrom(src => src.CanDataF))
                 .ForMember(dest => dest.CandidateNotes, opt => opt.MapFrom(src => src.CanNoteFs))

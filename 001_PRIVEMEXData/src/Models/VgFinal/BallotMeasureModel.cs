@@ -42,6 +42,20 @@ public class BallotMeasureModel
 
     public string StatusCode { get; set; }
 
+    public string Title { get; set; }
+
+    public string SecondaryTitle { get; set; }
+
+    public string Question { get; set; }
+
+    public decimal? EstimatedContributions { get; set; }
+
+    public decimal? EstimatedExpenditures { get; set; }
+
+    public string SysNote { get; set; }
+
+    public string DataEntryStatus { get; set; }
+
     /// <summary>
     /// Maps -1, 0 and 1 to GradeK 20, 40 and 60; null or any other input stores 0, so GetGrade can
     /// read 0 back for it.

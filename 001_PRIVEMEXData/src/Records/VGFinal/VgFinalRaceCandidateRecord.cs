@@ -3,7 +3,7 @@ using PRIVEMEX.Data.Models.VgFinal;
 
 namespace PRIVEMEX.Data.Records.VGFinal
 {
-    using PoliticalPartyModel = PRIVEMEX.Data.Models.VgFinal.PoliticalPartyModel;
+    using PoliticalPartyModel = PRIVEMEX.Data.Models.VG.PoliticalPartyModel;
 
     public class VgFinalRaceCandidateRecord : ICandidateBasic
     {

@@ -274,7 +274,7 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
             // catch below.
             candidate.Grade = LookupStatic.GetGrade(candidate.GradeK!.Value);
             candidate.WinnerStatus = LookupStatic.GetWinnerStatus(candidate.WinnerStatusCode);
-            candidate.PoliticalParty = LookupStatic.GetPoliticalParty(candidate.PartyK) is { } party ? new() { PartyK = party.PartyK, Text = party.Text, IsActive = party.IsActive } : null;
+            candidate.PoliticalParty = LookupStatic.GetPoliticalParty(candidate.PartyK);
             if (candidate.IsPrimaryCandidate) {
               if (candidate.RunningMateCanK.GetValueOrDefault() > 0) {
                 if (runningMates.TryGetValue(candidate.RunningMateCanK!.Value, out VgFinalRaceCandidateRecord runningMate)) {
