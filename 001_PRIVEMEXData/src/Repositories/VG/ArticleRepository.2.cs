@@ -145,7 +145,7 @@ namespace PRIVEMEX.Data.Repositories.VG
 
 					// Translation texts are removed after the tag is saved, keyed by the
 					// ArticleTag table kind and the tag key, both sent as parameters.
-					FormattableString q = $"DELETE TranslationDataT WHERE TranslatableTableK={(int)TranslatableTable.ArticleTag} and ObjectIntK={entityToDelete.ArticleTagK}";
+					FormattableString q = $"DELETE TranslationDataT WHERE TranslatableTableK={(int)DbEnums.TranslatableTable.InsightArticleTag} and ObjectIntK={entityToDelete.ArticleTagK}";
 					await context.Database.ExecuteSqlInterpolatedAsync(q);
 				}
 			}

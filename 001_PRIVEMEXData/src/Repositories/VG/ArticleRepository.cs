@@ -481,7 +481,7 @@ namespace PRIVEMEX.Data.Repositories.VG
 
 					// Both interpolated values are sent as SQL parameters by
 					// ExecuteSqlInterpolatedAsync, not pasted into the text.
-					FormattableString q = $"DELETE TranslationDataT WHERE TranslatableTableK={(int)TranslatableTable.Article} and ObjectIntK={articleK}";
+					FormattableString q = $"DELETE TranslationDataT WHERE TranslatableTableK={(int)DbEnums.TranslatableTable.InsightArticle} and ObjectIntK={articleK}";
 					await context.Database.ExecuteSqlInterpolatedAsync(q);
 				}
 			}

@@ -297,8 +297,8 @@ namespace PRIVEMEX.Data.Repositories.VG
                     .ToArrayAsync();
                 foreach (var can in Persts)
                     {
-                    can.CandidateTypeK = (int)CandidacyStatusEnum.NoStatus;
-                    can.PersActiveTypeK = (int)CandidateStatusEnum.Unknown;
+                    can.CandidateTypeK = (int)DbEnums.CandidateType.None;
+                    can.PersActiveTypeK = (int)DbEnums.PersActiveType.None;
                     }
                 await context.SaveChangesAsync();
 
@@ -339,14 +339,14 @@ namespace PRIVEMEX.Data.Repositories.VG
                     can.NewRecord = false;
                     }
                 var eReps = await context.EndorserRs
-                    .Where(e => e.Pers.RaceKNavigation.OfficeKNavigation.ElecK == entity.ElecK)
+                    .Where(e => e.CanKNavigation.RaceKNavigation.OfficeKNavigation.ElecK == entity.ElecK)
                     .ToArrayAsync();
                 foreach (var er in eReps)
                     {
                     er.NewFlag = false;
                     }
                 var notes = await context.NoteTs
-                    .Where(n => n.Pers.RaceKNavigation.OfficeKNavigation.ElecK == entity.ElecK ||
+                    .Where(n => n.CanKNavigation.RaceKNavigation.OfficeKNavigation.ElecK == entity.ElecK ||
                     n.Race.OfficeKNavigation.ElecK == entity.ElecK)
                     .ToListAsync();
                 foreach (var n in notes)
@@ -553,7 +553,7 @@ namespace PRIVEMEX.Data.Repositories.VG
                     // Translation rows have no foreign key to the office, so they are removed by
                     // table type and object key after the office row is gone.
                     string deleteSqlString = "DELETE TranslationDataT WHERE TranslatableTableK={0} and ObjectIntK={1}";
-                    await context.Database.ExecuteSqlRawAsync(deleteSqlString, (int)TranslatableTableEnum.OfficeLanguage, entityToDelete.OfficeK);
+                    await context.Database.ExecuteSqlRawAsync(deleteSqlString, (int)DbEnums.TranslatableTable.Office, entityToDelete.OfficeK);
                     }
                 }
             }
@@ -666,7 +666,7 @@ namespace PRIVEMEX.Data.Repositories.VG
                     // Race translations are cleared the same way as office translations, matched
                     // by table type and race key.
                     string deleteSqlString = "DELETE TranslationDataT WHERE TranslatableTableK={0} and ObjectIntK={1}";
-                    await context.Database.ExecuteSqlRawAsync(deleteSqlString, (int)TranslatableTableEnum.RaceLanguage, entityToDelete.RaceK);
+                    await context.Database.ExecuteSqlRawAsync(deleteSqlString, (int)DbEnums.TranslatableTable.Race, entityToDelete.RaceK);
                     }
                 }
             }
@@ -701,8 +701,8 @@ namespace PRIVEMEX.Data.Repositories.VG
                     .Include(x => x.RaceKNavigation)
                     .ThenInclude(r => r.PartyKNavigation)
                     .Include(x => x.RaceSecKNavigation)
-                    .Where(x => (x.CandidateTypeK == (int)CandidacyStatusEnum.NoStatus || x.CandidateTypeK == null) &&
-                         (x.PersActiveTypeK == (int)CandidateStatusEnum.Active || x.PersActiveTypeK == null) &&
+                    .Where(x => (x.CandidateTypeK == (int)DbEnums.CandidateType.None || x.CandidateTypeK == null) &&
+                         (x.PersActiveTypeK == (int)DbEnums.PersActiveType.Active || x.PersActiveTypeK == null) &&
                          x.RaceKNavigation.OfficeKNavigation.ElecK == election.ElecK &&
                          x.RaceKNavigation.OfficeK == office.OfficeK)
                     .ToListAsync();
@@ -714,10 +714,28 @@ namespace PRIVEMEX.Data.Repositories.VG
                     .Where(x => x != null)
                     .Distinct()
                     .ToList()
-                    .Join(data, r => r.RaceK, p => p.RaceK, (r, p) => new RaceWithCountModel() { Race = r, CandidateCount = p.RaceKNavigation.Pers_T.Count + p.RaceSecKNavigation.Pers_T.Count })
+                    .Join(data, r => r.RaceK, p => p.RaceK, (r, p) => new RaceWithCountModel() { Race = _mapper.Map<RaceModel>(r), CandidateCount = p.RaceKNavigation.PersTRaceKNavigations.Count + p.RaceSecKNavigation.PersTRaceKNavigations.Count })
                     .ToList();
                 return response;
                 }
+            }
+
+        /// <summary>
+        /// The election's candidates picked as in GetContestedRacesForOfficeAsync, one row per
+        /// candidate with the primary race, so a race repeats once per candidate in it and each
+        /// row counts one candidate. An officeK of 0 takes every office of the election.
+        /// </summary>
+        internal IEnumerable<RaceWithCountModel> ContestedRaces(VGContext context, ElectionModel election, int officeK = 0)
+            {
+            var data = context.PersTs
+                .Include(x => x.RaceKNavigation)
+                .Where(x => (x.CandidateTypeK == (int)DbEnums.CandidateType.None || x.CandidateTypeK == null) &&
+                     (x.PersActiveTypeK == (int)DbEnums.PersActiveType.Active || x.PersActiveTypeK == null) &&
+                     x.RaceKNavigation.OfficeKNavigation.ElecK == election.ElecK &&
+                     (officeK == 0 || x.RaceKNavigation.OfficeK == officeK))
+                .AsNoTracking()
+                .ToList();
+            return data.Select(p => new RaceWithCountModel() { RaceK = p.RaceKNavigation.RaceK, Race = _mapper.Map<RaceT, RaceModel>(p.RaceKNavigation), CandidateCount = 1 });
             }
 
         public async Task<IEnumerable<PersonModel>> GetCandidatesForRaceAsync(RaceModel race)

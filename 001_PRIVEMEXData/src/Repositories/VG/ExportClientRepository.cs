@@ -108,7 +108,7 @@ namespace PRIVEMEX.Data.Repositories.VG
                 catch (Exception ex)
                 {
                     // The failure is logged and then rethrown with its stack intact.
-                    await ex.LogException();
+                    await StaticLog.LogException(ex);
                     throw;
                 }
             }

@@ -108,7 +108,7 @@ namespace PRIVEMEX.Data.Repositories.VG
                 catch (Exception ex)
                 {
                     // The exception is logged, then rethrown unchanged.
-                    await ex.LogException();
+                    await StaticLog.LogException(ex);
                     throw;
                 }
             }

@@ -265,6 +265,14 @@ namespace PRIVEMEX.Data.Repositories.VG
       return res;
     }
 
+    /// <summary>
+    /// The election's contested races as ElectionRepository picks them, one row per candidate.
+    /// </summary>
+    private IEnumerable<RaceWithCountModel> ContestedRaces(VGContext context, ElectionModel election)
+    {
+      return new ElectionRepository(_mapper).ContestedRaces(context, election);
+    }
+
     #endregion Private Methods
   }
 }

@@ -52,12 +52,12 @@ namespace PRIVEMEX.Data.Repositories.VG
                     {
                         // The school board and local checks both compare the same OfficeLevelK, so
                         // at most one of them can match.
-                        if (primaryRace.OfficeKNavigation.OfficeLevelK == (int)eOfficeLevelsN.SchoolBoard)
+                        if (primaryRace.OfficeKNavigation.OfficeLevelK == (int)DbEnums.OfficeLevel.SchoolBoard)
                         {
                             contactPersT = await vgContext.PersTs.FindAsync(stateNT.SchoolBoardContactK);
                         }
 
-                        if (primaryRace.OfficeKNavigation.OfficeLevelK == (int)eOfficeLevelsN.Local)
+                        if (primaryRace.OfficeKNavigation.OfficeLevelK == (int)DbEnums.OfficeLevel.Local)
                         {
                             contactPersT = await vgContext.PersTs.FindAsync(stateNT.LocalContactK);
                         }

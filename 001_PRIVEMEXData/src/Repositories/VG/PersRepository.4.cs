@@ -151,19 +151,112 @@ public partial class PersRepository : IPersRepository
     public async Task LoadPersUrlTypes(PersonModel entity)
     {
         List<PersUrlTypeLinkModel> entities = await GetPersonUrlTypeLinksAsync(entity);
-        entity.SocialMediaLinks = _mapper.Map<IEnumerable<PersUrlTypeLinkModel>>(entities);
+        entity.PersUrlTypes = _mapper.Map<List<PersUrlTypeLinkModel>>(entities);
     }
 
     public async Task LoadPanelMembersAsync(PersonModel entity)
     {
-        List<PanelMemberModel> panelMemberModels = await GetPanelMembersForCandidateAsync(entity.PersK);
+        List<PersT> panelMemberModels = await GetPanelMembersForCandidateAsync(entity.PersK);
         entity.PanelMembers = panelMemberModels;
     }
     
     public async Task LoadSurveyQuesAnswer(PersonModel entity)
     {
-        List<SurveyQuesAnswerModel> answers = await GetSurveyQuesAnswersForPersonAsync(entity.PersK);
+        List<SurveyQuesAnswer> answers = await GetSurveyQuesAnswersForPersonAsync(entity.PersK);
         entity.SurveyQuesAnswers = answers;
+    }
+
+    /// <summary>
+    /// The person's URL links, with their URL type so the type name comes through the map.
+    /// </summary>
+    private async Task<List<PersUrlTypeLinkModel>> GetPersonUrlTypeLinksAsync(PersonModel entity)
+    {
+        using (VGContext context = DbContextFactory.NewContext<VGContext>(300))
+        {
+            List<PersUrlTypeR> persUrlTypeRs = await context.PersUrlTypeRs
+                .Where(x => x.PersK == entity.PersK)
+                .Include(x => x.UrlTypeKNavigation)
+                .AsNoTracking()
+                .ToListAsync();
+            return _mapper.Map<List<PersUrlTypeLinkModel>>(persUrlTypeRs);
+        }
+    }
+
+    /// <summary>
+    /// The people on the panel of the candidate's primary race, only rows with IsOnPanel, ordered
+    /// by LastFirst and untracked. Empty when the candidate has no primary race or that race no
+    /// panel.
+    /// </summary>
+    private async Task<List<PersT>> GetPanelMembersForCandidateAsync(int canK)
+    {
+        using (VGContext context = DbContextFactory.NewContext<VGContext>(300))
+        {
+            int? panelK = await context.PersTs
+                .Where(p => p.PersK == canK)
+                .Select(p => p.RaceKNavigation.PanelK)
+                .FirstOrDefaultAsync();
+            if (panelK == null)
+            {
+                return new List<PersT>();
+            }
+
+            return await context.PanelMemRTs
+                .Include(x => x.PersKNavigation)
+                .OrderBy(pm => pm.PersKNavigation.LastFirst)
+                .Where(pm => pm.PanelK == panelK.Value && pm.IsOnPanel)
+                .Select(pm => pm.PersKNavigation)
+                .AsNoTracking()
+                .ToListAsync();
+        }
+    }
+
+    /// <summary>
+    /// One entry per question of each questionnaire linked to the person, in SeqInSurvey order,
+    /// with the person's answer when there is one (null otherwise). Notes are not loaded here;
+    /// QuestionnaireRepository.LoadNotesForSurveyQuestions fills them.
+    /// </summary>
+    private async Task<List<SurveyQuesAnswer>> GetSurveyQuesAnswersForPersonAsync(int persK)
+    {
+        using (VGContext context = DbContextFactory.NewContext<VGContext>(300))
+        {
+            List<int> surveyKs = await context.PersSurveyTs
+                .Where(x => x.PersK == persK)
+                .Select(x => x.SurveyK)
+                .ToListAsync();
+
+            List<SurveyQuesR> links = await context.SurveyQuesRs
+                .Where(sq => surveyKs.Contains(sq.SurveyK))
+                .Include(q => q.QuesKNavigation)
+                    .ThenInclude(c => c.CategoryKNavigation)
+                        .ThenInclude(c => c.CategoryLs)
+                            .ThenInclude(l => l.TranslationDataT)
+                .Include(q => q.QuesKNavigation)
+                    .ThenInclude(a => a.QuesLs)
+                        .ThenInclude(l => l.TranslationDataTNavigation)
+                .Include(q => q.QuesKNavigation)
+                    .ThenInclude(a => a.AnsTypeKNavigation)
+                .OrderBy(sq => sq.SeqInSurvey)
+                .AsNoTracking()
+                .ToListAsync();
+
+            List<AnsT> answers = await context.AnsTs
+                .Where(a => a.CanK == persK)
+                .Include(a => a.AnsLs)
+                    .ThenInclude(l => l.TranslationDataT)
+                .AsNoTracking()
+                .ToListAsync();
+
+            return links.Select(sq => new SurveyQuesAnswer()
+            {
+                QuesNum = sq.SeqInSurvey,
+                QuesK = sq.QuesK,
+                Seq = sq.QuesKNavigation.CategoryKNavigation.Seq,
+                Category = _mapper.Map<QuestionnaireCategoryModel>(sq.QuesKNavigation.CategoryKNavigation),
+                Question = _mapper.Map<QuestionnaireQuestionModel>(sq.QuesKNavigation),
+                AnswerType = _mapper.Map<QuestionnaireAnswerTypeModel>(sq.QuesKNavigation.AnsTypeKNavigation),
+                Answer = _mapper.Map<QuestionnaireAnswerModel>(answers.FirstOrDefault(a => a.QuesK == sq.QuesK))
+            }).ToList();
+        }
     }
 
     public async Task UpsertProfileImage(ProfileImageModel entity)
@@ -310,7 +403,7 @@ public partial class PersRepository : IPersRepository
             x => x.RaceK == raceK || x.RaceSecK == raceK
         };
         string includeProperties = "";
-        List<PersonModel> candidates = await GetAsync(personPredicates, includeProperties);
+        List<PersonModel> candidates = (await GetAsync(personPredicates, includeProperties)).ToList();
         // Candidates whose primary or secondary race matches are included, and the result is
         // ordered by LastFirst.
         List<PersonModel> sameRace = candidates.OrderBy(x => x.LastFirst).ToList();

@@ -84,8 +84,8 @@ namespace PRIVEMEX.Data.Repositories.VG
             person.RaceK = raceK;
 
             person.RaceWonK = null;  // Running mate's record, so no relevant race won K
-            person.PersActiveTypeK = (int)Enum.PersActiveTypes.Candidate;
-            person.CandidateTypeK = (int)Enum.CandidateTypes.Declared;
+            person.PersActiveTypeK = (int)DbEnums.PersActiveType.Active;
+            person.CandidateTypeK = (int)DbEnums.CandidateType.Announced;
 
             // A failed save is logged and not rethrown, so callers cannot tell whether the link
             // was stored.
@@ -229,10 +229,10 @@ namespace PRIVEMEX.Data.Repositories.VG
                 peopleTask = peopleTask.Where(p => p.Deceased == parameters.IsDeceased);
             }
 
-            // Candidate, BralaVex and Unknown each restrict PersRecordTypeK. The sub-filters
+            // Candidate, Staff and None each restrict PersRecordTypeK. The sub-filters
             // inside each block apply only to that record type. When RecordType is null, no record
             // type filter is applied.
-            if (parameters.RecordType != null && parameters.RecordType == (int)PersonModel.RecordTypes.Candidate)
+            if (parameters.RecordType != null && parameters.RecordType == (int)DbEnums.PersRecordType.Candidate)
             {
                 peopleTask = peopleTask.Where( p => p.PersRecordTypeK == parameters.RecordType );
 
@@ -292,7 +292,7 @@ namespace PRIVEMEX.Data.Repositories.VG
                 }
 
             }
-            if (parameters.RecordType != null && parameters.RecordType == (int)PersonModel.RecordTypes.BralaVex)
+            if (parameters.RecordType != null && parameters.RecordType == (int)DbEnums.PersRecordType.Staff)
             {
                 peopleTask = peopleTask.Where(p => p.PersRecordTypeK == parameters.RecordType);
 
@@ -336,7 +336,7 @@ namespace PRIVEMEX.Data.Repositories.VG
                 }
             }
 
-            if (parameters.RecordType != null && parameters.RecordType == (int)PersonModel.RecordTypes.Unknown)
+            if (parameters.RecordType != null && parameters.RecordType == (int)DbEnums.PersRecordType.None)
             {
                 peopleTask = peopleTask.Where(p => p.PersRecordTypeK == parameters.RecordType);
             }

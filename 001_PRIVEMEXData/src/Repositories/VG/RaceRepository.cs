@@ -174,8 +174,8 @@ public partial class RaceRepository : IRaceRepository
                 var raceKArray = results.Keys.ToArray();
                 // raceKArray is sent as an IN list in one query instead of one count query per
                 // race. With an empty election the list is empty and no counts are applied.
-                var candidateCounts = await vgContext.CandidateTs.Where(c => raceKArray.Contains(c.RaceK))
-                    .GroupBy(c => c.RaceK)
+                var candidateCounts = await vgContext.PersTs.Where(c => raceKArray.Contains(c.RaceK.Value))
+                    .GroupBy(c => c.RaceK.Value)
                     .Select(g => new { RaceK = g.Key, CandidateCount = g.Count() })
                     .ToListAsync();
                 foreach (var candidateCount in candidateCounts)
