@@ -124,6 +124,8 @@ public partial class VGContext : DbContext
 
     public virtual DbSet<ElecPublishTypeN> ElecPublishTypeNs { get; set; }
 
+    public virtual DbSet<ElecBoardAppointmentResultT> ElecBoardAppointmentResultTs { get; set; }
+
     public virtual DbSet<ElecT> ElecTs { get; set; }
 
     public virtual DbSet<ElecTypeN> ElecTypeNs { get; set; }
@@ -197,6 +199,8 @@ public partial class VGContext : DbContext
     public virtual DbSet<PanCommentT> PanCommentTs { get; set; }
 
     public virtual DbSet<PanelMemRT> PanelMemRTs { get; set; }
+
+    public virtual DbSet<PanelistRaceRT> PanelistRaceRTs { get; set; }
 
     public virtual DbSet<PanelT> PanelTs { get; set; }
 

@@ -29,6 +29,7 @@ namespace PRIVEMEX.Data.Db.VG
         /// </summary>
         [Key]
         public int CanEndorserK { get; set; }
+        public bool NewFlag { get; set; }
 
         [ForeignKey(nameof(CanK))]
         [InverseProperty("EndorserRs")]

@@ -57,6 +57,11 @@ namespace PRIVEMEX.Data.Db.VG
         [StringLength(100)]
         [Unicode(false)]
         public string ImageMimeType { get; set; }
+        public bool NewFlag { get; set; }
+        public bool ReadFlag { get; set; }
+        public DateTime BeginDate { get; set; }
+        public DateTime? EndDate { get; set; }
+        public int? RaceK { get; set; }
 
         [ForeignKey(nameof(AuthK))]
         [InverseProperty("NoteTAuthKNavigations")]
@@ -72,5 +77,7 @@ namespace PRIVEMEX.Data.Db.VG
         public virtual QuesT QuesKNavigation { get; set; }
         [InverseProperty(nameof(NoteL.NoteKNavigation))]
         public virtual ICollection<NoteL> NoteLs { get; set; }
+        [ForeignKey(nameof(RaceK))]
+        public virtual RaceT Race { get; set; }
     }
 }

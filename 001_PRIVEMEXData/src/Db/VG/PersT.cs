@@ -372,6 +372,12 @@ namespace PRIVEMEX.Data.Db.VG
         /// This key is nullable and is indexed by IX_PersT_PersRecordTypeK.
         /// </summary>
         public int? PersRecordTypeK { get; set; }
+        public bool NewRecord { get; set; }
+        public bool IsHypUser { get; set; }
+        public bool IsStaff { get; set; }
+        [StringLength(100)]
+        public string UserName { get; set; }
+        public int? PersTitleK { get; set; }
         /// <summary>
         /// current campaign, past campaign, staff, bacxh[
         /// </summary>
@@ -549,5 +555,7 @@ namespace PRIVEMEX.Data.Db.VG
         public virtual ICollection<TrainingT> TrainingTs { get; set; }
         [InverseProperty(nameof(VRatingRT.CanKNavigation))]
         public virtual ICollection<VRatingRT> VRatingRTs { get; set; }
+        [ForeignKey(nameof(PersTitleK))]
+        public virtual PersTitleN PersTitleKNavigation { get; set; }
     }
 }

@@ -526,6 +526,17 @@ public static class StringExtensions
         return s;
     }
 
+    /// <summary>
+    /// The list text with item added after separator; an empty list text becomes item alone, and
+    /// an empty item leaves the text as it is.
+    /// </summary>
+    public static string AppendToStringList(this string? s, string? item, string separator)
+    {
+        if (string.IsNullOrWhiteSpace(item))
+            return s ?? "";
+        return string.IsNullOrWhiteSpace(s) ? item : s + separator + item;
+    }
+
     public static string ToCSV(this List<string>? list)
     {
         if (list == null)

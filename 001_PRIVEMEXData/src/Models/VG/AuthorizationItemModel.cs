@@ -10,6 +10,11 @@ namespace PRIVEMEX.Data.Models.VG;
     /// </summary>
     public class AuthorizationItemModel
     {
+        /// <summary>
+        /// The authorization item that the state chair role holds, beside the people authorization
+        /// items (6700 to 6730).
+        /// </summary>
+        public const int RoleNameStateChair = 6740;
 
         [Key]
         public int AuthorizationItemK { get; set; }

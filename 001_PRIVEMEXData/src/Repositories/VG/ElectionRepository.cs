@@ -697,9 +697,6 @@ namespace PRIVEMEX.Data.Repositories.VG
                 {
                 var data = await context.PersTs
                     .Include(x => x.RaceKNavigation)
-                    .ThenInclude(r => r.LocDistKNavigation)
-                    .Include(x => x.RaceKNavigation)
-                    .ThenInclude(r => r.PartyKNavigation)
                     .Include(x => x.RaceSecKNavigation)
                     .Where(x => (x.CandidateTypeK == (int)DbEnums.CandidateType.None || x.CandidateTypeK == null) &&
                          (x.PersActiveTypeK == (int)DbEnums.PersActiveType.Active || x.PersActiveTypeK == null) &&

@@ -8,6 +8,7 @@ using PRIVEMEX.Data.Db;
 using Microsoft.EntityFrameworkCore;
 using PRIVEMEX.Data.Models.VG;
 using PRIVEMEX.Data.Db.Context;
+using PRIVEMEX.Data.Libs.Extensions;
 using PRIVEMEX.Data.Db.VG;
 using PRIVEMEX.Data.Db._Customization.Contexts;
 using PRIVEMEX.Data.Libs;

@@ -470,9 +470,9 @@ namespace PRIVEMEX.Data.Repositories.VG
             // asks for. Each person appears once because the role rows are tested with Any rather
             // than joined.
             IQueryable<PersT> query = from p in context.PersTs
-                where (from r in context.PersAuthorizationItemRs
+                where (from r in context.PersAuthorizationRoleRs
                     where r.PersK == p.PersK 
-                          && (r.AuthorizationItemK == AuthorizationItemModel.RoleNameStateChair || r.AuthorizationItemK == authorizationItemK )
+                          && r.AuthorizationRoleKNavigation.AuthorizationTs.Any(a => a.AuthorizationItemK == AuthorizationItemModel.RoleNameStateChair || a.AuthorizationItemK == authorizationItemK )
                     select r).Any()
                 select p;
 

@@ -56,7 +56,7 @@ namespace PRIVEMEX.Data.Repositories.VG
                 // Every read of this property opens a new context just to read the database name.
                 using (var context = DbContextFactory.NewContext<VGContext>(300))
                 {
-                    return DbContextExtensions.DatabaseName(context);
+                    return Libs.DbContextExtensions.DatabaseName(context);
                 }
             }
         }
