@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
-using PRIVEMEX.Data.Db.VgData;
 using Microsoft.AspNetCore.WebUtilities;
 using PRIVEMEX.Data.Libs.Extensions;
 using PRIVEMEX.Data.Libs;

@@ -76,7 +76,7 @@ namespace PRIVEMEX.Libs
         /// Writes one log row and saves it straight away, in its own context, apart from any
         /// caller's transaction.
         /// </summary>
-        public static void Event(int signedInK = 0, int workingOnK = 0, DbEnums.Event eventK = DbEnums.Event.Unspecified, string details = "")
+        public static void Event(int signedInK = 0, int workingOnK = 0, DbEnums.Event eventK = DbEnums.Event.None, string details = "")
         {
             LogT log = new LogT()
             {
@@ -112,7 +112,7 @@ namespace PRIVEMEX.Libs
         /// Async twin of Event. The truncation rule and the one-row save are the same, so keep the
         /// two methods in step.
         /// </summary>
-        public static async Task EventAsync(int signedInK = 0, int workingOnK = 0, DbEnums.Event eventK = DbEnums.Event.Unspecified, string details = "")
+        public static async Task EventAsync(int signedInK = 0, int workingOnK = 0, DbEnums.Event eventK = DbEnums.Event.None, string details = "")
         {
             LogT log = new LogT()
             {
@@ -177,7 +177,7 @@ namespace PRIVEMEX.Libs
                 db.SaveChanges();
                 // This runs after SaveChanges, so LogK holds the key the database generated. An
                 // event row is always written, even with no person involved.
-                Event(0, 0, DbEnums.Event.CriticalError, String.Format("ERROR LOGGED. Error Log ID: {0} {1}", log.LogK, log.Text));
+                Event(0, 0, DbEnums.Event.Error_Logged, String.Format("ERROR LOGGED. Error Log ID: {0} {1}", log.LogK, log.Text));
             }
         }
 
@@ -312,7 +312,7 @@ namespace PRIVEMEX.Libs
                     // when a person is involved.
                     if (log.SignedInK > 0 | log.WorkingOnK > 0)
                     {
-                        Log.Event(signedInK, workingOnK, DbEnums.Event.CriticalError, String.Format("ERROR LOGGED. Error Log ID: {0} {1}", log.LogK, log.Text));
+                        Log.Event(signedInK, workingOnK, DbEnums.Event.Error_Logged, String.Format("ERROR LOGGED. Error Log ID: {0} {1}", log.LogK, log.Text));
                     }
 
                     if (looked == null || looked.DoNotifyWebmaster)
@@ -383,7 +383,7 @@ namespace PRIVEMEX.Libs
         /// Logs an exception with a caller-supplied message. Stack traces are always included, and
         /// the method returns null on success, not a message for the user.
         /// </summary>
-        public static string Error(Exception ex, string message, DbEnums.Event eventK = DbEnums.Event.CriticalError)
+        public static string Error(Exception ex, string message, DbEnums.Event eventK = DbEnums.Event.Error_Logged)
         {
             string version = Lib.ProgVersion;
 

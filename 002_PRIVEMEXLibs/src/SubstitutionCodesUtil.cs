@@ -1,16 +1,10 @@
 using AutoMapper.Execution;
-using PRIVEMEX.Data.DTOModels.WordPressApi;
-using PRIVEMEX.Data.HelperClasses;
 using PRIVEMEX.Data.Libs;
 using PRIVEMEX.Data.Libs.Extensions;
-using PRIVEMEX.Data.Models.CandidateInput;
-using PRIVEMEX.Data.Models.HelperModels;
-using PRIVEMEX.Data.Models.Survey.PublishDirect;
 using PRIVEMEX.Data.Models.VG;
 using PRIVEMEX.Data.Models.VgHistory;
 using PRIVEMEX.Data.Services;
 using PRIVEMEX.Libs.Exceptions;
-using PRIVEMEX.Libs._Util;
 using System.Text;
 using System.Web;
 

@@ -8,14 +8,11 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using System.Web;
 using PRIVEMEX.Data.Db._Customization.Contexts;
-using PRIVEMEX.Data.Db.AppIdentity;
 using PRIVEMEX.Data.Db.Context;
 using PRIVEMEX.Data.Db.VgCache;
 using PRIVEMEX.Data.Libs;
 using static PRIVEMEX.Data.Libs.DbEnums;
-using PRIVEMEX.Data.Libs.ExtensionMethods.Decimals;
 using PRIVEMEX.Data.Libs.Extensions;
-using PRIVEMEX.Data.Libs.String;
 using Newtonsoft.Json;
 
 #endregion

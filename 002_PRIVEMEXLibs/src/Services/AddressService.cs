@@ -195,7 +195,7 @@ namespace PRIVEMEX.Libs.Services
             if (normAddress == null || normAddressPartialMatch)
             {
                 // Logged as a system error even though a fallback follows.
-                Log.Event(0, 0, Event.SYSTEM_ERROR, $"The address [{address}] did not process well at Google Maps API");
+                Log.Event(0, 0, Event.Error_Logged, $"The address [{address}] did not process well at Google Maps API");
                 // Blocks on the async call, so this method ties up the calling thread while Radar
                 // responds.
                 var normAddressSmarty = _radarService.GetNormalizedAddress(address).GetAwaiter().GetResult();

@@ -5,7 +5,6 @@ using System.Web;
 using AutoMapper;
 
 using PRIVEMEX.Data.Libs.Extensions;
-using PRIVEMEX.Libs.Errors;
 using PRIVEMEX.Libs.PrivemexApi;
 using PRIVEMEX.Libs.Trakstar.Models;
 

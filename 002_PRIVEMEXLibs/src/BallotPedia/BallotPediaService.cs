@@ -1,0 +1,5 @@
+namespace PRIVEMEX.Libs.BallotPedia;
+
+public class BallotPediaService : IBallotPediaService
+{
+}

@@ -1,0 +1,6 @@
+namespace PRIVEMEX.Libs.ClientServices;
+
+public interface IClientService
+{
+    Task<IpAddressModel> GetUserIPAsync();
+}
