@@ -22,7 +22,7 @@ namespace PRIVEMEX.Libs
                     canCreate = false;
                     break;
                 default:
-                    canCreate = signedInPerson.IsAuthorized(AuthorizationItem.TelEmailCreateTemplate);
+                    canCreate = signedInPerson.IsAuthorized(AuthorizationItem.SETUP_EmailTemplates_Add);
                     break;
             }
             return canCreate;
@@ -30,7 +30,7 @@ namespace PRIVEMEX.Libs
         public static bool CanViewTemplate(PersonModel signedInPerson, EmailTemplateModel emailTemplate)
         {
             bool canView = false;
-            canView = signedInPerson.IsAuthorized(AuthorizationItem.TelEmailViewTemplate);
+            canView = signedInPerson.IsAuthorized(AuthorizationItem.SETUP_EmailTemplates);
             return canView;
         }
         public static bool CanEditTemplate(PersonModel signedInPerson, EmailTemplateModel emailTemplate)
@@ -39,13 +39,13 @@ namespace PRIVEMEX.Libs
             switch (emailTemplate.EmailCatK)
             {
                 case "-":
-                    canEdit = signedInPerson.IsAuthorized(AuthorizationItem.TelEmailEditGlobalTemplate);
+                    canEdit = signedInPerson.IsAuthorized(AuthorizationItem.SETUP_EmailTemplates_Password);
                     break;
                 case "A":
-                    canEdit = signedInPerson.IsAuthorized(AuthorizationItem.TelEmailEditAdminTemplate);
+                    canEdit = signedInPerson.IsAuthorized(AuthorizationItem.SETUP_EmailTemplates_AutomaticEdit);
                     break;
                 default:
-                    canEdit = signedInPerson.IsAuthorized(AuthorizationItem.TelEmailEditCustomTemplate);
+                    canEdit = signedInPerson.IsAuthorized(AuthorizationItem.SETUP_EmailTemplates_Edit);
                     break;
 
             }
@@ -82,7 +82,7 @@ namespace PRIVEMEX.Libs
                     canCopy = false;
                     break;
                 default:
-                    canCopy = signedInPerson.IsAuthorized(AuthorizationItem.TelEmailCopyTemplate);
+                    canCopy = signedInPerson.IsAuthorized(AuthorizationItem.SETUP_EmailTemplates_Copy);
                     break;
             }
             return canCopy;

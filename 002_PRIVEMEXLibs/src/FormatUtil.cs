@@ -1,5 +1,7 @@
 using PRIVEMEX.Data.Libs;
 using PRIVEMEX.Data.Libs.Extensions;
+using PRIVEMEX.Data.Models.VgContribs;
+using PRIVEMEX.Libs.Extensions;
 using System.Globalization;
 using System.Text;
 
@@ -260,7 +262,7 @@ public static class FormatUtil
       var i = s.IndexOf("  ");
       // Each pass removes one space of a double space, so runs of any length shrink to a single
       // space.
-      if (i.IsNegative()) { break; }
+      if (int.IsNegative(i)) { break; }
       s = s.Remove(i, 1);
     }
     return s;
@@ -375,11 +377,11 @@ public static class FormatUtil
   public static string FullAddress(string address1 = "", string address2 = "", string city = "", string state = "", string zip = "")
   {
     StringBuilder fullAddress = new StringBuilder(1000);
-    fullAddress.AppendWithPrefixAuto(address1, ", ");
-    fullAddress.AppendWithPrefixAuto(address2, ", ");
-    fullAddress.AppendWithPrefixAuto(city, ", ");
-    fullAddress.AppendWithPrefixAuto(state, ", ");
-    fullAddress.AppendWithPrefixAuto(zip, " ");
+    ExEntityGridItem.AppendWithPrefixAuto(fullAddress, address1, ", ");
+    ExEntityGridItem.AppendWithPrefixAuto(fullAddress, address2, ", ");
+    ExEntityGridItem.AppendWithPrefixAuto(fullAddress, city, ", ");
+    ExEntityGridItem.AppendWithPrefixAuto(fullAddress, state, ", ");
+    ExEntityGridItem.AppendWithPrefixAuto(fullAddress, zip, " ");
 
     return fullAddress.ToString();
   }

@@ -20,34 +20,34 @@ namespace PRIVEMEX.Libs
             if (quesK >= 10000)
             {
                 // Issue is authorized.
-                return signedInPerson.IsAuthorized(AuthorizationItem.CreateIssueNote)
-                    || signedInPerson.IsAuthorized(AuthorizationItem.CreateThreadNotes)
+                return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_Questionnaire_Annotate)
+                    || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_AnyNote_Create)
                     || signedInPerson.IsAuthorized(AuthorizationItem.FreePass);
             }
 
             else switch ((QuesT)quesK)
                 {
-                    case QuesT.ThreadShortMeta:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.CreateMetaNotes)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.CreateThreadNotes)
+                    case QuesT.PanComments:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_PanelComments_Create)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_AnyNote_Create)
                             || signedInPerson.IsAuthorized(AuthorizationItem.FreePass);
-                    case QuesT.ThreadNotes:
+                    case QuesT.PanArchives:
                         return false;
-                    case QuesT.ThreadShortWhyIsDebatable:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.CreateWhyIsDebatableNotes)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.CreateThreadNotes)
+                    case QuesT.FromOtherSources:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_InfoFromOtherSources_Create)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_AnyNote_Create)
                             || signedInPerson.IsAuthorized(AuthorizationItem.FreePass);
-                    case QuesT.ThreadShortBib:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.CreateBibNotes)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.CreateThreadNotes)
+                    case QuesT.FinancialSourceDocuments:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_FinancialSourceDocuments_Create)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_AnyNote_Create)
                             || signedInPerson.IsAuthorized(AuthorizationItem.FreePass);
-                    case QuesT.RuleShortMeta:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.CreateSiteWideMetaNotes)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.CreateSiteWideNotes)
+                    case QuesT.PrivemexContactLog:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.PEOPLE_Notes_ContactLog_Add)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.PEOPLE_Notes_Add)
                             || signedInPerson.IsAuthorized(AuthorizationItem.SiteWideFreePass);
-                    case QuesT.RuleNotes:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.CreateSiteWideNotesNote)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.CreateSiteWideNotes)
+                    case QuesT.PrivemexPermanentNotes:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.PEOPLE_Notes_PermanentNote_Add)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.PEOPLE_Notes_Add)
                             || signedInPerson.IsAuthorized(AuthorizationItem.SiteWideFreePass);
                     default:
                         return false;
@@ -68,36 +68,36 @@ namespace PRIVEMEX.Libs
             if (note.QuesK >= 10000)
             {
                 // Issue note.
-                return signedInPerson.IsAuthorized(AuthorizationItem.EditAnyIssueNote)
-                    || signedInPerson.IsAuthorized(AuthorizationItem.EditAnyThreadNotes)
+                return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_Questionnaire_Edit)
+                    || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_AnyNote_Edit)
                     || signedInPerson.IsAuthorized(AuthorizationItem.FreePass);
             }
 
             else switch ((QuesT)note.QuesK)
                 {
-                    case QuesT.ThreadShortMeta:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.EditAnyMetaNote)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.EditAnyThreadNotes)
+                    case QuesT.PanComments:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_PanelComments_Edit)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_AnyNote_Edit)
                             || signedInPerson.IsAuthorized(AuthorizationItem.FreePass);
-                    case QuesT.ThreadNotes:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.EditAnyNotesNote)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.EditAnyThreadNotes)
+                    case QuesT.PanArchives:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_PanelArchives_Edit)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_AnyNote_Edit)
                             || signedInPerson.IsAuthorized(AuthorizationItem.FreePass);
-                    case QuesT.ThreadShortWhyIsDebatable:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.EditAnyWhyIsDebatableNote)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.EditAnyThreadNotes)
+                    case QuesT.FromOtherSources:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_InfoFromOtherSources_Edit)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_AnyNote_Edit)
                             || signedInPerson.IsAuthorized(AuthorizationItem.FreePass);
-                    case QuesT.ThreadShortBib:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.EditAnyBibNote)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.EditAnyThreadNotes)
+                    case QuesT.FinancialSourceDocuments:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_FinancialSourceDocuments_Edit)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_AnyNote_Edit)
                             || signedInPerson.IsAuthorized(AuthorizationItem.FreePass);
-                    case QuesT.RuleShortMeta:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.EditSiteWideMetaNotes)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.EditSiteWideNotes)
+                    case QuesT.PrivemexContactLog:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.PEOPLE_Notes_ContactLog_Edit)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.PEOPLE_Notes_Edit)
                             || signedInPerson.IsAuthorized(AuthorizationItem.SiteWideFreePass);
-                    case QuesT.RuleNotes:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.EditSiteWideNotesNote)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.EditSiteWideNotes)
+                    case QuesT.PrivemexPermanentNotes:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.PEOPLE_Notes_PermanentNote_Edit)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.PEOPLE_Notes_Edit)
                             || signedInPerson.IsAuthorized(AuthorizationItem.SiteWideFreePass);
                     default:
                         return false;
@@ -111,7 +111,7 @@ namespace PRIVEMEX.Libs
 
             // This check comes before the author check, so even the author cannot delete a thread
             // notes note.
-            if (note.QuesK == (int)QuesT.ThreadNotes) return false;
+            if (note.QuesK == (int)QuesT.PanArchives) return false;
             // The thread notes note must always remain present, since they are a join between threads and rebuttals.
             // The rebuttals collection is populated from the TopNotes collection, so deleting the thread notes will destroy the collection of rebuttals.
             // Allowing a person to delete their own note is included in the issue note, because there used to be another layer of permission and it's just messy to test for both.
@@ -124,34 +124,34 @@ namespace PRIVEMEX.Libs
             if (note.QuesK >= 10000)
             {
                 // Issue note.
-                return signedInPerson.IsAuthorized(AuthorizationItem.DeleteAnyIssueNote)
-                    || signedInPerson.IsAuthorized(AuthorizationItem.DeleteAnyThreadNotes)
+                return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_Questionnaire_Delete)
+                    || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_AnyNote_Delete)
                     || signedInPerson.IsAuthorized(Data.Libs.DbEnums.AuthorizationItem.FreePass);
             }
 
             else switch ((QuesT)note.QuesK)
                 {
-                    case QuesT.ThreadShortMeta:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.DeleteAnyMetaNote)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.DeleteAnyThreadNotes)
+                    case QuesT.PanComments:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_PanelComments_Delete)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_AnyNote_Delete)
                             || signedInPerson.IsAuthorized(Data.Libs.DbEnums.AuthorizationItem.FreePass);
-                    case QuesT.ThreadNotes:
+                    case QuesT.PanArchives:
                         return false;
-                    case QuesT.ThreadShortWhyIsDebatable:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.DeleteAnyWhyIsDebatableNote)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.DeleteAnyThreadNotes)
+                    case QuesT.FromOtherSources:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_InfoFromOtherSources_Delete)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_AnyNote_Delete)
                             || signedInPerson.IsAuthorized(Data.Libs.DbEnums.AuthorizationItem.FreePass);
-                    case QuesT.ThreadShortBib:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.DeleteAnyBibNote)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.DeleteAnyThreadNotes)
+                    case QuesT.FinancialSourceDocuments:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_FinancialSourceDocuments_Delete)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_AnyNote_Delete)
                             || signedInPerson.IsAuthorized(Data.Libs.DbEnums.AuthorizationItem.FreePass);
-                    case QuesT.RuleShortMeta:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.DeleteSiteWideMetaNote)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.DeleteSiteWideNotes)
+                    case QuesT.PrivemexContactLog:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.PEOPLE_Notes_ContactLog_Delete)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.PEOPLE_Notes_Delete)
                             || signedInPerson.IsAuthorized(Data.Libs.DbEnums.AuthorizationItem.SiteWideFreePass);
-                    case QuesT.RuleNotes:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.DeleteSiteWideNotesNote)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.DeleteSiteWideNotes)
+                    case QuesT.PrivemexPermanentNotes:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.PEOPLE_Notes_PermanentNote_Delete)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.PEOPLE_Notes_Delete)
                             || signedInPerson.IsAuthorized(Data.Libs.DbEnums.AuthorizationItem.SiteWideFreePass);
                     default:
                         return false;
@@ -168,35 +168,35 @@ namespace PRIVEMEX.Libs
             // Anyone can copy a key note since its their source towards creating a note type that they can edit.
             // No one can copy a rule note, since these are not part of the common key questionaire but are unique to that specific rule.
 
-            if (note.QuesK == (int)QuesT.RuleShortMeta
-                || note.QuesK == (int)QuesT.RuleNotes)
+            if (note.QuesK == (int)QuesT.PrivemexContactLog
+                || note.QuesK == (int)QuesT.PrivemexPermanentNotes)
                 return false;
 
             if (note.QuesK >= 10000)
             {
                 // Issue note.
-                return signedInPerson.IsAuthorized(AuthorizationItem.CopyAnyIssueNote)
-                    || signedInPerson.IsAuthorized(AuthorizationItem.CopyAnyThreadNotes)
+                return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_Questionnaire_Copy)
+                    || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_AnyNote_Copy)
                     || signedInPerson.IsAuthorized(AuthorizationItem.FreePass);
             }
 
             else switch ((QuesT)note.QuesK)
                 {
-                    case QuesT.ThreadShortMeta:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.CopyAnyMetaNote)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.CopyAnyThreadNotes)
+                    case QuesT.PanComments:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_PanelComments_Copy)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_AnyNote_Copy)
                             || signedInPerson.IsAuthorized(AuthorizationItem.FreePass);
-                    case QuesT.ThreadNotes:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.CopyAnyNotesNote)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.CopyAnyThreadNotes)
+                    case QuesT.PanArchives:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_PanelArchives_Copy)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_AnyNote_Copy)
                             || signedInPerson.IsAuthorized(AuthorizationItem.FreePass);
-                    case QuesT.ThreadShortWhyIsDebatable:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.CopyAnyWhyIsDebatableNote)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.CopyAnyThreadNotes)
+                    case QuesT.FromOtherSources:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_InfoFromOtherSources_Copy)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_AnyNote_Copy)
                             || signedInPerson.IsAuthorized(AuthorizationItem.FreePass);
-                    case QuesT.ThreadShortBib:
-                        return signedInPerson.IsAuthorized(AuthorizationItem.CopyAnyBibNote)
-                            || signedInPerson.IsAuthorized(AuthorizationItem.CopyAnyThreadNotes)
+                    case QuesT.FinancialSourceDocuments:
+                        return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_FinancialSourceDocuments_Copy)
+                            || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_AnyNote_Copy)
                             || signedInPerson.IsAuthorized(AuthorizationItem.FreePass);
                     default:
                         return false;

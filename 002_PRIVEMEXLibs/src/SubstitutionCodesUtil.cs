@@ -416,7 +416,7 @@ public static class SubstitutionCodesUtil
     {
         if (priveMexContact != null)
         {
-            codedString = SubstituteForPerson(_lookupService.MatchingCodes(DbEnums.EmailSubsType.PRIVEMEXContact), priveMexContact, codedString);
+            codedString = SubstituteForPerson(_lookupService.MatchingCodes(DbEnums.EmailSubsType.RecipientsiVGContact), priveMexContact, codedString);
         }
 
         return codedString;
@@ -615,7 +615,7 @@ public static class SubstitutionCodesUtil
     {
         if (training != null)
         {
-            foreach (var code in _lookupService.MatchingCodes(DbEnums.EmailSubsType.Training))
+            foreach (var code in _lookupService.MatchingCodes(DbEnums.EmailSubsType.Meeting))
             {
                 if (codedString.Contains(code.CodeK))
                 {
@@ -653,7 +653,7 @@ public static class SubstitutionCodesUtil
         {
             try
             {
-                foreach (var code in _lookupService.MatchingCodes(DbEnums.EmailSubsType.SignUpForms))
+                foreach (var code in _lookupService.MatchingCodes(DbEnums.EmailSubsType.Forms))
                 {
                     if (codedString.Contains(code.CodeK))
                     {
@@ -687,7 +687,7 @@ public static class SubstitutionCodesUtil
 
     public static async Task<string> SubstituteForNoDependency(string codedString, string persInfo = "", string sitePrefix = "")
     {
-        foreach (var code in _lookupService.MatchingCodes(DbEnums.EmailSubsType.General))
+        foreach (var code in _lookupService.MatchingCodes(DbEnums.EmailSubsType.NoDependency))
         {
             if (codedString.Contains(code.CodeK))
             {

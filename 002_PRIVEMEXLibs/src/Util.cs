@@ -121,17 +121,17 @@ namespace PRIVEMEX.Libs
             bool CanCreateSpecificNote = false;
             switch ((BallotMeasureInfoType)BallotMeasureInfoTypeK)
             {
-                case BallotMeasureInfoType.ShortSummary:
-                    CanCreateSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_ShortSummaryNote);
+                case BallotMeasureInfoType.PanComments:
+                    CanCreateSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_PanelComments_Create);
                     break;
-                case BallotMeasureInfoType.IncreaseDecrease:
-                    CanCreateSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_IncreaseDecreaseNote);
+                case BallotMeasureInfoType.FinancialSourceDocuments:
+                    CanCreateSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_FinancialSourceDocuments_Create);
                     break;
-                case BallotMeasureInfoType.WhyTheMeasureIsonTheBallot:
-                    CanCreateSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_WhyTheMeasureIsonTheBallotNote);
+                case BallotMeasureInfoType.FromOtherSources:
+                    CanCreateSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_InfoFromOtherSources_Create);
                     break;
-                case BallotMeasureInfoType.ArgumentsPriveMex_ForTheMeasure:
-                    CanCreateSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_ArgumentForTheMeasureNote);
+                case BallotMeasureInfoType.Arguments:
+                    CanCreateSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_Arguments_Create);
                     break;
                 default:
                     CanCreateSpecificNote = false;
@@ -139,7 +139,7 @@ namespace PRIVEMEX.Libs
 
             }
             return CanCreateSpecificNote
-                 || signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_Notes_Any)
+                 || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_AnyNote_Create)
                  || signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_All);
         }
 
@@ -150,17 +150,17 @@ namespace PRIVEMEX.Libs
             var CanEditSpecificNote = false;
             switch ((BallotMeasureInfoType)note.BallotMeasureInfoTypeK)
             {
-                case BallotMeasureInfoType.ShortSummary:
-                    CanEditSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_ShortSummaryNote_EditOtherPeople);
+                case BallotMeasureInfoType.PanComments:
+                    CanEditSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_PanelComments_Edit);
                     break;
-                case BallotMeasureInfoType.IncreaseDecrease:
-                    CanEditSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_IncreaseDecreaseNote_EditOtherPeople);
+                case BallotMeasureInfoType.FinancialSourceDocuments:
+                    CanEditSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_FinancialSourceDocuments_Edit);
                     break;
-                case BallotMeasureInfoType.WhyTheMeasureIsonTheBallot:
-                    CanEditSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_WhyTheMeasureIsonTheBallotNote_EditOtherPeople);
+                case BallotMeasureInfoType.FromOtherSources:
+                    CanEditSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_InfoFromOtherSources_Edit);
                     break;
-                case BallotMeasureInfoType.ArgumentsPriveMex_ForTheMeasure:
-                    CanEditSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_ArgumentForTheMeasureNote_EditOtherPeople);
+                case BallotMeasureInfoType.Arguments:
+                    CanEditSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_Arguments_Edit);
                     break;
                 default:
                     CanEditSpecificNote = false;
@@ -170,7 +170,7 @@ namespace PRIVEMEX.Libs
             // that type, or one of the general rights.
             return (note.AuthK == signedInPerson.PersK
                 || CanEditSpecificNote)
-                || signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_Notes_EditOtherPeopleNotes_Any)
+                || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_AnyNote_Edit)
                 || signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_All);
         }
 
@@ -182,17 +182,17 @@ namespace PRIVEMEX.Libs
             var CanDeleteSpecificNote = false;
             switch ((BallotMeasureInfoType)note.BallotMeasureInfoTypeK)
             {
-                case BallotMeasureInfoType.ShortSummary:
-                    CanDeleteSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_ShortSummaryNote_DeleteOtherPeople);
+                case BallotMeasureInfoType.PanComments:
+                    CanDeleteSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_PanelComments_Delete);
                     break;
-                case BallotMeasureInfoType.IncreaseDecrease:
-                    CanDeleteSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_IncreaseDecreaseNote_DeleteOtherPeople);
+                case BallotMeasureInfoType.FinancialSourceDocuments:
+                    CanDeleteSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_FinancialSourceDocuments_Delete);
                     break;
-                case BallotMeasureInfoType.WhyTheMeasureIsonTheBallot:
-                    CanDeleteSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_WhyTheMeasureIsonTheBallotNote_DeleteOtherPeople);
+                case BallotMeasureInfoType.FromOtherSources:
+                    CanDeleteSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_InfoFromOtherSources_Delete);
                     break;
-                case BallotMeasureInfoType.ArgumentsPriveMex_ForTheMeasure:
-                    CanDeleteSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_ArgumentForTheMeasureNote_DeleteOtherPeople);
+                case BallotMeasureInfoType.Arguments:
+                    CanDeleteSpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_Arguments_Delete);
                     break;
                 default:
                     CanDeleteSpecificNote = false;
@@ -200,7 +200,7 @@ namespace PRIVEMEX.Libs
             }
             return note.AuthK == signedInPerson.PersK
                 || CanDeleteSpecificNote
-                || signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_Notes_DeleteOtherPeopleNotes_Any)
+                || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_AnyNote_Delete)
                 || signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_All);
         }
 
@@ -210,17 +210,17 @@ namespace PRIVEMEX.Libs
             bool CanCopySpecificNote = false;
             switch ((BallotMeasureInfoType)note.BallotMeasureInfoTypeK)
             {
-                case BallotMeasureInfoType.ShortSummary:
-                    CanCopySpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_ShortSummaryNote_CopyOtherPeople);
+                case BallotMeasureInfoType.PanComments:
+                    CanCopySpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_PanelComments_Copy);
                     break;
-                case BallotMeasureInfoType.IncreaseDecrease:
-                    CanCopySpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_IncreaseDecreaseNote_CopyOtherPeople);
+                case BallotMeasureInfoType.FinancialSourceDocuments:
+                    CanCopySpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_FinancialSourceDocuments_Copy);
                     break;
-                case BallotMeasureInfoType.WhyTheMeasureIsonTheBallot:
-                    CanCopySpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_WhyTheMeasureIsonTheBallotNote_CopyOtherPeople);
+                case BallotMeasureInfoType.FromOtherSources:
+                    CanCopySpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_InfoFromOtherSources_Copy);
                     break;
-                case BallotMeasureInfoType.ArgumentsPriveMex_ForTheMeasure:
-                    CanCopySpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_ArgumentForTheMeasureNote_CopyOtherPeople);
+                case BallotMeasureInfoType.Arguments:
+                    CanCopySpecificNote = signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_Arguments_Copy);
                     break;
                 default:
                     CanCopySpecificNote = false;
@@ -228,7 +228,7 @@ namespace PRIVEMEX.Libs
             }
             return note.AuthK == signedInPerson.PersK
                 || CanCopySpecificNote
-                || signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_Notes_CopyOtherPeopleNotes_Any)
+                || signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_BallotMeasure_AnyNote_Copy)
                 || signedInPerson.IsAuthorized(AuthorizationItem.PrivemexDesigner_BallotMeasure_AddEdit_All);
         }
     }

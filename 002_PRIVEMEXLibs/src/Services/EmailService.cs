@@ -78,7 +78,7 @@ namespace PRIVEMEX.Libs.Services
                 EmailAddr = recipient.Email, PersK = recipient.PersK, EmailRecipientTypeK = "To",
                 EmailRecipientLogs = new List<EmailRecipientLogModel>()
                 {
-                    new EmailRecipientLogModel() { EmailEventK = EmailEvent.Created, EmailEventDate = DateTime.UtcNow }
+                    new EmailRecipientLogModel() { EmailEventK = EmailEvent.Queued, EmailEventDate = DateTime.UtcNow }
                 }
             });
 
@@ -91,7 +91,7 @@ namespace PRIVEMEX.Libs.Services
                     EmailAddr = recipient.EmailDupNotices, PersK = recipient.PersK, EmailRecipientTypeK = "CC",
                     EmailRecipientLogs = new List<EmailRecipientLogModel>()
                     {
-                        new EmailRecipientLogModel() { EmailEventK = EmailEvent.Created, EmailEventDate = DateTime.UtcNow }
+                        new EmailRecipientLogModel() { EmailEventK = EmailEvent.Queued, EmailEventDate = DateTime.UtcNow }
                     }
                 });
             }
@@ -121,10 +121,10 @@ namespace PRIVEMEX.Libs.Services
 
             try
             {
-                string friendlyCode = eventK.TrimString();
+                string friendlyCode = eventK.ToString();
                 // Only templates with no IfPersIs and no SendTo match, which is the rule the
                 // summary above states.
-                var template = await _emailTemplateRepository.GetEmailTemplate(eventK, EmailIfPersIs.IfPersIsUnspecified, EmailSendTo.SendToNone);
+                var template = await _emailTemplateRepository.GetEmailTemplate(eventK, EmailIfPersIs.NotApplicable, EmailSendTo.NotApplicable);
                 if (template == null)
                 {
                     // No matching template means the event sends nothing to subscribers.
@@ -150,7 +150,7 @@ namespace PRIVEMEX.Libs.Services
                     EmailRecipientTypeK = "To",
                     EmailRecipientLogs = new List<EmailRecipientLogModel>()
                     {
-                        new EmailRecipientLogModel() { EmailEventK = EmailEvent.Created, EmailEventDate = DateTime.UtcNow }
+                        new EmailRecipientLogModel() { EmailEventK = EmailEvent.Queued, EmailEventDate = DateTime.UtcNow }
                     }
                 });
             }
@@ -238,7 +238,7 @@ namespace PRIVEMEX.Libs.Services
                     EmailAddr = recipient.Email, PersK = recipient.PersK, EmailRecipientTypeK = "To",
                     EmailRecipientLogs = new List<EmailRecipientLogModel>()
                     {
-                        new EmailRecipientLogModel() { EmailEventK = EmailEvent.Created, EmailEventDate = DateTime.UtcNow }
+                        new EmailRecipientLogModel() { EmailEventK = EmailEvent.Queued, EmailEventDate = DateTime.UtcNow }
                     }
                 }
             };
@@ -254,7 +254,7 @@ namespace PRIVEMEX.Libs.Services
             EmailIfPersIs ifPersIsString)
         {
 
-            var template = await _emailTemplateRepository.GetEmailTemplate(eventK, ifPersIsString, EmailSendTo.SendToPerson);
+            var template = await _emailTemplateRepository.GetEmailTemplate(eventK, ifPersIsString, EmailSendTo.Person);
             if (template == null)
             {
                 return;
@@ -269,7 +269,7 @@ namespace PRIVEMEX.Libs.Services
         private async Task SendToPRIVEMEXContact(Event eventK, string siteUrl, PersonModel signedIn, PersonModel sender, PersonModel recipient, PersonModel staffContact, TrainingModel? trainingT,
             PartnerModel? partnerT, EmailIfPersIs ifPersIsString)
         {
-            var template = await _emailTemplateRepository.GetEmailTemplate(eventK, ifPersIsString, EmailSendTo.SendToPRIVEMEXContact);
+            var template = await _emailTemplateRepository.GetEmailTemplate(eventK, ifPersIsString, EmailSendTo.PersonsPRIVEMEXContact);
             if (template != null)
             {
                 // A contact with PersK below 1 counts as missing, and the recipient's staff
@@ -300,7 +300,7 @@ namespace PRIVEMEX.Libs.Services
                         EmailRecipientLogs = new List<EmailRecipientLogModel>()
                         {
                             new EmailRecipientLogModel()
-                                { EmailEventK = EmailEvent.Created, EmailEventDate = DateTime.UtcNow }
+                                { EmailEventK = EmailEvent.Queued, EmailEventDate = DateTime.UtcNow }
                         }
                     });
                     // Send email and log the event in the person's history
@@ -317,7 +317,7 @@ namespace PRIVEMEX.Libs.Services
         private async Task SendToVolunteerCoordinator(Event eventK, string siteUrl, PersonModel signedIn, PersonModel sender, PersonModel recipient, PersonModel? staffContact, TrainingModel? trainingT,
             PartnerModel? partnerT, EmailIfPersIs ifPersIsString)
         {
-            var template = await _emailTemplateRepository.GetEmailTemplate(eventK, ifPersIsString, EmailSendTo.SendToVolunteerCoordinator);
+            var template = await _emailTemplateRepository.GetEmailTemplate(eventK, ifPersIsString, EmailSendTo.VolunteerCoordinator);
             if (template == null)
             {
                 return;
@@ -336,7 +336,7 @@ namespace PRIVEMEX.Libs.Services
                     EmailAddr = _lookupService.Singleton.EmailVolunteerCoordinator, EmailRecipientTypeK = "To",
                     EmailRecipientLogs = new List<EmailRecipientLogModel>()
                     {
-                        new EmailRecipientLogModel() { EmailEventK = EmailEvent.Created, EmailEventDate = DateTime.UtcNow }
+                        new EmailRecipientLogModel() { EmailEventK = EmailEvent.Queued, EmailEventDate = DateTime.UtcNow }
                     }
                 }
             );
@@ -359,7 +359,7 @@ namespace PRIVEMEX.Libs.Services
             var emailRecipientCC = emailLog.EmailRecipients.FirstOrDefault(x => x.EmailRecipientTypeK == "CC");
             // The history entry records only the first To and first CC address; when there is no
             // CC the text ends in an empty "CC:".
-            Log.Event(signedInK, recipientK, eventK, $"{eventK.TrimString()} Sent to {emailRecipientTO?.EmailAddr}<br>CC:{emailRecipientCC?.EmailAddr}<br>Subj: {emailLog.Subject}<br>{emailLog.Body}");
+            Log.Event(signedInK, recipientK, eventK, $"{eventK.ToString()} Sent to {emailRecipientTO?.EmailAddr}<br>CC:{emailRecipientCC?.EmailAddr}<br>Subj: {emailLog.Subject}<br>{emailLog.Body}");
 
             if (!string.IsNullOrWhiteSpace(logNote))
             {
