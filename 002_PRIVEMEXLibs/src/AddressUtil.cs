@@ -26,7 +26,7 @@ namespace PRIVEMEX.Libs
             addr = addr.Replace("-", "");
             if ((addr.Length == 5) || (addr.Length == 9))
             {
-                if (StringUtil.IsDigits(addr))
+                if (addr.IsDigits())
                 {
                     return true;
                 }

@@ -143,7 +143,7 @@ namespace PRIVEMEX.Libs.Census
                                             new VotingDistrictModel
                                             {
                                                     StateK = state.Abbreviation,
-                                                    OfficeTypeK = OfficeType.Schooling,
+                                                    OfficeTypeK = OfficeType.SchoolBoard,
                                                     DistrictValue = VotingDistrictNameTrim(unifiedSchoolDistricts.BaseName),
                                                     DistrictName = unifiedSchoolDistricts.Name,
                                                     SourceName = "Census"

@@ -514,47 +514,47 @@ public static class Cicero
 
     /// <summary>
     /// Maps a Cicero district type and subtype to an OfficeType; unknown district types default to
-    /// State_Executive. district_type must be non-null.
+    /// Statewide. district_type must be non-null.
     /// </summary>
     public static OfficeType LookupOfficeTypeForCiceroDistrict(CiceroDistrict district)
     {
-        var officeType = OfficeType.State_Executive;
+        var officeType = OfficeType.Statewide;
         switch (district.district_type.ToUpper())
         {
             case "NATIONAL_EXEC":
-                officeType = OfficeType.United_States;
+                officeType = OfficeType.PresVP;
                 break;
             case "NATIONAL_UPPER":
-                officeType = OfficeType.US_Senate;
+                officeType = OfficeType.UsSenate;
                 break;
             case "NATIONAL_LOWER":
-                officeType = OfficeType.United_States_House;
+                officeType = OfficeType.UsCongress;
                 break;
             case "STATE_EXEC":
                 // Need to branch the office Ks here.
                 if (district.subtype.ToUpper() == "EXEC")
-                    officeType = OfficeType.State_Executive;
+                    officeType = OfficeType.Statewide;
                 else if (district.subtype.ToUpper() == "BOARD OF EDUCATION")
-                    officeType = OfficeType.Board_of_Education;
+                    officeType = OfficeType.StateBoardOfEducation;
                 else
-                    officeType = OfficeType.State_Executive; // Default
+                    officeType = OfficeType.Statewide; // Default
                 break;
             case "STATE_UPPER":
-                officeType = OfficeType.StateSenator;
+                officeType = OfficeType.StateSenate;
                 break;
             case "STATE_LOWER":
-                officeType = OfficeType.StateRepresentative;
+                officeType = OfficeType.StateHouse;
                 break;
             case "LOCAL_EXEC":
                 // Need to branch the office Ks here.
                 switch (district.subtype.ToUpper())
                 {
                     case "COUNTY":
-                        officeType = OfficeType.County_Executive;
+                        officeType = OfficeType.Countywide;
                         break;
                     // Any subtype other than COUNTY, including CITY, maps to a city office.
                     default: // "CITY":
-                        officeType = OfficeType.City_Executive;
+                        officeType = OfficeType.Citywide;
                         break;
                 }
 
@@ -567,34 +567,34 @@ public static class Cicero
                         // An "At Large" local district is treated as the executive seat; any other
                         // id is a single-district seat. district_id must be non-null here.
                         if (district.district_id.ToUpper().Equals("AT LARGE"))
-                            officeType = OfficeType.County_Executive;
+                            officeType = OfficeType.Countywide;
                         else
-                            officeType = OfficeType.County_SingleDistrict;
+                            officeType = OfficeType.County;
                         break;
                     default:
                         if (district.district_id.ToUpper().Equals("AT LARGE"))
-                            officeType = OfficeType.City_Executive;
+                            officeType = OfficeType.Citywide;
                         else
-                            officeType = OfficeType.City_SingleDistrict;
+                            officeType = OfficeType.City;
                         break;
                 }
 
                 break;
             case "COUNTY":
-                officeType = OfficeType.County_SingleDistrict;
+                officeType = OfficeType.County;
                 break;
             case "SCHOOL":
-                officeType = OfficeType.School;
+                officeType = OfficeType.SchoolBoard;
                 break;
             case "JUDICIAL":
                 // Need to branch the office Ks here.
                 switch (district.subtype.ToUpper())
                 {
                     case "FEDERAL":
-                        officeType = OfficeType.US_Court;
+                        officeType = OfficeType.JudicialFederal;
                         break;
                     case "STATE":
-                        officeType = OfficeType.State_Court;
+                        officeType = OfficeType.JudicialState;
                         break;
                     default:
                         officeType = OfficeType.Other_Court;

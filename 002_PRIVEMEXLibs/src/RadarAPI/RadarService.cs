@@ -1,5 +1,6 @@
 using System.Net;
 using System.Net.Http.Headers;
+using System.Net.Http.Json;
 using System.Text.Json.Serialization;
 using System.Web;
 using Castle.Core.Internal;
@@ -122,7 +123,7 @@ public class RadarService : IRadarService
     {
         // Control characters and repeated spaces are removed first, so input that is only
         // whitespace counts as blank and returns null.
-        fullAddress = fullAddress.RemoveControlChars().RemoveExtraSpace().Trim();
+        fullAddress = FormatUtil.RemoveExtraSpace(FormatUtil.RemoveControlChars(fullAddress)).Trim();
         if (string.IsNullOrEmpty(fullAddress))
         {
             return null;

@@ -44,7 +44,7 @@ namespace PRIVEMEX.Libs.Services
             }
 
             // Ensure each character is a digit
-            if (!StringUtil.IsDigits(addr))
+            if (!addr.IsDigits())
             {
                 return false;
             }

@@ -1,5 +1,6 @@
 using System.Net.Http.Headers;
 using System.Reflection;
+using System.Text;
 using System.Web;
 
 using AutoMapper;
@@ -338,14 +339,14 @@ namespace PRIVEMEX.Libs.Trakstar
 
             if (body != null)
             {
-                var requestJson = new StringContent(JsonConvert.SerializeObject(body));
+                var requestJson = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
 
                 // Both branches form the same URL while baseUrl ends in '/'. Trimming and
                 // re-adding the slash here keeps this branch right if that changes.
                 var requestUri = baseUrl.TrimEnd('/') + "/" + endpoint;
 
-                // PostAsJsonAsync serializes body itself with the Web API client's JSON formatter.
-                await httpClient.PostAsJsonAsync(requestUri, body);
+                // body is serialized with Newtonsoft, so the models' JsonProperty names are sent.
+                await httpClient.PostAsync(requestUri, requestJson);
             }
             else
             {
@@ -365,12 +366,12 @@ namespace PRIVEMEX.Libs.Trakstar
 
             if (body != null)
             {
-                var requestJson = new StringContent(JsonConvert.SerializeObject(body));
+                var requestJson = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
 
                 // Same URL rule as the non-generic overload.
                 var requestUri = baseUrl.TrimEnd('/') + "/" + endpoint;
 
-                httpResponse = await httpClient.PostAsJsonAsync(requestUri, body);
+                httpResponse = await httpClient.PostAsync(requestUri, requestJson);
             }
             else
             {

@@ -213,7 +213,7 @@ namespace PRIVEMEX.Libs.VotingDistricts
                     // The national district has an empty StateK so it is not tied to any single
                     // state.
                     StateK = "",
-                    OfficeTypeK = OfficeType.PresidentVpUs,
+                    OfficeTypeK = OfficeType.PresVP,
                     DistrictValue = "USA",
                     DistrictName = "President/VP of the United States",
                     SourceName = "priveMex"
@@ -229,7 +229,7 @@ namespace PRIVEMEX.Libs.VotingDistricts
                 rtn.Add(new VotingDistrictModel
                 {
                     StateK = request.StateK,
-                    OfficeTypeK = OfficeType.Usss,
+                    OfficeTypeK = OfficeType.UsSenate,
                     DistrictValue = request.StateK,
                     DistrictName = $"{request.StateK}",
                     SourceName = "priveMex"
@@ -240,7 +240,7 @@ namespace PRIVEMEX.Libs.VotingDistricts
                 rtn.Add(new VotingDistrictModel
                 {
                     StateK = request.StateK,
-                    OfficeTypeK = OfficeType.UsHouseRep,
+                    OfficeTypeK = OfficeType.UsCongress,
                     DistrictValue = request.StateK,
                     DistrictName = "U.S. Senator",
                     SourceName = "priveMex"
@@ -249,7 +249,7 @@ namespace PRIVEMEX.Libs.VotingDistricts
                 rtn.Add(new VotingDistrictModel
                 {
                     StateK = request.StateK,
-                    OfficeTypeK = OfficeType.StateJudicialUpper,
+                    OfficeTypeK = OfficeType.JudicialStatewide,
                     DistrictValue = request.StateK,
                     DistrictName = "Judicial Statewide",
                     SourceName = "priveMex"
@@ -259,7 +259,7 @@ namespace PRIVEMEX.Libs.VotingDistricts
                 rtn.Add(new VotingDistrictModel
                 {
                     StateK = request.StateK,
-                    OfficeTypeK = OfficeType.BallotMeasure,
+                    OfficeTypeK = OfficeType.Proposition,
                     DistrictValue = request.StateK,
                     DistrictName = "Ballot Measure Statewide",
                     SourceName = "priveMex"
@@ -314,16 +314,16 @@ namespace PRIVEMEX.Libs.VotingDistricts
 
             switch (rtn.OfficeTypeK)
             {
-                case OfficeType.PresidentVpUs:
+                case OfficeType.PresVP:
                     rtn.DistrictValue = "USA";
                     break;
 
-                case OfficeType.StateSen:
-                case OfficeType.StateRep:
-                case OfficeType.StateJudicialUpper:
-                case OfficeType.BallotMeasure:
-                case OfficeType.Usss:
-                case OfficeType.UsHouseRep:
+                case OfficeType.StateSenate:
+                case OfficeType.StateHouse:
+                case OfficeType.JudicialStatewide:
+                case OfficeType.Proposition:
+                case OfficeType.UsSenate:
+                case OfficeType.UsCongress:
                     // State-wide types are keyed by the state abbreviation, the same as the common
                     // districts. This lets the comparer collapse them with those entries.
                     rtn.DistrictValue = district.state;        // should be, as there is one Assembly etc per state.
@@ -332,7 +332,7 @@ namespace PRIVEMEX.Libs.VotingDistricts
                 case OfficeType.CityCouncil:
                 case OfficeType.City:
                 case OfficeType.SchoolLocal:
-                case OfficeType.CityMayor:
+                case OfficeType.Citywide:
                     rtn.DistrictValue = _censusService.VotingDistrictNameTrim(district.city);
                     break;
                 case OfficeType.SchoolBoard:
@@ -348,14 +348,14 @@ namespace PRIVEMEX.Libs.VotingDistricts
                     rtn.DistrictValue = _censusService.VotingDistrictNameTrim(district.label);
                     break;
 
-                case OfficeType.CountySupervisorArea:
+                case OfficeType.County:
                     rtn.DistrictValue = district.district_id;
                     break;
                 case OfficeType.CountyProsecutor:
                     rtn.DistrictValue = district.district_id;
                     break;
 
-                case OfficeType.CountyGovernment:
+                case OfficeType.Countywide:
                 case OfficeType.Municipal:
                 case OfficeType.Judgeship:
                 case OfficeType.Note:
