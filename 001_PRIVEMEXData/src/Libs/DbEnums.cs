@@ -57,6 +57,8 @@ public static class DbEnums
 	{
 		GLOBAL = 0,
 		GLOBAL_ANY_STAFF = 1,
+		FreePass = 2,
+		SiteWideFreePass = 3,
 		GLOBAL_SPANISH = 14,
 
 		/// <summary>
@@ -184,6 +186,7 @@ public static class DbEnums
 		RESEARCH_BallotMeasure_AnyNote_Edit = 2594,
 		RESEARCH_BallotMeasure_AnyNote_Copy = 2596,
 		RESEARCH_BallotMeasure_AnyNote_Delete = 2598,
+		PrivemexDesigner_BallotMeasure_AddEdit_All = 2599,
 		RESEARCH_Endorsements = 2600,
 		RESEARCH_Endorsements_EndoringOrganizations = 2610,
 		RESEARCH_Endorsements_Detail = 2620,
@@ -931,9 +934,16 @@ public static class DbEnums
 		StateBoardOfEducation = 80,
 		Countywide = 100,
 		County = 110,
+		CountyProsecutor = 115,
 		Citywide = 150,
 		City = 160,
+		CityCouncil = 165,
+		CityCouncilArea = 166,
+		CityArea = 167,
+		CityCouncilSpheresOfInflu = 168,
+		Municipal = 170,
 		SchoolBoard = 180,
+		SchoolLocal = 182,
 		SecondarySchoolBoard = 185,
 		SchoolBoardAtLarge = 190,
 		JudicialFederal = 200,
@@ -943,8 +953,13 @@ public static class DbEnums
 		JudicialCounty = 222,
 		JudicialCitywide = 224,
 		JudicialCity = 226,
+		Judgeship = 228,
+		Other_Court = 229,
 		Proposition = 230,
 		ManuallyByZip = 240,
+		AdministrativeArea = 245,
+		FireDistrict = 246,
+		Note = 250,
 		Other = 255,
 	}
 

@@ -11,6 +11,7 @@ namespace PRIVEMEX.Data.Db.VG
     /// </summary>
     [Table("LogPubT")]
     [Index(nameof(LogPubK), Name = "IX_LogPubT_LogPubK")]
+    [PrimaryKey(nameof(LogPubK), nameof(LogPubRunK))]
     public class LogPubT
     {
         /// <summary>

@@ -7,6 +7,7 @@ using Microsoft.EntityFrameworkCore;
 namespace PRIVEMEX.Data.Db.VG
 {
     [Table("NicknameN")]
+    [PrimaryKey(nameof(Name), nameof(RelevanceFlag), nameof(Variation))]
     public class NicknameN
     {
         /// <summary>

@@ -5,6 +5,7 @@ using Microsoft.EntityFrameworkCore;
 namespace PRIVEMEX.Data.Db.VG
 {
     [Table("RaceZipR")]
+    [PrimaryKey(nameof(RaceK), nameof(Zip))]
     public partial class RaceZipR
     {
         /// <summary>

@@ -9,6 +9,7 @@ namespace PRIVEMEX.Data.Db.VG;
 /// partner per year.
 /// </summary>
 [Table("TVVisitorsByPartnerYearT")]
+[PrimaryKey(nameof(VisitYear), nameof(PartnerK))]
 public class TVVisitorsByPartnerYearT
 {
     [Key]

@@ -9,6 +9,7 @@ namespace PRIVEMEX.Data.Db.VG;
 /// position on its page.
 /// </summary>
 [Table("VoterPartT")]
+[PrimaryKey(nameof(VoterPageK), nameof(PartSeqK))]
 public class VoterPartT
 {
     [Key]

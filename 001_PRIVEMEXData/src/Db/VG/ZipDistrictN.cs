@@ -11,6 +11,7 @@ namespace PRIVEMEX.Data.Db.VG
     /// states and types.
     /// </summary>
     [Table("ZipDistrictN")]
+    [PrimaryKey(nameof(Zip), nameof(StateK), nameof(DistType), nameof(DistSubType), nameof(DistValue), nameof(Active))]
     public class ZipDistrictN
     {
         [Key]

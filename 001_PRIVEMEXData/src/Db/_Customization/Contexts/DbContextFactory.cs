@@ -7,9 +7,17 @@ namespace PRIVEMEX.Data.Db._Customization.Contexts;
 
 public static class DbContextFactory
 {
+	/// <summary>
+	/// When set, configures the provider in place of SQL Server, given the database's name.
+	/// </summary>
+	public static Action<DbContextOptionsBuilder, string> ConfigureProvider { get; set; }
+
 	public static TContext NewContext<TContext>(int commandTimeout = 300) where TContext : DbContext
 	{
 		var optionsBuilder = new DbContextOptionsBuilder<TContext>();
+		if (ConfigureProvider != null)
+			ConfigureProvider(optionsBuilder, DatabaseName.GetName<TContext>());
+		else
 		optionsBuilder.UseSqlServer(DbUtil.GetConnectionString(DatabaseName.GetName<TContext>()), sqlServerOptions =>
 		{
 			// Retries transient SQL Server failures up to 4 times with at most 10 seconds between
