@@ -108,7 +108,9 @@ namespace PRIVEMEX.Data
                         // registering AutoMapper is therefore a precondition.
                         return new PflLookupService(svc.GetService(typeof(AutoMapper.IMapper)) as AutoMapper.IMapper);
                     })                
-                .AddScoped<IQuestionnaireService,QuestionnaireService>();
+                .AddScoped<IQuestionnaireService,QuestionnaireService>()
+                .AddScoped<IStatsService, StatsService>()
+                .AddSingleton<IDistributedCacheService, DistributedCacheService>();
 
 
         }

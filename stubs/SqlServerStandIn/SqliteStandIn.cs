@@ -1,6 +1,8 @@
 // Stand-in for SQL Server, which can't run on these machines: SQLite through EF Core's Sqlite
 // provider, one database file per name in DatabaseName, each created from the project's own
 // context. The model's SQL Server-only SQL is rewritten into SQLite's here, never in the contexts.
+// Foreign keys are not enforced: a new database lacks the live one's sentinel rows (person 0, state
+// "--") that rows point at, and some of those point at each other.
 using System.Text.RegularExpressions;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
@@ -20,7 +22,7 @@ public static class SqliteStandIn
     {
         Directory.CreateDirectory(folder);
         DbContextFactory.ConfigureProvider = (options, databaseName) => options
-            .UseSqlite($"Data Source={Path.Combine(folder, databaseName + ".db")}")
+            .UseSqlite($"Data Source={Path.Combine(folder, databaseName + ".db")};Foreign Keys=False")
             .ReplaceService<IModelCustomizer, SqliteModelCustomizer>();
 
         Create<VGContext>();

@@ -1173,6 +1173,7 @@ public class LookupService : ILookupService
     public LookupService(IMapper mapper)
     {
         _mapper = mapper;
+        LookupStatic.Configure(this);
     }
 
     /// <summary>

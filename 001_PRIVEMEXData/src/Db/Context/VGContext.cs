@@ -1,3 +1,4 @@
+using System.Linq.Expressions;
 using PRIVEMEX.Data.Db.VG;
 using Microsoft.EntityFrameworkCore;
 
@@ -352,7 +353,65 @@ public partial class VGContext : DbContext
 
     protected override void OnModelCreating(ModelBuilder modelBuilder)
     {
+        // A language row reaches each of its translations by the translation's natural key: the
+        // table, the field its key column holds, the culture and the object.
+        Translation<AnsL>(modelBuilder, l => l.TranslationDataT, t => t.AnsLs, l => new { l.TranslatableTableK, l.AnsTextK, l.CultureInfoK, l.AnsK });
+        Translation<ArticleL>(modelBuilder, l => l.TranslationDataT, t => t.ArticleLTranslationDataTs, l => new { l.TranslatableTableK, l.TitleK, l.CultureInfoK, l.ArticleK });
+        Translation<ArticleL>(modelBuilder, l => l.TranslationDataT1, t => t.ArticleLTranslationDataT1s, l => new { l.TranslatableTableK, l.SubtitleK, l.CultureInfoK, l.ArticleK });
+        Translation<ArticleL>(modelBuilder, l => l.TranslationDataT2, t => t.ArticleLTranslationDataT2s, l => new { l.TranslatableTableK, l.ContentsK, l.CultureInfoK, l.ArticleK });
+        Translation<ArticleL>(modelBuilder, l => l.TranslationDataT3, t => t.ArticleLTranslationDataT3s, l => new { l.TranslatableTableK, l.NewsTeaserK, l.CultureInfoK, l.ArticleK });
+        Translation<ArticleL>(modelBuilder, l => l.TranslationDataT4, t => t.ArticleLTranslationDataT4s, l => new { l.TranslatableTableK, l.SocialMediaTeaserK, l.CultureInfoK, l.ArticleK });
+        Translation<ArticleL>(modelBuilder, l => l.TranslationDataTNavigation, t => t.ArticleLTranslationDataTNavigations, l => new { l.TranslatableTableK, l.TwitterTeaserK, l.CultureInfoK, l.ArticleK });
+        Translation<ArticleTagL>(modelBuilder, l => l.TranslationDataT, t => t.ArticleTagLs, l => new { l.TranslatableTableK, l.TextK, l.CultureInfoK, l.ArticleTagK });
+        Translation<BallotMeasureInfoTypeL>(modelBuilder, l => l.TranslationDataT, t => t.BallotMeasureInfoTypeLs, l => new { l.TranslatableTableK, l.TextK, l.CultureInfoK, l.BallotMeasureInfoTypeK });
+        Translation<BallotMeasureL>(modelBuilder, l => l.TranslationDataT, t => t.BallotMeasureLTranslationDataTs, l => new { l.TranslatableTableK, l.AlertK, l.CultureInfoK, l.BallotMeasureK });
+        Translation<BallotMeasureL>(modelBuilder, l => l.TranslationDataT1, t => t.BallotMeasureLTranslationDataT1s, l => new { l.TranslatableTableK, l.TermForAcceptK, l.CultureInfoK, l.BallotMeasureK });
+        Translation<BallotMeasureL>(modelBuilder, l => l.TranslationDataT2, t => t.BallotMeasureLTranslationDataT2s, l => new { l.TranslatableTableK, l.TermForRejectK, l.CultureInfoK, l.BallotMeasureK });
+        Translation<BallotMeasureL>(modelBuilder, l => l.TranslationDataT3, t => t.BallotMeasureLTranslationDataT3s, l => new { l.TranslatableTableK, l.WhatItMeansAcceptK, l.CultureInfoK, l.BallotMeasureK });
+        Translation<BallotMeasureL>(modelBuilder, l => l.TranslationDataT4, t => t.BallotMeasureLTranslationDataT4s, l => new { l.TranslatableTableK, l.WhatItMeansK, l.CultureInfoK, l.BallotMeasureK });
+        Translation<BallotMeasureL>(modelBuilder, l => l.TranslationDataT5, t => t.BallotMeasureLTranslationDataT5s, l => new { l.TranslatableTableK, l.WhatItMeansRejectK, l.CultureInfoK, l.BallotMeasureK });
+        Translation<BallotMeasureL>(modelBuilder, l => l.TranslationDataTNavigation, t => t.BallotMeasureLTranslationDataTNavigations, l => new { l.TranslatableTableK, l.BallotLanguageK, l.CultureInfoK, l.BallotMeasureK });
+        Translation<BallotMeasureNoteL>(modelBuilder, l => l.TranslationDataT, t => t.BallotMeasureNoteLs, l => new { l.TranslatableTableK, l.NoteK, l.CultureInfoK, l.BallotMeasureNoteK });
+        Translation<CategoryL>(modelBuilder, l => l.TranslationDataT, t => t.CategoryLs, l => new { l.TranslatableTableK, l.TextK, l.CultureInfoK, l.CategoryK });
+        Translation<ElecL>(modelBuilder, l => l.TranslationDataT, t => t.ElecLTranslationDataTs, l => new { l.TranslatableTableK, l.ElecAlertK, l.CultureInfoK, l.ElecK });
+        Translation<ElecL>(modelBuilder, l => l.TranslationDataT1, t => t.ElecLTranslationDataT1s, l => new { l.TranslatableTableK, l.ElecNoteK, l.CultureInfoK, l.ElecK });
+        Translation<ElecL>(modelBuilder, l => l.TranslationDataTNavigation, t => t.ElecLTranslationDataTNavigations, l => new { l.TranslatableTableK, l.ElecPresidentialNoteK, l.CultureInfoK, l.ElecK });
+        Translation<GradeCanL>(modelBuilder, l => l.TranslationDataT, t => t.GradeCanLTranslationDataTs, l => new { l.TranslatableTableK, l.DescriptionK, l.CultureInfoK, l.GradeK });
+        Translation<GradeCanL>(modelBuilder, l => l.TranslationDataT1, t => t.GradeCanLTranslationDataT1s, l => new { l.TranslatableTableK, l.JudicialMeaningK, l.CultureInfoK, l.GradeK });
+        Translation<GradeCanL>(modelBuilder, l => l.TranslationDataT2, t => t.GradeCanLTranslationDataT2s, l => new { l.TranslatableTableK, l.MeaningK, l.CultureInfoK, l.GradeK });
+        Translation<GradeCanL>(modelBuilder, l => l.TranslationDataTNavigation, t => t.GradeCanLTranslationDataTNavigations, l => new { l.TranslatableTableK, l.JudicialDescriptionK, l.CultureInfoK, l.GradeK });
+        Translation<IssueArticleL>(modelBuilder, l => l.TranslationDataT, t => t.IssueArticleLTranslationDataTs, l => new { l.TranslatableTableK, l.BibleVerseK, l.CultureInfoK, l.IssueArticleK });
+        Translation<IssueArticleL>(modelBuilder, l => l.TranslationDataT1, t => t.IssueArticleLTranslationDataT1s, l => new { l.TranslatableTableK, l.DemocraticPartyPlatformK, l.CultureInfoK, l.IssueArticleK });
+        Translation<IssueArticleL>(modelBuilder, l => l.TranslationDataT2, t => t.IssueArticleLTranslationDataT2s, l => new { l.TranslatableTableK, l.RepublicanPartyPlatformK, l.CultureInfoK, l.IssueArticleK });
+        Translation<IssueArticleL>(modelBuilder, l => l.TranslationDataT3, t => t.IssueArticleLTranslationDataT3s, l => new { l.TranslatableTableK, l.TitleK, l.CultureInfoK, l.IssueArticleK });
+        Translation<IssueArticleL>(modelBuilder, l => l.TranslationDataT4, t => t.IssueArticleLTranslationDataT4s, l => new { l.TranslatableTableK, l.WhatTheBibleSaysK, l.CultureInfoK, l.IssueArticleK });
+        Translation<IssueArticleL>(modelBuilder, l => l.TranslationDataTNavigation, t => t.IssueArticleLTranslationDataTNavigations, l => new { l.TranslatableTableK, l.BodyK, l.CultureInfoK, l.IssueArticleK });
+        Translation<NoteL>(modelBuilder, l => l.TranslationDataT, t => t.NoteLs, l => new { l.TranslatableTableK, l.NoteTextK, l.CultureInfoK, l.NoteK });
+        Translation<OfficeL>(modelBuilder, l => l.TranslationDataT, t => t.OfficeLs, l => new { l.TranslatableTableK, l.OfficeLevelAlertK, l.CultureInfoK, l.OfficeK });
+        Translation<OfficeLevelL>(modelBuilder, l => l.TranslationDataT, t => t.OfficeLevelLs, l => new { l.TranslatableTableK, l.TextK, l.CultureInfoK, l.OfficeLevelK });
+        Translation<QuesL>(modelBuilder, l => l.TranslationDataT, t => t.QuesLTranslationDataTs, l => new { l.TranslatableTableK, l.EmptyMsgK, l.CultureInfoK, l.QuesK });
+        Translation<QuesL>(modelBuilder, l => l.TranslationDataTNavigation, t => t.QuesLTranslationDataTNavigations, l => new { l.TranslatableTableK, l.TextK, l.CultureInfoK, l.QuesK });
+        Translation<QuestionAnswerL>(modelBuilder, l => l.TranslationDataT, t => t.QuestionAnswerLTranslationDataTs, l => new { l.TranslatableTableK, l.AnswerK, l.CultureInfoK, l.QAK });
+        Translation<QuestionAnswerL>(modelBuilder, l => l.TranslationDataTNavigation, t => t.QuestionAnswerLTranslationDataTNavigations, l => new { l.TranslatableTableK, l.QuestionK, l.CultureInfoK, l.QAK });
+        Translation<QuestionAnswerTagL>(modelBuilder, l => l.TranslationDataT, t => t.QuestionAnswerTagLs, l => new { l.TranslatableTableK, l.TextK, l.CultureInfoK, l.QuestionAnswerTagK });
+        Translation<RaceL>(modelBuilder, l => l.TranslationDataT, t => t.RaceLs, l => new { l.TranslatableTableK, l.RaceAlertK, l.CultureInfoK, l.RaceK });
+        Translation<StateElectionDataL>(modelBuilder, l => l.TranslationDataT, t => t.StateElectionDataLs, l => new { l.TranslatableTableK, l.StateCoverageBlurbK, l.CultureInfoK, l.StateElectionDataK });
+        Translation<WinnerStatusL>(modelBuilder, l => l.TranslationDataT, t => t.WinnerStatusLs, l => new { l.TranslatableTableK, l.TextK, l.CultureInfoK, l.WinnerStatusK });
+
+        // Required text columns default to an empty string, so a row whose model leaves one out
+        // still saves, as in the other contexts.
+        foreach (var property in modelBuilder.Model.GetEntityTypes().SelectMany(e => e.GetProperties())
+                     .Where(p => p.ClrType == typeof(string) && !p.IsNullable && !p.IsKey()))
+            property.SetDefaultValueSql("('')");
+
         OnModelCreatingPartial(modelBuilder);
+    }
+
+    private static void Translation<TLanguage>(ModelBuilder modelBuilder, Expression<Func<TLanguage, TranslationDataT>> navigation,
+        Expression<Func<TranslationDataT, IEnumerable<TLanguage>>> inverse, Expression<Func<TLanguage, object>> foreignKey) where TLanguage : class
+    {
+        modelBuilder.Entity<TLanguage>().HasOne(navigation).WithMany(inverse).HasForeignKey(foreignKey)
+            .HasPrincipalKey(t => new { t.TranslatableTableK, t.TranslatableFieldK, t.CultureInfoK, t.ObjectIntK });
     }
 
     partial void OnModelCreatingPartial(ModelBuilder modelBuilder);

@@ -517,15 +517,13 @@ public class PersonModel
 
                 break;
 
-            // For Investor and None records this branch writes PersActiveTypeK, not PersTypeK, so
-            // PersTypeK is left unchanged.
             case DbEnums.PersRecordType.Investor:
-                PersActiveTypeK = 9;
+                PersTypeK = 9;
                 break;
 
             case DbEnums.PersRecordType.None:
             default:
-                PersActiveTypeK = 11;
+                PersTypeK = 11;
                 break;
         }
     }

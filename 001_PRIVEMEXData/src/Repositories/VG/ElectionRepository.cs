@@ -259,8 +259,8 @@ namespace PRIVEMEX.Data.Repositories.VG
                                 // of inserting duplicates.
                                 language.ElecTranslationK = lang.ElecTranslationK;
                                 language.TranslationElecAlertData.TranslationDataK = lang.TranslationDataT.TranslationDataK;
-                                language.TranslationElecNoteData.TranslationDataK = lang.TranslationDataTNavigation.TranslationDataK;
-                                language.TranslationElecPresidentialNoteData.TranslationDataK = lang.TranslationDataT1.TranslationDataK;
+                                language.TranslationElecNoteData.TranslationDataK = lang.TranslationDataT1.TranslationDataK;
+                                language.TranslationElecPresidentialNoteData.TranslationDataK = lang.TranslationDataTNavigation.TranslationDataK;
                                 }
                             }
                         }
