@@ -12,7 +12,7 @@ namespace PRIVEMEX.Libs;
 /// </summary>
 public static class GoogleGeocode
 {
-  const string mBaseURL = "https://maps.googleapis.com/maps/api/geocode/json?";
+  static readonly string mBaseURL = Environment.GetEnvironmentVariable("GOOGLE_GEOCODE_URL") ?? "https://maps.googleapis.com/maps/api/geocode/json?";
   const string mApiKeyValue = "YOUR_GOOGLE_GEOCODING_API_KEY";
 
   private static string GetSearchQS(string fullAddress)

@@ -10,7 +10,7 @@ public class ServiceRegistrationTests
     public void EveryRegisteredServiceResolves()
     {
         using var scope = TestHost.Provider.CreateScope();
-        foreach (var service in ExampleHost.Services().Where(d => !d.ServiceType.IsGenericTypeDefinition))
+        foreach (var service in ExampleHost.Services("http://127.0.0.1").Where(d => !d.ServiceType.IsGenericTypeDefinition))
             Assert.NotNull(scope.ServiceProvider.GetService(service.ServiceType));
     }
 }

@@ -52,7 +52,7 @@ namespace PRIVEMEX.Libs.Census
 
                     // GetStringAsync throws HttpRequestException on a non-success status, so
                     // failures reach the caller instead of an empty list.
-                    var response = await httpClient.GetStringAsync("https://geocoding.geo.census.gov/geocoder/geographies/onelineaddress?address={0}&benchmark={1}&vintage={2}&layers={3}&format=json".Replace("{0}", address).Replace("{1}", benchmark).Replace("{2}", vintage).Replace("{3}", layers));
+                    var response = await httpClient.GetStringAsync((Environment.GetEnvironmentVariable("CENSUS_BASE_URL") ?? "https://geocoding.geo.census.gov/") + "geocoder/geographies/onelineaddress?address={0}&benchmark={1}&vintage={2}&layers={3}&format=json".Replace("{0}", address).Replace("{1}", benchmark).Replace("{2}", vintage).Replace("{3}", layers));
 
                     return response;
             }

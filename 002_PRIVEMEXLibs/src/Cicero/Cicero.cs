@@ -26,7 +26,7 @@ namespace PRIVEMEX.Libs.Cicero;
 public static class Cicero
 {
     // Production
-    private const string mCiceroBaseURL = "https://app.cicerodata.com/v3.1/";
+    private static readonly string mCiceroBaseURL = Environment.GetEnvironmentVariable("CICERO_BASE_URL") ?? "https://app.cicerodata.com/v3.1/";
     private const string mCiceroApiKey = "?key=YOUR_CICERO_API_KEY";
 
     private const string mCiceroResponseFormat = "&format=json";

@@ -15,7 +15,7 @@ namespace PRIVEMEX.Libs.DeepL;
 public class DeeplService : IDeeplService
 {
     private const string DEEPL_AUTH_KEY = "YOUR_DEEPL_AUTH_KEY";
-    private const string BASE_URL = "https://api.deepl.com";
+    private static readonly string BASE_URL = Environment.GetEnvironmentVariable("DEEPL_SERVER_URL") ?? "https://api.deepl.com";
 
     private readonly Translator _translator;
 

@@ -25,7 +25,7 @@ namespace PRIVEMEX.Libs.Trakstar
         /// Ends with '/', so endpoints are appended with no separator, e.g. "user/42" gives
         /// ".../v3/user/42".
         /// </summary>
-        private static readonly string baseUrl = "https://api.mindflash.com/api/v3/";
+        private static readonly string baseUrl = Environment.GetEnvironmentVariable("TRAKSTAR_BASE_URL") ?? "https://api.mindflash.com/api/v3/";
 
         internal readonly IMapper _mapper;
 
