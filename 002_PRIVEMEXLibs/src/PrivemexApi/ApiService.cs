@@ -71,9 +71,9 @@ namespace PRIVEMEX.Libs.PrivemexApi
 
                 if (body != null)
                 {
-                    var data = new StringContent(JsonConvert.SerializeObject(body));
+                    var data = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
                     var url = BaseURL.TrimEnd('/') + "/" + endpoint;
-                    httpResponse = await httpClient.PostAsJsonAsync(url, body);
+                    httpResponse = await httpClient.PostAsync(url, data);
                 }
                 else
                 {
