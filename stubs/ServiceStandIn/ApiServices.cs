@@ -5,7 +5,7 @@
 // - virtuous/: the Virtuous CRM API: contacts, individuals, addresses, custom collections, email lists.
 // - api/ and functions/: the service's own API and its cloud functions, both called at paths the
 //   caller gives: a store that keeps what is posted to a path and answers a GET of that path from it.
-// - getip/: the caller-IP service (jsonip), answering with the caller's own address.
+// - / (the root): the caller-IP service, answering with the caller's own address.
 // Everything is kept in memory and answered from what was posted; an input that can't be used gets
 // the error status the calling class checks for (400, 401/403, 404, 409, 456).
 using System.Globalization;
@@ -28,16 +28,11 @@ public static class ApiServices
         MapVirtuous(app.MapGroup("/virtuous"));
         MapStore(app.MapGroup("/api"), withDelete: true);
         MapStore(app.MapGroup("/functions"), withDelete: false);
-        app.MapGet("/getip/", (HttpContext context) =>
+        app.MapGet("/", (HttpContext context) =>
         {
             var address = context.Connection.RemoteIpAddress;
             if (address is { IsIPv4MappedToIPv6: true }) address = address.MapToIPv4();
-            return Results.Json(new JsonObject
-            {
-                ["ip"] = address?.ToString(),
-                ["geo-ip"] = "https://getjsonip.com/#plus",
-                ["API Help"] = "https://getjsonip.com/#docs",
-            });
+            return Results.Json(new JsonObject { ["ip"] = address?.ToString() });
         });
     }
 

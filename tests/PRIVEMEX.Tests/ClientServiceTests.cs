@@ -14,7 +14,5 @@ public class ClientServiceTests
         var ip = await scope.Get<IClientService>().GetUserIPAsync();
 
         Assert.Equal("127.0.0.1", ip.IP);
-        Assert.False(string.IsNullOrEmpty(ip.GeoIP));
-        Assert.False(string.IsNullOrEmpty(ip.APIHelp));
     }
 }

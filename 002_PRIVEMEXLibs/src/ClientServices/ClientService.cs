@@ -28,7 +28,7 @@ public class ClientService : IClientService
     public async Task<IpAddressModel> GetUserIPAsync()
     {
         // Returns null for a JSON null body; non-success status codes throw HttpRequestException.
-        return await _httpClientFactory.CreateClient("GetIP").GetFromJsonAsync<IpAddressModel>("");
+        return await _httpClientFactory.CreateClient("GetIP").GetFromJsonAsync<IpAddressModel>("/");
     }
 }
 
