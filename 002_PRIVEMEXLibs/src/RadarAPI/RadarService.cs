@@ -25,7 +25,7 @@ public class RadarService : IRadarService
 
 #pragma warning disable CA1802
     private const string RADAR_TEST_SECRET_KEY = "[Server Key]";
-    private const string RADAR_LIVE_SECRET_KEY = "[Server Key]";
+    private const string RADAR_LIVE_SECRET_KEY = "YOUR_RADAR_LIVE_SECRET_KEY";
     private static readonly string BASE_URL = Environment.GetEnvironmentVariable("RADAR_BASE_URL") ?? "https://api.radar.io/v1/";
 #pragma warning restore CA1802
     #endregion | Constants and Fields |
