@@ -834,16 +834,16 @@ namespace PRIVEMEX.Data.MappingProfiles {
             CreateMap<Expression<Func<RaceModel, bool>>, Expression<Func<RaceT, bool>>>()
                 .IgnoreAllPropertiesWithAnInaccessibleSetter();
 
-            // District and Place are exposed both as strings through ToString and as numbers. The
-            // reverse map reads only the numeric DistrictInt and PlaceInt, so editing the string
-            // form has no effect on save.
+            // District and Place are exposed both as strings (number and suffix) and as numbers.
+            // The reverse map reads only the numeric DistrictInt and PlaceInt, so editing the
+            // string form has no effect on save.
             CreateMap<RaceT, RaceModel>()
                 .ForMember(dest => dest.Languages, opt => opt.MapFrom(src => src.RaceLs))
                 .ForMember(dest => dest.Office, opt => opt.MapFrom(src => src.OfficeKNavigation))
                 .ForMember(dest => dest.Panel, opt => opt.MapFrom(src => src.PanelKNavigation))
-                .ForMember(dest => dest.District, opt => opt.MapFrom(src => src.District.ToString()))
+                .ForMember(dest => dest.District, opt => opt.MapFrom(src => src.District + src.DistrictSuffix))
                 .ForMember(dest => dest.DistrictInt, opt => opt.MapFrom(src => src.District))
-                .ForMember(dest => dest.Place, opt => opt.MapFrom(src => src.Place.ToString()))
+                .ForMember(dest => dest.Place, opt => opt.MapFrom(src => src.Place + src.PlaceSuffix))
                 .ForMember(dest => dest.PlaceInt, opt => opt.MapFrom(src => src.Place));
 
             // District and Place are written only from the numeric fields.

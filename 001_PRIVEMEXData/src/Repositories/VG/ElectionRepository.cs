@@ -373,9 +373,8 @@ namespace PRIVEMEX.Data.Repositories.VG
             {
             using (var context = DbContextFactory.NewContext<VGContext>(300))
                 {
-                // This returns true when some race in the election has a blank voting district,
-                // which is the opposite of what the name suggests.
-                return context.RaceTs.Where(x => x.OfficeKNavigation.ElecK == eleck && x.VotingDistrict.Trim() == "")
+                // True only when no race in the election has a blank voting district.
+                return !context.RaceTs.Where(x => x.OfficeKNavigation.ElecK == eleck && x.VotingDistrict.Trim() == "")
                     .ToList()
                     .Any();
                 }
