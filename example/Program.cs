@@ -23,7 +23,7 @@ foreach (var l in election.Languages)
 }
 await elections.Insert(election);
 
-var office = new PoliticalOfficeModel { ElecK = election.ElecK, OfficeLevelK = 3, OfficeTypeK = 60, Text = "State Senator" };
+var office = new PoliticalOfficeModel { ElecK = election.ElecK, OfficeLevelK = (int)DbEnums.OfficeLevel.State, OfficeTypeK = (int)DbEnums.OfficeType.StateSenate, Text = "State Senator" };
 foreach (var l in office.Languages)
     l.TranslationOfficeLevelAlertData = TranslationFactory.NewTranslationDataModel(l, l.OfficeLevelAlertK);
 await elections.InsertOffice(office);

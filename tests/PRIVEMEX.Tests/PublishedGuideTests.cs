@@ -267,7 +267,12 @@ public class PublishedGuideTests
         await candidates.Delete(ann);
         await candidates.Delete(ann);
         await elections.Delete(-1);
+        var measure = Measure(elecK, elecK, "Prop Drop");
+        await measures.UpsertAsync(measure);
+        measures.Delete(measure);
+        measures.Delete(measure);
 
+        Assert.Null(await measures.GetByIDAsync(elecK));
         Assert.Equal(new[] { "Keep" }, (await races.GetAsync([r => r.ElecK == elecK])).Select(r => r.Text));
         Assert.Equal(new[] { "Ben" }, (await candidates.GetAsync((CanF c) => c.ElecK == elecK)).Select(c => c.First));
         Assert.Null(await measures.GetByIDAsync(-1));

@@ -234,14 +234,14 @@ namespace PRIVEMEX.Data.Repositories.VgFinal
         #region Delete
 
         /// <summary>
-        /// Delete looks the row up by its primary key and saves only when a row was found, so an
+        /// Delete looks the row up by its measure key and saves only when a row was found, so an
         /// unknown ID does nothing.
         /// </summary>
         public void Delete(int ID)
         {
             using (VgFinalContext context = DbContextFactory.NewContext<VgFinalContext>())
             {
-                BallotMeasureF? model = context.BallotMeasureFs.Find(ID);
+                BallotMeasureF? model = context.BallotMeasureFs.FirstOrDefault(x => x.BallotMeasureK == ID);
                 if (model is not null)
                 {
                     context.BallotMeasureFs.Remove(model);
