@@ -565,9 +565,11 @@ namespace PRIVEMEX.Data.MappingProfiles {
 
             CreateMap<PartnerT, PartnerModel>()
                 .ForMember(dest => dest.PartnerType, opt => opt.MapFrom(src => src.PartnerTypeKNavigation))
-                .ForMember(dest => dest.USState, opt => opt.MapFrom(src => src.StateKNavigation));
+                .ForMember(dest => dest.USState, opt => opt.MapFrom(src => src.StateKNavigation))
+                .ForMember(dest => dest.BallotMeasureSup, opt => opt.MapFrom(src => src.PropositionSup));
 
-            CreateMap<PartnerModel, PartnerT>();
+            CreateMap<PartnerModel, PartnerT>()
+                .ForMember(dest => dest.PropositionSup, opt => opt.MapFrom(src => src.BallotMeasureSup));
 
             CreateMap<PartnerTypeN, PartnerTypeModel>();
             CreateMap<PartnerTypeModel, PartnerTypeN>();

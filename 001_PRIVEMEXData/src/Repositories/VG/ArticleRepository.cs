@@ -394,12 +394,12 @@ namespace PRIVEMEX.Data.Repositories.VG
 							// and not null.
 							var langdb = objToUpsert.ArticleLs.First(x => x.CultureInfoK == language.CultureInfoK);
 							language.ArticleTranslationK = langdb.ArticleTranslationK;
-							language.TranslationTitleData.TranslationDataK = langdb.TranslationDataT3.TranslationDataK;
-							language.TranslationSubtitleData.TranslationDataK = langdb.TranslationDataT2.TranslationDataK;
-							language.TranslationContentsData.TranslationDataK = langdb.TranslationDataT.TranslationDataK;
-							language.TranslationNewsTeaserData.TranslationDataK = langdb.TranslationDataTNavigation.TranslationDataK;
-							language.TranslationSocialMediaTeaserData.TranslationDataK = langdb.TranslationDataT1.TranslationDataK;
-							language.TranslationTwitterTeaserData.TranslationDataK = langdb.TranslationDataT4.TranslationDataK;
+							language.TranslationTitleData.TranslationDataK = langdb.TranslationDataT.TranslationDataK;
+							language.TranslationSubtitleData.TranslationDataK = langdb.TranslationDataT1.TranslationDataK;
+							language.TranslationContentsData.TranslationDataK = langdb.TranslationDataT2.TranslationDataK;
+							language.TranslationNewsTeaserData.TranslationDataK = langdb.TranslationDataT3.TranslationDataK;
+							language.TranslationSocialMediaTeaserData.TranslationDataK = langdb.TranslationDataT4.TranslationDataK;
+							language.TranslationTwitterTeaserData.TranslationDataK = langdb.TranslationDataTNavigation.TranslationDataK;
 						}
 					}
 				}

@@ -310,7 +310,7 @@ namespace PRIVEMEX.Data.Repositories.VG
             var objToInsert = _mapper.Map<QuestionnaireQuestionLinkModel, SurveyQuesR>(entityToUpsert);
             context.SurveyQuesRs.Add(objToInsert);
             await context.SaveChangesAsync();
-            entityToUpsert.SurveyK = objToInsert.SurveyK;
+            entityToUpsert.SurveyQuesK = objToInsert.SurveyQuesK;
         }
 
         /// <summary>
@@ -766,7 +766,7 @@ namespace PRIVEMEX.Data.Repositories.VG
                 objDb.ModifiedDateTime = DateTime.UtcNow;
                 context.QuestionnaireContentTs.Update(objDb);
             }
-            if (context.Entry(objDb).State != EntityState.Added)
+            if (context.Entry(objDb).State != EntityState.Unchanged)
             {
                 await context.SaveChangesAsync();
             }
@@ -849,7 +849,7 @@ namespace PRIVEMEX.Data.Repositories.VG
                 objDb.ModifiedDateTime = DateTime.UtcNow;
                 context.QuestionnaireAgreementTermTs.Update(objDb);
             }
-            if (context.Entry(objDb).State != EntityState.Added)
+            if (context.Entry(objDb).State != EntityState.Unchanged)
             {
                 await context.SaveChangesAsync();
             }

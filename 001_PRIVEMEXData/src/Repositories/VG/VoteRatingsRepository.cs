@@ -214,7 +214,7 @@ namespace PRIVEMEX.Data.Repositories.VG
             using VGContext? context = DbContextFactory.NewContext<VGContext>();
 			//Find if there is an existing entity:
 			var itemToUpsert = await context.VRatingRTs.Where(
-				x => x.VRatingScorecardK == entityToUpsert.VRatingScorecardK).SingleOrDefaultAsync();
+				x => x.VRatingK == entityToUpsert.VRatingK).SingleOrDefaultAsync();
 
 			if (itemToUpsert is null)
 			{
@@ -234,7 +234,7 @@ namespace PRIVEMEX.Data.Repositories.VG
 			if (context.Entry(itemToUpsert).State != EntityState.Unchanged)
 			{
 				await context.SaveChangesAsync();
-				entityToUpsert.VRatingScorecardK = itemToUpsert.VRatingScorecardK;
+				entityToUpsert.VRatingK = itemToUpsert.VRatingK;
 			}
 		}
 
