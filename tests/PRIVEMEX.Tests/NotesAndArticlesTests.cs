@@ -147,7 +147,6 @@ public class NotesAndArticlesTests
     {
         using var scope = TestHost.Provider.CreateScope();
         var articles = scope.Get<IArticleRepository>();
-        VgRows.AddCultures();
         var prefix = "paged-" + Guid.NewGuid().ToString("N");
         var tag = new ArticleTagModel { Description = prefix };
         foreach (var l in tag.Languages)

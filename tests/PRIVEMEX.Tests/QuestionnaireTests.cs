@@ -65,7 +65,7 @@ public class QuestionnaireTests
         taker.QuestionnaireAnswers.Add(NewAnswer(taker.PersK, 1, "Orphan"));
 
         var service = scope.Get<IQuestionnaireService>();
-        await WithSettingsRow(() => service.UpdateQuestionTaker(taker));
+        await service.UpdateQuestionTaker(taker);
 
         Assert.Equal(surveyK, service.Questionnaire.SurveyK);
         Assert.Equal(new[] { (quesKs[0], "Kept"), (quesKs[1], "") }, service.Answers.OrderBy(a => a.QuesK).Select(a => (a.QuesK, a.EnglishAnsText)));
@@ -205,7 +205,7 @@ public class QuestionnaireTests
         var surveys = scope.Get<IQuestionnaireRepository>();
         var elections = scope.Get<IElectionRepository>();
         var (surveyK, quesKs) = await AddSurvey(scope, ("Counted", 1, "A"), ("Counted", 1, "B"));
-        var office = new PoliticalOfficeModel { ElecK = 1, OfficeLevelK = 3, OfficeTypeK = 60, Text = "State Senator", SurveyK = surveyK };
+        var office = new PoliticalOfficeModel { ElecK = -surveyK, OfficeLevelK = (int)DbEnums.OfficeLevel.State, OfficeTypeK = (int)DbEnums.OfficeType.StateSenate, Text = "State Senator", SurveyK = surveyK };
         foreach (var l in office.Languages)
             l.TranslationOfficeLevelAlertData = TranslationFactory.NewTranslationDataModel(l, l.OfficeLevelAlertK);
         await elections.InsertOffice(office);
@@ -231,7 +231,6 @@ public class QuestionnaireTests
     {
         using var scope = TestHost.Provider.CreateScope();
         var faq = scope.Get<IQuestionAnswerRepository>();
-        VgRows.AddCultures();
         var type = "T" + Random.Shared.Next(1000000);
         var tag = new QuestionAnswerTagModel { Description = type };
         foreach (var l in tag.Languages)
@@ -268,21 +267,6 @@ public class QuestionnaireTests
         Assert.Equal(new[] { ("Q3", "AQ3"), ("Q2", "AQ2"), ("Q1", "Changed") }, reread.Select(r => (r.EnglishQuestion, r.EnglishAnswer)));
         Assert.Equal(sequence, reread.Last().Sequence);
         Assert.All(reread, r => Assert.Equal("Voting", r.EnglishTagsCsv));
-    }
-
-    /// <summary>
-    /// The service reads the settings row for the volunteer coordinator, as a live database has one.
-    /// </summary>
-    private static async Task WithSettingsRow(Func<Task> action)
-    {
-        using var vg = DbContextFactory.NewContext<VGContext>();
-        var added = vg.SingletonTs.Any() ? null : vg.SingletonTs.Add(new SingletonT { EmailVolunteerCoordinator = "coordinator@example.org" }).Entity;
-        vg.SaveChanges();
-        try { await action(); }
-        finally
-        {
-            if (added != null) { vg.SingletonTs.Remove(added); vg.SaveChanges(); }
-        }
     }
 
     /// <summary>
@@ -371,23 +355,5 @@ public class QuestionnaireTests
             l.TranslationAnsTextData = TranslationFactory.NewTranslationDataModel(l, l.AnsTextK);
         answer.EnglishLanguage.TranslationAnsTextData.Value = text;
         return answer;
-    }
-}
-
-/// <summary>
-/// Reference rows a live VG database holds that the stand-in's lookup rows leave out.
-/// </summary>
-internal static class VgRows
-{
-    /// <summary>
-    /// The two cultures every language row and translation refers to.
-    /// </summary>
-    public static void AddCultures()
-    {
-        using var vg = DbContextFactory.NewContext<VGContext>();
-        foreach (var (key, text) in new[] { ("en-US", "English"), ("es-US", "Spanish") })
-            if (!vg.CultureInfoNs.Any(c => c.CultureInfoK == key))
-                vg.CultureInfoNs.Add(new CultureInfoN { CultureInfoK = key, Text = text, TwoLetterAbbreviation = key[..2] });
-        vg.SaveChanges();
     }
 }
