@@ -391,6 +391,7 @@ namespace PRIVEMEX.Data.MappingProfiles
             // The export election carries races from RaceFs. Each race is mapped by the RaceF to
             // ExportRace map.
             CreateMap<ElecF, ExportElection>()
+                .ForMember(dest => dest.Name, opt => opt.MapFrom(src => src.Text))
                 .ForMember(dest => dest.Races, opt => opt.MapFrom(src => src.RaceFs))
                 .AfterMap((src, dest) =>
                     {
@@ -404,6 +405,7 @@ namespace PRIVEMEX.Data.MappingProfiles
             // Only the office type's OfficeTypeCode is exported. An expression MapFrom lets
             // AutoMapper yield null when OfficeTypeKNavigation is null instead of throwing.
             CreateMap<RaceF, ExportRace>()
+                .ForMember(dest => dest.Name, opt => opt.MapFrom(src => src.Text))
                 .ForMember(dest => dest.OfficeType, opt => opt.MapFrom(src => src.OfficeTypeKNavigation.OfficeTypeCode))
                 .ForMember(dest => dest.Candidates, opt => opt.MapFrom(src => src.CanFs))
                 .AfterMap((src, dest) =>

@@ -83,7 +83,7 @@ namespace PRIVEMEX.Data.MappingProfiles
             CreateMap<VoterAddressModel, VoterAddrT>();
 
             CreateMap<VisitAddrRT, VisitAddressModel>();
-            CreateMap<VisitAddressModel, VisitAddressModel>();
+            CreateMap<VisitAddressModel, VisitAddrRT>();
 
             CreateMap<VoterChoicesT, VoterChoicesModel>();
             CreateMap<VoterChoicesModel, VoterChoicesT>();

@@ -49,7 +49,8 @@ public class VgLogsProfile : Profile
             .ForMember(dest => dest.EmailEventK, opt => opt.MapFrom(src => (int)src.EmailEventK));
 
         CreateMap<EmailRecipientT, EmailRecipientModel>()
-            .ForMember(dest => dest.EmailLog, opt => opt.MapFrom(src => src.EmailLogKNavigation));
+            .ForMember(dest => dest.EmailLog, opt => opt.MapFrom(src => src.EmailLogKNavigation))
+            .ForMember(dest => dest.EmailRecipientLogs, opt => opt.MapFrom(src => src.EmailRecipientLogTs));
             
         // Only the recipient-log collection is mapped from the model here; the email log
         // navigation is not set from EmailLog, unlike the forward map.

@@ -78,6 +78,8 @@ namespace PRIVEMEX.Data.Services
 
         public void ResetAll()
         {
+            _howFounds = null; _officialDataOverrides = null; _pflOffices = null;
+            _prayerCycles = null; _prayers = null; _pflSettings = null;
         }
 
 

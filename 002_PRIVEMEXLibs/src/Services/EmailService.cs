@@ -36,6 +36,7 @@ namespace PRIVEMEX.Libs.Services
             this._lookupService = lookupService;
             this._emailTemplateRepository = emailTemplateRepository;
             this._emailLogRepository = emailLogRepository;
+            SubstitutionCodesUtil.Configure(lookupService);
         }
 
         /// <summary>
@@ -153,6 +154,7 @@ namespace PRIVEMEX.Libs.Services
                         new EmailRecipientLogModel() { EmailEventK = EmailEvent.Queued, EmailEventDate = DateTime.UtcNow }
                     }
                 });
+                await SendAndLogAsync(eventK, 0, 0, "", emailLog);
             }
             catch (Exception ex)
             {

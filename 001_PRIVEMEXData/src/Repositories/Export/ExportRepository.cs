@@ -154,10 +154,10 @@ public class ExportRepository : IExportRepository
                                 foreach (string slice in StringUtil.StringSliceDice(cand.BgEduc, '\n', 4))
                                 {
                                     ExportCandidateEducation ceed = new();
-                                    // Splitting on both '\r' and '\n' tolerates CRLF text; a
-                                    // missing trailing field comes back null from
+                                    // Splitting on '\n' and trimming each field tolerates CRLF
+                                    // text; a missing trailing field comes back null from
                                     // ElementAtOrDefault rather than throwing.
-                                    var spl = slice.Split(new char[] { '\r', '\n' });
+                                    var spl = slice.Split('\n');
 
                                     ceed.InstitutionName = spl.ElementAtOrDefault(0)?.Trim();
 
@@ -180,7 +180,7 @@ public class ExportRepository : IExportRepository
                                 foreach (string slice in StringUtil.StringSliceDice(cand.BgVocation, '\n', 3))
                                 {
                                     ExportCandidateVocation cvoc = new();
-                                    var spl = slice.Split(new char[] { '\r', '\n' });
+                                    var spl = slice.Split('\n');
 
                                     cvoc.InstitutionName = spl.ElementAtOrDefault(0)?.Trim();
 
@@ -200,7 +200,7 @@ public class ExportRepository : IExportRepository
                                 foreach (string slice in StringUtil.StringSliceDice(cand.BgAffilOrgs, '\n', 2))
                                 {
                                     ExportCandidateAffilOrg caff = new();
-                                    var spl = slice.Split(new char[] { '\r', '\n' });
+                                    var spl = slice.Split('\n');
 
                                     caff.Position = spl.ElementAtOrDefault(0)?.Trim();
 
@@ -221,7 +221,7 @@ public class ExportRepository : IExportRepository
                                 foreach (string slice in StringUtil.StringSliceDice(cand.BgPolHeld, '\n', 2))
                                 {
                                     ExportCandidatePoliticalOffice cpop = new();
-                                    var spl = slice.Split(new char[] { '\r', '\n' });
+                                    var spl = slice.Split('\n');
 
                                     cpop.Position = spl.ElementAtOrDefault(0)?.Trim();
 
@@ -239,7 +239,7 @@ public class ExportRepository : IExportRepository
                                 foreach (string slice in StringUtil.StringSliceDice(cand.BgPolSought, '\n', 2))
                                 {
                                     ExportCandidatePoliticalOffice cpof = new();
-                                    var spl = slice.Split(new char[] { '\r', '\n' });
+                                    var spl = slice.Split('\n');
 
                                     cpof.Position = spl.ElementAtOrDefault(0)?.Trim();
 

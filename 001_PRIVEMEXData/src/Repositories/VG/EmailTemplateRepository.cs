@@ -90,11 +90,11 @@ namespace PRIVEMEX.Data.Repositories.VG
             var sendToString = ((char)sendTo).ToString();
             var persIsString = ((char)persIs).ToString();
 
-            // Event is cast through byte to int to match EventK; the person kind must match
+            // Event is compared as its int value to match EventK; the person kind must match
             // exactly or the template must be marked Either, and each enum is compared as its
             // single-character code.
             var query = context.EmailTemplateTs
-              .Where(t => t.EventK == (Int32)((Byte)eventK)
+              .Where(t => t.EventK == (Int32)eventK
               && (t.IfPersIsK == persIsString || t.IfPersIsK == ((char)EmailIfPersIs.Either).ToString()));
             // The default target takes any template not meant only for the volunteer coordinator;
             // the coordinator target takes only exact matches; any other target also accepts

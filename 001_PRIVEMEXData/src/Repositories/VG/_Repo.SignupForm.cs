@@ -267,8 +267,9 @@ namespace PRIVEMEX.Data.Repositories.VG
         public async Task<SignupFormLocationModel> GetByIDAsync(int ID)
         {
             Expression<Func<Db.SignupFormLocationN, bool>> filter = x => x.SignupFormLocationK == ID;
-            // Loads the parent form with the location; if no location matches, the result is null.
-            var x = await GetAsync(filter, includeProperties: "SignupFormKNavigation");
+            // Loads the English and Spanish forms with the location; if no location matches, the
+            // result is null.
+            var x = await GetAsync(filter, includeProperties: "EnSignupFormKNavigation,EsSignupFormKNavigation");
             if (x == null)
             {
                 return null;

@@ -91,9 +91,9 @@ namespace PRIVEMEX.Data.Repositories.VgHistory
                 _mapper.Map(entityToUpsert, itemToUpsert);
                 context.VisitContactTs.Update(itemToUpsert);
             }
-            // Only a row that was found and updated is saved here, and only then is the key
-            // written back to the model.
-            if (context.Entry(itemToUpsert).State != EntityState.Added)
+            // An added or updated row is saved here, and then the key is written back to the
+            // model.
+            if (context.Entry(itemToUpsert).State != EntityState.Unchanged)
             {
                 await context.SaveChangesAsync();
                 entityToUpsert.VisitContactK = itemToUpsert.VisitContactK;

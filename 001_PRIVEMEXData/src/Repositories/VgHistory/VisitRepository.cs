@@ -112,8 +112,8 @@ namespace PRIVEMEX.Data.Repositories.VgHistory
                 _mapper.Map(entityToUpsert, itemToUpsert);
                 context.VisitTs.Update(itemToUpsert);
             }
-            // Only an updated existing row is saved, and only then is the key copied back.
-            if (context.Entry(itemToUpsert).State != EntityState.Added)
+            // An added or updated row is saved, and then the key is copied back.
+            if (context.Entry(itemToUpsert).State != EntityState.Unchanged)
             {
                 await context.SaveChangesAsync();
                 entityToUpsert.VisitK = itemToUpsert.VisitK;

@@ -45,15 +45,14 @@ namespace PRIVEMEX.Data.Repositories.VgHistory
 
 
         /// <summary>
-        /// One choices row per voter: the match is on VoterK, not a separate row key.
+        /// One choices row per voter and election: the match is on VoterK and ElecK, the row key.
         /// </summary>
         public async Task UpsertAsync(VoterChoicesModel entityToUpsert)
         {
             using var context = DbContextFactory.NewContext<VgHistoryContext>();
 
-            // SingleOrDefault throws if more than one row exists for the voter.
             var itemToUpsert = await context.VoterChoicesTs
-                .Where(x => x.VoterK == entityToUpsert.VoterK)
+                .Where(x => x.VoterK == entityToUpsert.VoterK && x.ElecK == entityToUpsert.ElecK)
                 .SingleOrDefaultAsync();
             if (itemToUpsert == null)
             {
@@ -66,9 +65,9 @@ namespace PRIVEMEX.Data.Repositories.VgHistory
                 _mapper.Map(entityToUpsert, itemToUpsert);
                 context.VoterChoicesTs.Update(itemToUpsert);
             }
-            // Only an updated existing row is saved here, after which VoterK is copied back to the
+            // An added or updated row is saved here, after which VoterK is copied back to the
             // model.
-            if (context.Entry(itemToUpsert).State != EntityState.Added)
+            if (context.Entry(itemToUpsert).State != EntityState.Unchanged)
             {
                 await context.SaveChangesAsync();
                 entityToUpsert.VoterK = itemToUpsert.VoterK;

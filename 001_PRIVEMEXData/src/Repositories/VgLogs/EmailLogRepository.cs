@@ -459,8 +459,8 @@ namespace PRIVEMEX.Data.Repositories.VgLogs
             List<Expression<Func<EmailEventLogT, bool>>> filterList = new List<Expression<Func<EmailEventLogT, bool>>>();
             filterList.Add(x => x.EmailEventLogK == ID);
             // The include name must exist as a navigation on EmailEventLogT, or the query fails
-            // when it runs.
-            var includeProperty = "EmailRecipientTs";
+            // when it runs; the event's email log is loaded with it.
+            var includeProperty = "EmailLogKNavigation";
             var items = await GetAsync(filterList, includeProperty);
 
             if (items == null)
@@ -508,7 +508,13 @@ namespace PRIVEMEX.Data.Repositories.VgLogs
 
         public void Delete(EmailEventLogModel entityToDelete)
         {
-            Delete(entityToDelete.EmailEventLogK);
+            using VgLogsContext context = DbContextFactory.NewContext<VgLogsContext>(300);
+            var itemToDelete = context.EmailEventLogTs.Find(entityToDelete.EmailEventLogK);
+            if (itemToDelete != null)
+            {
+                context.EmailEventLogTs.Remove(itemToDelete);
+                context.SaveChanges();
+            }
         }
 
         /// <summary>
@@ -611,7 +617,13 @@ namespace PRIVEMEX.Data.Repositories.VgLogs
 
         public void Delete(EmailTestAddressModel entityToDelete)
         {
-            Delete(entityToDelete.EmailTestAddressK);
+            using VgLogsContext context = DbContextFactory.NewContext<VgLogsContext>(300);
+            var itemToDelete = context.EmailTestAddressTs.Find(entityToDelete.EmailTestAddressK);
+            if (itemToDelete != null)
+            {
+                context.EmailTestAddressTs.Remove(itemToDelete);
+                context.SaveChanges();
+            }
         }
     }
 }

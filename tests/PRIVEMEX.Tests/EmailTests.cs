@@ -1,0 +1,127 @@
+using System.Linq.Expressions;
+using Microsoft.Extensions.DependencyInjection;
+using PRIVEMEX.Data.Db._Customization.Contexts;
+using PRIVEMEX.Data.Db.Context;
+using PRIVEMEX.Data.Db.VG;
+using PRIVEMEX.Data.Db.VgLogs;
+using PRIVEMEX.Data.Models.VgHistory;
+using PRIVEMEX.Data.Models.VgLogs;
+using PRIVEMEX.Data.Repositories.VG;
+using PRIVEMEX.Data.Repositories.VgLogs;
+using PRIVEMEX.Libs.Services;
+using Xunit;
+using static PRIVEMEX.Data.Libs.DbEnums;
+
+namespace PRIVEMEX.Tests;
+
+public class EmailTests
+{
+    /// <summary>
+    /// Stores a template (the repository has no insert) under the automatic-notices category.
+    /// </summary>
+    private static EmailTemplateT AddTemplate(Event eventK, EmailIfPersIs persIs, EmailSendTo sendTo, string subj)
+    {
+        _ = TestHost.Provider;
+        using var vg = DbContextFactory.NewContext<VGContext>();
+        var category = ((char)EmailCategory.AutomaticNotices).ToString();
+        if (!vg.EmailCatNs.Any(x => x.EmailCatK == category))
+            vg.EmailCatNs.Add(new EmailCatN { EmailCatK = category, Text = "Automatic notices", SubsCodeTypes = "" });
+        var template = new EmailTemplateT
+        {
+            Text = subj, Subj = subj, Body = "Body of " + subj, EmailCatK = category, EventK = (int)eventK,
+            IfPersIsK = ((char)persIs).ToString(), SendToK = ((char)sendTo).ToString(),
+        };
+        vg.EmailTemplateTs.Add(template);
+        vg.SaveChanges();
+        return template;
+    }
+
+    [Fact]
+    public async Task SubscriberEventsQueueTheirTemplatedEmailsInTheLog()
+    {
+        var sender = $"sender-{Guid.NewGuid():N}@example.org";
+        AddTemplate(Event.Voter_ApplySignup, EmailIfPersIs.NotApplicable, EmailSendTo.NotApplicable, "Please confirm " + sender);
+        AddTemplate(Event.Voter_ConfirmUpdate, EmailIfPersIs.NotApplicable, EmailSendTo.NotApplicable, "Update confirmed " + sender);
+        using var scope = TestHost.Provider.CreateScope();
+        var emailService = scope.Get<IEmailService>();
+
+        await emailService.SendFromEvent(Event.Voter_ApplySignup, "", sender,
+            new EmailListSubscriberModel { EmailListSubscriberK = 71, EmailAddress = "ann@example.org", FirstName = "Ann" }, null);
+        await emailService.SendFromEvent(Event.Voter_ConfirmUpdate, "", sender,
+            new EmailListSubscriberModel { EmailListSubscriberK = 72, EmailAddress = "bob@example.org", FirstName = "Bob" }, null);
+
+        var queued = (await scope.Get<IEmailLogRepository>().GetAsync(
+                new List<Expression<Func<EmailLogT, bool>>> { x => x.FromAddr == sender }, "EmailRecipientTs.EmailRecipientLogTs"))
+            .OrderBy(x => x.EmailLogK).ToList();
+        Assert.Equal(new[] { "Please confirm " + sender, "Update confirmed " + sender }, queued.Select(x => x.Subject));
+        Assert.Equal("Body of Please confirm " + sender, queued[0].Body);
+        Assert.All(queued, x => Assert.Equal("In Queue", x.EmailStatus));
+        Assert.Equal(new[] { "ann@example.org", "bob@example.org" }, queued.Select(x => x.EmailRecipients.Single().EmailAddr));
+        Assert.Equal(new int?[] { 71, 72 }, queued.Select(x => x.EmailRecipients.Single().EmailListSubscriberK));
+        Assert.All(queued, x => Assert.Equal(EmailEvent.Queued, x.EmailRecipients.Single().EmailRecipientLogs.Single().EmailEventK));
+    }
+
+    [Fact]
+    public async Task TemplatesArePickedByPersonKindAndTargetThenUpdatedAndDeleted()
+    {
+        var toStaff = AddTemplate(Event.Impersonate_Begin, EmailIfPersIs.Staff, EmailSendTo.Person, "To staff");
+        var toCoordinator = AddTemplate(Event.Impersonate_Begin, EmailIfPersIs.Either, EmailSendTo.VolunteerCoordinator, "To coordinator");
+        using var scope = TestHost.Provider.CreateScope();
+        var templates = scope.Get<IEmailTemplateRepository>();
+
+        Assert.Equal(toStaff.EmailTemplateK, (await templates.GetEmailTemplate(Event.Impersonate_Begin, EmailIfPersIs.Staff, EmailSendTo.Person)).EmailTemplateK);
+        // The default target takes any template but the coordinator's.
+        Assert.Equal(toStaff.EmailTemplateK, (await templates.GetEmailTemplate(Event.Impersonate_Begin, EmailIfPersIs.Staff)).EmailTemplateK);
+        Assert.Null(await templates.GetEmailTemplate(Event.Impersonate_Begin, EmailIfPersIs.Candidate, EmailSendTo.Person));
+        Assert.Equal(toCoordinator.EmailTemplateK, (await templates.GetEmailTemplate(Event.Impersonate_Begin, EmailIfPersIs.Candidate, EmailSendTo.VolunteerCoordinator)).EmailTemplateK);
+
+        // Update writes the model's lookup rows onto the stored ones, so the model is read with them.
+        var model = await templates.GetByID(toStaff.EmailTemplateK, "EmailCatKNavigation,EventKNavigation,IfPersIsKNavigation,SendToKNavigation");
+        model.Subj = "To staff, changed";
+        Assert.Equal("To staff, changed", (await templates.Update(model)).Subj);
+        Assert.Equal("To staff, changed", (await templates.GetByID(toStaff.EmailTemplateK)).Subj);
+        model.EmailTemplateK = -1;
+        Assert.Null(await templates.Update(model));
+
+        templates.Delete(toCoordinator.EmailTemplateK);
+        Assert.Null(await templates.GetByID(toCoordinator.EmailTemplateK));
+        Assert.NotNull(await templates.GetByID(toStaff.EmailTemplateK));
+    }
+
+    [Fact]
+    public async Task EmailLogUpsertInsertsThenUpdatesAndEachDeleteRemovesItsOwnRow()
+    {
+        using var scope = TestHost.Provider.CreateScope();
+        var logs = scope.Get<IEmailLogRepository>();
+        var from = $"log-{Guid.NewGuid():N}@example.org";
+        var log = new EmailLogModel { FromAddr = from, Subject = "S", Body = "B", SendNotEarlierThan = DateTime.UtcNow };
+        log.EmailRecipients.Add(new EmailRecipientModel { EmailAddr = "to@example.org", EmailRecipientTypeK = "To" });
+
+        await logs.UpsertAsync(log);
+        Assert.True(log.EmailLogK > 0);
+        var stored = await logs.GetByIDAsync(log.EmailLogK);
+        Assert.Equal("to@example.org", stored.EmailRecipients.Single().EmailAddr);
+        stored.EmailSent = 2;
+        stored.EmailRecipients.Clear();
+        await logs.UpsertAsync(stored);
+        Assert.Equal("Sent", logs.GetByID(log.EmailLogK).EmailStatus);
+
+        var eventLog = new EmailEventLogModel { EmailAddress = from, EmailEventK = EmailEvent.Delivered, EmailEventDate = DateTime.UtcNow, EmailLogK = log.EmailLogK };
+        await logs.UpsertAsync(eventLog);
+        var readEvent = await logs.GetEmailEventLogByIDAsync(eventLog.EmailEventLogK);
+        Assert.Equal(EmailEvent.Delivered, readEvent.EmailEventK);
+        Assert.Equal(log.EmailLogK, readEvent.EmailLogK);
+        var testAddress = new EmailTestAddressModel { EmailAddress = from, IsActive = true };
+        await logs.UpsertAsync(testAddress);
+
+        logs.Delete(eventLog);
+        logs.Delete(testAddress);
+        Assert.Null(await logs.GetEmailEventLogByIDAsync(eventLog.EmailEventLogK));
+        Assert.Null(await logs.GetTestEmailByIDAsync(testAddress.EmailTestAddressK));
+        Assert.NotNull(await logs.GetByIDAsync(log.EmailLogK));
+
+        logs.Delete(log);
+        Assert.Null(await logs.GetByIDAsync(log.EmailLogK));
+        Assert.Null(await logs.GetByIDAsync(-1));
+    }
+}
