@@ -24,8 +24,6 @@ public class EmailTests
         _ = TestHost.Provider;
         using var vg = DbContextFactory.NewContext<VGContext>();
         var category = ((char)EmailCategory.AutomaticNotices).ToString();
-        if (!vg.EmailCatNs.Any(x => x.EmailCatK == category))
-            vg.EmailCatNs.Add(new EmailCatN { EmailCatK = category, Text = "Automatic notices", SubsCodeTypes = "" });
         var template = new EmailTemplateT
         {
             Text = subj, Subj = subj, Body = "Body of " + subj, EmailCatK = category, EventK = (int)eventK,
