@@ -73,8 +73,7 @@ public class EmailTests
         Assert.Null(await templates.GetEmailTemplate(Event.Impersonate_Begin, EmailIfPersIs.Candidate, EmailSendTo.Person));
         Assert.Equal(toCoordinator.EmailTemplateK, (await templates.GetEmailTemplate(Event.Impersonate_Begin, EmailIfPersIs.Candidate, EmailSendTo.VolunteerCoordinator)).EmailTemplateK);
 
-        // Update writes the model's lookup rows onto the stored ones, so the model is read with them.
-        var model = await templates.GetByID(toStaff.EmailTemplateK, "EmailCatKNavigation,EventKNavigation,IfPersIsKNavigation,SendToKNavigation");
+        var model = await templates.GetByID(toStaff.EmailTemplateK);
         model.Subj = "To staff, changed";
         Assert.Equal("To staff, changed", (await templates.Update(model)).Subj);
         Assert.Equal("To staff, changed", (await templates.GetByID(toStaff.EmailTemplateK)).Subj);

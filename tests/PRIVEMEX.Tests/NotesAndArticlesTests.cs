@@ -69,6 +69,8 @@ public class NotesAndArticlesTests
         await endorsers.UpsertAsync(link);
         Assert.Equal("Chair", Assert.Single(await endorsers.GetEndorserBallotMeasureAsync(e => e.Text == text)).Title);
         Assert.Equal((byte)3, Assert.Single(await endorsers.GetAsync((EndorserR r) => r.EndorserK == endorser.EndorserK)).EndorseVal);
+        await endorsers.UpsertAsync(new EndorserCandidateLink { CanK = 11, EndorserK = endorser.EndorserK, EndorseVal = 2 });
+        Assert.Equal((byte)2, Assert.Single(await endorsers.GetAsync((EndorserR r) => r.EndorserK == endorser.EndorserK)).EndorseVal);
 
         await endorsers.Delete(new EndorserCandidateLink { CanK = 12, EndorserK = endorser.EndorserK });
         Assert.Single(await endorsers.GetAsync((EndorserR r) => r.EndorserK == endorser.EndorserK));

@@ -171,6 +171,8 @@ public class PeopleTests
         Assert.Equal(new[] { (7, true), (8, false) }, links.Select(l => (l.SurveyK, l.HasAgreedDate.HasValue)));
         Assert.Equal(new DateTime(2028, 1, 2), (await people.GetQuestionnaireLinksByIDs(person.PersK, 7)).HasAgreedDate);
         Assert.Null(await people.GetQuestionnaireLinksByIDs(person.PersK, 9));
+        await people.Upsert(new PersonQuestionnaireLinkModel { PersK = person.PersK, SurveyK = 8, HasAgreedDate = new DateTime(2028, 3, 4) });
+        Assert.Equal(new DateTime(2028, 3, 4), (await people.GetQuestionnaireLinksByIDs(person.PersK, 8)).HasAgreedDate);
     }
 
     [Fact]

@@ -206,6 +206,8 @@ public class ResearchTests
         var endorsers = (await measures.GetBallotMeasureEndorsersForBallotMeasureAsync(measure)).OrderBy(e => e.EndorserK).ToList();
         Assert.Equal(new[] { (11, false), (12, true) }, endorsers.Select(e => (e.EndorserK, e.IsFor)));
         Assert.Equal(new[] { 12 }, (await measures.GetBallotMeasureEndorsersForBallotMeasureAsync(measure, e => e.IsFor)).Select(e => e.EndorserK));
+        await measures.UpsertBallotMeasureEndorserAsync(new BallotMeasureEndorserModel { BallotMeasureK = measure.BallotMeasureK, EndorserK = 12, IsFor = false });
+        Assert.Empty(await measures.GetBallotMeasureEndorsersForBallotMeasureAsync(measure, e => e.IsFor));
 
         await measures.DeleteBallotMeasureEndorserAsync(endorsers[0]);
         await measures.DeleteBallotMeasureEndorserAsync(endorsers[0]); // already gone: nothing happens

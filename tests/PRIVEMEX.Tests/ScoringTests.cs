@@ -153,6 +153,8 @@ public class ScoringTests
         await grades.UpsertAsync(first);
         Assert.Equal(new[] { (1, (byte)DbEnums.Grade.Liberal), (2, (byte)DbEnums.Grade.Conservative) },
             (await grades.GetAsync(g => g.PartnerK == partnerK)).OrderBy(g => g.ElecK).Select(g => (g.ElecK, g.GradeK)));
+        await grades.UpsertAsync(new PartnerGradeOverrideModel { ElecK = 2, CanK = 5, PartnerK = partnerK, GradeK = (byte)DbEnums.Grade.Liberal });
+        Assert.Equal((byte)DbEnums.Grade.Liberal, (await grades.GetAsync(g => g.PartnerK == partnerK && g.ElecK == 2)).Single().GradeK);
 
         await grades.Delete(new PartnerGradeOverrideModel { ElecK = 1, CanK = 5, PartnerK = partnerK });
         Assert.Equal(2, Assert.Single(await grades.GetAsync(g => g.PartnerK == partnerK)).ElecK);

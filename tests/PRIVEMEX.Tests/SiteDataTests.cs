@@ -172,6 +172,8 @@ public class SiteDataTests
         Assert.Equal(other.Text, panels.Get(x => x.PanelK == other.PanelK).Single().Text);
         await panels.RemovePanelMemberAsync(panel.PanelK, onPanel);
         Assert.Empty(await panels.GetPanelPanelistsAsync(panel.PanelK));
+        await panels.Update(new PanelMemberModel { PanelK = panel.PanelK, PersK = offPanel, IsOnPanel = true });
+        Assert.Equal("Pat Off" + tag, (await panels.GetPanelPanelistsAsync(panel.PanelK)).Single().NameFL);
         await panels.Delete(other);
         Assert.Null(await panels.GetByID(other.PanelK));
     }

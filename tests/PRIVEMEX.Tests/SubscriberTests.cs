@@ -54,6 +54,8 @@ public class SubscriberTests
         Assert.Equal(partnerK, contact.Visit.PartnerK);
         Assert.Equal(new[] { "{\"Races\":[]}", "{\"BallotMeasures\":[]}" },
             (await choices.GetAsync(x => x.VoterK == voterK)).OrderBy(x => x.ElecK).Select(x => x.VoterChoicesJson));
+        choices.Delete(voterK);
+        Assert.Empty(await choices.GetAsync(x => x.VoterK == voterK));
     }
 
     [Fact]
@@ -158,5 +160,7 @@ public class SubscriberTests
         pick.VoterChoicesJson = "{\"Races\":[{\"RaceK\":3}]}";
         await choices.UpsertAsync(pick);
         Assert.Equal(pick.VoterChoicesJson, (await choices.GetAsync(x => x.VoterK == voterK)).Single().VoterChoicesJson);
+        choices.Delete(pick);
+        Assert.Empty(await choices.GetAsync(x => x.VoterK == voterK));
     }
 }

@@ -341,8 +341,7 @@ namespace PRIVEMEX.Data.MappingProfiles {
             
             CreateMap<EmailSubstitutionCodeModel, EmailSubsCodeN>();
 
-            // All four navigations are written back as well. Mapping a model whose nested objects
-            // are only partly filled passes those partial objects on to the record.
+            // The four navigations are read but not written back: the key columns carry the links.
             CreateMap<EmailTemplateT, EmailTemplateModel>()
                 .ForMember(dest => dest.EmailCategory, opt => opt.MapFrom(src => src.EmailCatKNavigation))
                 .ForMember(dest => dest.Event, opt => opt.MapFrom(src => src.EventKNavigation))
@@ -350,10 +349,10 @@ namespace PRIVEMEX.Data.MappingProfiles {
                 .ForMember(dest => dest.SendTo, opt => opt.MapFrom(src => src.SendToKNavigation));
             
             CreateMap<EmailTemplateModel, EmailTemplateT>()
-                .ForMember(dest => dest.EmailCatKNavigation, opt => opt.MapFrom(src => src.EmailCategory))
-                .ForMember(dest => dest.EventKNavigation, opt => opt.MapFrom(src => src.Event))
-                .ForMember(dest => dest.IfPersIsKNavigation, opt => opt.MapFrom(src => src.IfPersIs))
-                .ForMember(dest => dest.SendToKNavigation, opt => opt.MapFrom(src => src.SendTo));
+                .ForMember(dest => dest.EmailCatKNavigation, opt => opt.Ignore())
+                .ForMember(dest => dest.EventKNavigation, opt => opt.Ignore())
+                .ForMember(dest => dest.IfPersIsKNavigation, opt => opt.Ignore())
+                .ForMember(dest => dest.SendToKNavigation, opt => opt.Ignore());
 
             CreateMap<EndorserT, EndorserModel>()
                 .ForMember(dest => dest.Partner, opt => opt.MapFrom(src => src.VgPartnerKNavigation))

@@ -693,6 +693,7 @@ namespace PRIVEMEX.Data.Repositories.VG
             }
             else
             {
+                entityToUpsert.BallotMeasureEndorserK = objToUpsert.BallotMeasureEndorserK;
                 _mapper.Map(entityToUpsert, objToUpsert);
                 context.BallotMeasureEndorserRs.Update(objToUpsert);
             }

@@ -128,8 +128,8 @@ namespace PRIVEMEX.Data.Repositories.VG
 
 			if (itemToUpdate != null)
 			{
-				// The lookup navigations are loaded first so the mapper writes onto the tracked
-				// row and its related rows; Update then marks the graph modified before saving.
+				// The mapper writes the model's columns onto the tracked row, leaving its loaded
+				// lookups alone; Update then marks the graph modified before saving.
 				_mapper.Map(entityToUpdate, itemToUpdate);
 				context.Update(itemToUpdate);
 				await context.SaveChangesAsync();

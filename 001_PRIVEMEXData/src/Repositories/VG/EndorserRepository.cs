@@ -221,6 +221,7 @@ namespace PRIVEMEX.Data.Repositories.VG
             }
             else
             {
+                entityToUpsert.CanEndorserK = objToUpsert.CanEndorserK;
                 _mapper.Map(entityToUpsert, objToUpsert);
                 context.EndorserRs.Update(objToUpsert);
             }

@@ -186,6 +186,7 @@ namespace PRIVEMEX.Data.Repositories.VG
       PanelMemRT? existingObj = await context.PanelMemRTs.SingleOrDefaultAsync(p => p.PanelK == entityToUpdate.PanelK && p.PersK == entityToUpdate.PersK);
       if (existingObj != null)
       {
+        entityToUpdate.PanelMemK = existingObj.PanelMemK;
         _mapper.Map(entityToUpdate, existingObj);
         await context.SaveChangesAsync();
       }

@@ -67,6 +67,7 @@ namespace PRIVEMEX.Data.Repositories.VG
             }
             else
             {
+                entityToUpsert.PartnerGrOverK = partnerCanIndiGrade.PartnerGrOverK;
                 // Copies the model onto the tracked entity so only changed columns are marked
                 // modified.
                 _mapper.Map(entityToUpsert, partnerCanIndiGrade);

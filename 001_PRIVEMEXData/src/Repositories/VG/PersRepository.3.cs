@@ -155,6 +155,7 @@ namespace PRIVEMEX.Data.Repositories.VG
             }
             else
             {
+                personQuestionnaireLink.PersSurveyK = dbPersQuesLinkT.PersSurveyK;
                 // Mapping onto the tracked entity keeps its identity, and Update marks every
                 // property modified. So the update path always writes, even when no value differs.
                 dbPersQuesLinkT = _mapper.Map<PersonQuestionnaireLinkModel, PersSurveyT>(personQuestionnaireLink, dbPersQuesLinkT);

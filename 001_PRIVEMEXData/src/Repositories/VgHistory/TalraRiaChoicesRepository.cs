@@ -14,7 +14,7 @@ namespace PRIVEMEX.Data.Repositories.VgHistory
 	public interface TalraRiaChoicesRepository
 	{
         /// <summary>
-        /// Deletes by primary key, for when the caller has no loaded model.
+        /// Deletes the voter's choices rows by VoterK, for when the caller has no loaded model.
         /// </summary>
         void Delete(int ID);
         void Delete(VoterChoicesModel entityToDelete);

@@ -78,11 +78,11 @@ namespace PRIVEMEX.Data.Repositories.VgHistory
         public void Delete(int ID)
         {
             using var context = DbContextFactory.NewContext<VgHistoryContext>();
-            // Find uses the primary key, which this repository treats as the voter key.
-            VoterChoicesT? data = context.VoterChoicesTs.Find(ID);
-            if (data != null)
+            // The key is (VoterK, ElecK): every row of the voter, one per election, is removed.
+            List<VoterChoicesT> data = context.VoterChoicesTs.Where(x => x.VoterK == ID).ToList();
+            if (data.Count > 0)
             {
-                context.VoterChoicesTs.Remove(data);
+                context.VoterChoicesTs.RemoveRange(data);
                 context.SaveChanges();
             }
             ;
@@ -90,7 +90,7 @@ namespace PRIVEMEX.Data.Repositories.VgHistory
         /// <inheritdoc cref="TalraRiaChoicesRepository.Delete(VoterChoicesModel)"/>
         public void Delete(VoterChoicesModel entityToDelete)
         {
-            // Deletes by VoterK, so the whole choices row for that voter is removed.
+            // Deletes by VoterK, so every choices row of that voter is removed.
             Delete(entityToDelete.VoterK);
         }
     }
