@@ -125,7 +125,7 @@ namespace PRIVEMEX.Libs
 
             using VGContext vgContext = DbContextFactory.NewContext<VGContext>(300);
 
-            if (vgContext.DonPrevSearchTs.Find(donT.DonK, normalizedSearchWords) == null)
+            if (!vgContext.DonPrevSearchTs.Any(x => x.DonK == donT.DonK && x.StandardizedSW == normalizedSearchWords))
             {
                 vgContext.DonPrevSearchTs.Add(new DonPrevSearchT
                 {

@@ -101,6 +101,10 @@ public class AuthorizationTests
 
         var search = Assert.Single(await displayNames.GetAsync(searches));
         Assert.Equal(("smith fam", "Smith  Fam"), (search.StandardizedSW, search.SearchWords));
+        var donT = new DonT { DonK = donor.DonK, Text = donor.Text };
+        PRIVEMEX.Libs.DonationsUtil.AddToPreviousSearchWords("Smith Fams", donT);
+        PRIVEMEX.Libs.DonationsUtil.AddToPreviousSearchWords("smith, fams", donT);
+        displayNames.Delete(Assert.Single(await displayNames.GetAsync(searches), s => s.StandardizedSW == "smith fams"));
 
         donor.Notes = "Checked";
         await displayNames.UpsertAsync(donor);

@@ -156,6 +156,8 @@ public class CacheContribsPflTests
         }
         lookups.ResetAll();
         Assert.Contains(lookups.HowFounds, x => x.Text == "Radio " + email);
+        await pfl.UpsertAsync(new PflSubscriberModel { EmailAddress = email, FirstName = "Cy", IsValid = true, HowFoundK = howFoundK });
+        Assert.Equal("Radio " + email, (await pfl.GetByIDAsync(email)).HowFound?.Text);
         lookups.LoadLookup(PflLookupService.LookupType.PrayerCycle);
         Assert.Contains(lookups.PrayerCycles, x => x.CycleDayOfWeekK == howFoundK && x.CycleWeek == 99);
         Assert.Contains(await pfl.GetAsync(new List<Expression<Func<PrayerCycleT, bool>>> { x => x.CycleWeek == 99 }), x => x.CycleDayOfWeekK == howFoundK);

@@ -68,6 +68,7 @@ public class EmailTests
         var templates = scope.Get<IEmailTemplateRepository>();
 
         Assert.Equal(toStaff.EmailTemplateK, (await templates.GetEmailTemplate(Event.Impersonate_Begin, EmailIfPersIs.Staff, EmailSendTo.Person)).EmailTemplateK);
+        Assert.Equal(nameof(EmailCategory.AutomaticNotices), (await templates.GetEmailTemplate(Event.Impersonate_Begin, EmailIfPersIs.Staff, EmailSendTo.Person)).EmailCategory?.Text);
         // The default target takes any template but the coordinator's.
         Assert.Equal(toStaff.EmailTemplateK, (await templates.GetEmailTemplate(Event.Impersonate_Begin, EmailIfPersIs.Staff)).EmailTemplateK);
         Assert.Null(await templates.GetEmailTemplate(Event.Impersonate_Begin, EmailIfPersIs.Candidate, EmailSendTo.Person));

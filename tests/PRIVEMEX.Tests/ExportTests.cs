@@ -86,7 +86,7 @@ public class ExportTests
         Assert.Equal("Campaign report", ann.FinancialSourceDocuments.Single().Note);
         Assert.Null(bob.Background);
         Assert.Empty(bob.Endorsements);
-        Assert.Equal("7:Found 2 states, 1 elections, 1 races, 2 candidates, 0 ballot measures to export", messages[0]);
+        Assert.Equal("7:Found 1 states, 1 elections, 1 races, 2 candidates, 0 ballot measures to export", messages[0]);
         Assert.EndsWith("[1/1:1/1:2/2]", messages.Last());
 
         var clients = scope.Get<IExportClientRepository>();

@@ -94,6 +94,7 @@ public class QuestionnaireTests
         await surveys.UpsertAsync(term);
         var storedContent = Assert.Single(await surveys.GetAsync(contentFilter));
         var storedTerm = Assert.Single(await surveys.GetAsync(termFilter));
+        Assert.Equal(DbEnums.QuestionnaireAgreementTermType.Judicial, storedContent.QuestionnaireAgreementTermType);
 
         storedContent.AgreementTitle = "Changed";
         storedTerm.SortOrder = 5;

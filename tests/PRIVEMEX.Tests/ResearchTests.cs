@@ -153,7 +153,7 @@ public class ResearchTests
         second.PanelK = panelK;
         await races.Update(second);
         foreach (var (first_, race, mate) in new[] { ("Ann", first.RaceK, false), ("Ben", first.RaceK, true), ("Cal", second.RaceK, false) })
-            await people.Insert(new PersonModel { First = first_, Last = tag, LastFirst = $"{tag}, {first_}", StateK = "TX", RaceK = race, IsRunningMate = mate });
+            await people.Insert(new PersonModel { First = first_, Last = tag, LastFirst = $"{tag}, {first_}", StateK = "TX", RaceK = race, IsRunningMate = mate, PersActiveTypeK = (int)DbEnums.PersActiveType.Active });
 
         var counted = await races.GetRacesByElection(election.ElecK, includeCandidateCount: true);
         Assert.Equal(new[] { ("Seat 1", 2), ("Seat 2", 1) }, counted.Select(r => (r.Text, r.CandidateCount)));
@@ -164,6 +164,10 @@ public class ResearchTests
         Assert.Equal(new[] { "Ann" }, (await elections.GetCandidatesForRaceAsync(first)).Select(p => p.First));
         Assert.Equal(new[] { "Ann", "Ben", "Cal" }, (await elections.GetCandidatesForOfficeAsync(office)).Select(p => p.First));
         Assert.Equal(office.OfficeK, races.GetByID(first.RaceK, includeOffice: true).Office.OfficeK);
+        Assert.Equal(new[] { ("Seat 1", 2), ("Seat 2", 1) },
+            (await elections.GetContestedRacesForOfficeAsync(election, office)).Select(r => (r.Race.Text, r.CandidateCount)).Distinct().OrderBy(r => r.Text));
+        var panels = Assert.Single(await elections.GetOfficesAndPanelsAsync(election));
+        Assert.Equal((2, 1), (panels.RaceCount, panels.PanelCount));
 
         await elections.UnassignRacesForOffice(office);
         Assert.Empty(await races.GetRacesByPanel(panelK));

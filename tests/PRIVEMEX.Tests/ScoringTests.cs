@@ -79,6 +79,7 @@ public class ScoringTests
         foreach (var (weight, pct) in new[] { (0, 10), (0, 20), (1, 30), (1, 40), (-1, 50) })
         {
             var orgK = AddOrganization(weight);
+            Assert.Equal(weight, scope.Get<AutoMapper.IMapper>().Map<VRatingOrgT>(ratings.GetVoteRatingOrganizationByID(orgK)).WeightK);
             foreach (var (days, offset) in new[] { (-400, 0), (-10, 1) })
             {
                 var scorecard = new VoteRatingScorecardModel { VRatingOrgK = orgK, Text = "Card " + days, DateCreated = DateTime.Today.AddDays(days) };
@@ -93,6 +94,7 @@ public class ScoringTests
         Assert.Equal(new byte?[] { 11, 21 }, await Recent(DbEnums.VRatingWeight.Other));
         Assert.Equal(new byte?[] { 31, 41 }, await Recent(DbEnums.VRatingWeight.Conservative));
         Assert.Equal(new byte?[] { 51 }, await Recent(DbEnums.VRatingWeight.Liberal));
+        Assert.Equal(new byte?[] { 11, 21 }, (await ratings.GetMostRecentFromOrgAsync(filter)).Select(r => r.ScorePct).Order());
     }
 
     [Fact]

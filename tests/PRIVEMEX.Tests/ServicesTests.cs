@@ -100,6 +100,13 @@ public class ServicesTests
     }
 
     [Fact]
+    public void DivisionsRoundHalfUp()
+    {
+        Assert.Equal((3, 3, 2), (PRIVEMEX.Libs.MathUtil.DivRound(8, 3), PRIVEMEX.Libs.MathUtil.DivRound(5, 2), PRIVEMEX.Libs.MathUtil.DivRound(7, 3)));
+        Assert.Equal((67, 33), (PRIVEMEX.Libs.MathUtil.DivPercent(2, 3), PRIVEMEX.Libs.MathUtil.DivPercent(1, 3)));
+    }
+
+    [Fact]
     public async Task CacheClearsOnlyItsOwnPrefixAndRefusesWorkAfterDispose()
     {
         var prefix = Unique("inst") + ":";

@@ -31,7 +31,8 @@ namespace PRIVEMEX.Data.MappingProfiles
             // The entity column name differs from the model property, so by-name matching would
             // leave InvalidationReason empty. The reverse map below keeps round trips lossless.
             CreateMap<SubscriberT, PflSubscriberModel>()
-                .ForMember(dest => dest.InvalidationReason, opt => opt.MapFrom(src => src.InvaidationReason));
+                .ForMember(dest => dest.InvalidationReason, opt => opt.MapFrom(src => src.InvaidationReason))
+                .ForMember(dest => dest.HowFound, opt => opt.MapFrom(src => src.HowFoundKNavigation));
             CreateMap<PflSubscriberModel, SubscriberT>()
                 .ForMember(dest => dest.InvaidationReason, opt => opt.MapFrom(src => src.InvalidationReason));
         }

@@ -620,8 +620,10 @@ namespace PRIVEMEX.Data.MappingProfiles {
             CreateMap<QuestionnaireAgreementTermTypeN, QuestionnaireAgreementTermTypeModel>();
             CreateMap<QuestionnaireAgreementTermTypeModel, QuestionnaireAgreementTermTypeN>();
 
-            CreateMap<QuestionnaireContentT, QuestionnaireContentModel>();
-            CreateMap<QuestionnaireContentModel, QuestionnaireContentT>();
+            CreateMap<QuestionnaireContentT, QuestionnaireContentModel>()
+                .ForMember(dest => dest.QuestionnaireAgreementTermType, opt => opt.MapFrom(src => src.QuestionnaireAgreementTermTypeK));
+            CreateMap<QuestionnaireContentModel, QuestionnaireContentT>()
+                .ForMember(dest => dest.QuestionnaireAgreementTermTypeK, opt => opt.MapFrom(src => src.QuestionnaireAgreementTermType));
 
             CreateMap<ReportResultT, ReportResultModel>()
                 .ForMember(dest => dest.Person, opt => opt.MapFrom(src => src.PersKNavigation));
@@ -884,9 +886,11 @@ namespace PRIVEMEX.Data.MappingProfiles {
             CreateMap<VRatingOrgT, VoteRatingOrganizationModel>()
                 .ForMember(dest => dest.USState, opt => opt.MapFrom(src => src.StateKNavigation))
                 .ForMember(dest => dest.VoteRatingType, opt => opt.MapFrom(src => src.VRatingTypeKNavigation))
-                .ForMember(dest => dest.VoteRatingWeight, opt => opt.MapFrom(src => src.WeightKNavigation));
+                .ForMember(dest => dest.VoteRatingWeight, opt => opt.MapFrom(src => src.WeightKNavigation))
+                .ForMember(dest => dest.VoteRatingWeightK, opt => opt.MapFrom(src => src.WeightK));
             
-            CreateMap<VoteRatingOrganizationModel, VRatingOrgT>();
+            CreateMap<VoteRatingOrganizationModel, VRatingOrgT>()
+                .ForMember(dest => dest.WeightK, opt => opt.MapFrom(src => src.VoteRatingWeightK));
                 
             CreateMap<VRatingScorecardT, VoteRatingScorecardModel>()
                 .ForMember(dest => dest.VoteRatingOrganization, opt => opt.MapFrom(src => src.VRatingOrgKNavigation));

@@ -72,10 +72,9 @@ public class ExportRepository : IExportRepository
             var elecList = await queryable.ToListAsync();
             var elections = this._mapper.Map<List<Db.VgFinal.ElecF>, IEnumerable<ExportElection>>(elecList);
 
-            // Election count; the "states" figure below is the summed length of each StateK
-            // string, not a count of distinct states.
+            // Election count; the "states" figure below is the count of distinct states.
             int stateCount = elections.Count();
-            int stateCountSum = elections.Sum(e => e.StateK.Length);
+            int stateCountSum = elections.Select(e => e.StateK).Distinct().Count();
             // Race and candidate totals give the denominators of the progress messages, e.g.
             // "[2/5:7/40:31/300]" for election 2 of 5, race 7 of 40, candidate 31 of 300.
             int raceCount = elections.Sum(e => e.Races.Count());

@@ -710,7 +710,7 @@ namespace PRIVEMEX.Data.Repositories.VG
                     .Where(x => x != null)
                     .Distinct()
                     .ToList()
-                    .Join(data, r => r.RaceK, p => p.RaceK, (r, p) => new RaceWithCountModel() { Race = _mapper.Map<RaceModel>(r), CandidateCount = p.RaceKNavigation.PersTRaceKNavigations.Count + p.RaceSecKNavigation.PersTRaceKNavigations.Count })
+                    .Join(data, r => r.RaceK, p => p.RaceK, (r, p) => new RaceWithCountModel() { Race = _mapper.Map<RaceModel>(r), CandidateCount = p.RaceKNavigation.PersTRaceKNavigations.Count + (p.RaceSecKNavigation?.PersTRaceKNavigations.Count ?? 0) })
                     .ToList();
                 return response;
                 }
@@ -812,11 +812,10 @@ namespace PRIVEMEX.Data.Repositories.VG
                 foreach (var office in officesInList)
                     {
                     var po = _mapper.Map<OfficeT, PoliticalOfficeModel>(office);
-                    var raceList = ContestedRaces(context, election, office.OfficeK).ToList();
+                    var raceList = ContestedRaces(context, election, office.OfficeK).DistinctBy(x => x.RaceK).ToList();
                     int raceCount = raceList.Count();
-                    // A race counts as assigned when its panel key is set and non-zero; with the
-                    // repeated rows from ContestedRaces both counts rise per candidate, not per
-                    // race.
+                    // A race counts as assigned when its panel key is set and non-zero; each race
+                    // is counted once, however many candidates it has.
                     int panelCount = raceList.Where(x => x.Race.PanelK.GetValueOrDefault() != 0).Count();
                     PanelAssignedOfficeModel p = new PanelAssignedOfficeModel() { Office = po, RaceCount = raceCount, PanelCount = panelCount };
                     returnList.Add(p);

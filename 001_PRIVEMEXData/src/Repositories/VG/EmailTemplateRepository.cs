@@ -94,6 +94,7 @@ namespace PRIVEMEX.Data.Repositories.VG
             // exactly or the template must be marked Either, and each enum is compared as its
             // single-character code.
             var query = context.EmailTemplateTs
+              .Include(t => t.EmailCatKNavigation)
               .Where(t => t.EventK == (Int32)eventK
               && (t.IfPersIsK == persIsString || t.IfPersIsK == ((char)EmailIfPersIs.Either).ToString()));
             // The default target takes any template not meant only for the volunteer coordinator;

@@ -140,7 +140,7 @@ namespace PRIVEMEX.Data.Repositories.VG
         {
             using (VGContext? context = DbContextFactory.NewContext<VGContext>())
             {
-				IQueryable<EFEnts.VRatingRT> query = context.VRatingRTs;
+				IQueryable<EFEnts.VRatingRT> query = context.VRatingRTs.Include(r => r.VRatingScorecardKNavigation);
 
 				if (filter != null)
 				{
