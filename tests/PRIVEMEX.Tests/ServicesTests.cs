@@ -5,9 +5,11 @@ using Microsoft.Extensions.Options;
 using PRIVEMEX.Data.Db._Customization.Contexts;
 using PRIVEMEX.Data.Db.Context;
 using PRIVEMEX.Data.Db.VG;
+using PRIVEMEX.Data.Db.VgHistory;
 using PRIVEMEX.Data.Models.VG;
 using PRIVEMEX.Data.Repositories.VG;
 using PRIVEMEX.Data.Services;
+using PRIVEMEX.Libs;
 using StackExchange.Redis;
 using Xunit;
 using static PRIVEMEX.Data.Libs.DbEnums;
@@ -50,6 +52,22 @@ public class ServicesTests
         Assert.Equal(new[] { "Blog " + tag, "Website " + tag }, lookups.UrlTypes.Where(x => x.UrlTypeName.EndsWith(tag)).Select(x => x.UrlTypeName).OrderBy(x => x));
         Assert.Equal(new[] { "Committee " + tag, "PAC " + tag }, lookups.PacMarkers.Where(x => x.EndsWith(tag)));
         Assert.Contains(lookups.Events, x => x.EventK == (int)Event.Voter_ApplySignup);
+
+        // The helpers the host configures with the lookups: bot check, reset link, cached scores.
+        using (var history = DbContextFactory.NewContext<VgHistoryContext>())
+        {
+            history.WebBotTs.Add(new WebBotT { BrowserMoniker = "Crawler " + tag });
+            history.SaveChanges();
+        }
+        lookups.LoadLookup(LookupType.WebBot);
+        Assert.True(WebUtil.IsBotSignature(new BrowserInfo { UserAgent = "Mozilla Crawler " + tag, IPAddress = "10.0.0.1" }));
+        Assert.False(WebUtil.IsBotSignature(new BrowserInfo { UserAgent = "Mozilla " + tag, IPAddress = "10.0.0.1" }));
+        var person = new PersonModel { PersK = 5 };
+        var link = Security.GetPasswordResetURL(person, "https://vg.example/");
+        Assert.StartsWith($"https://vg.example/ResetPassword/{person.ResetCode}/", link);
+        Assert.Equal(5, Security.GetPersKFromResetEncrypted(link.Split('/')[^1]));
+        CanCacheUtil.LoadCachedAutoScores(person);
+        Assert.Empty(person.CacheCanScoreTs);
 
         var cache = scope.Get<IDistributedCacheService>();
         using var redis = await ConnectionMultiplexer.ConnectAsync("127.0.0.1:6379");
