@@ -8,6 +8,7 @@ using PRIVEMEX.Data.Models.VgHistory;
 using PRIVEMEX.Data.Models.VgLogs;
 using PRIVEMEX.Data.Repositories.VG;
 using PRIVEMEX.Data.Repositories.VgLogs;
+using PRIVEMEX.Data.Services;
 using PRIVEMEX.Libs.Services;
 using Xunit;
 using static PRIVEMEX.Data.Libs.DbEnums;
@@ -39,20 +40,29 @@ public class EmailTests
     {
         var sender = $"sender-{Guid.NewGuid():N}@example.org";
         AddTemplate(Event.Voter_ApplySignup, EmailIfPersIs.NotApplicable, EmailSendTo.NotApplicable, "Please confirm " + sender);
-        AddTemplate(Event.Voter_ConfirmUpdate, EmailIfPersIs.NotApplicable, EmailSendTo.NotApplicable, "Update confirmed " + sender);
+        var withLink = AddTemplate(Event.Voter_ConfirmUpdate, EmailIfPersIs.NotApplicable, EmailSendTo.NotApplicable, "Update confirmed " + sender);
+        using (var vg = DbContextFactory.NewContext<VGContext>())
+        {
+            vg.EmailTemplateTs.Find(withLink.EmailTemplateK).Body = "See [[voterguide-link]]";
+            if (vg.EmailSubsCodeNs.Find("[[voterguide-link]]") is null)
+                vg.EmailSubsCodeNs.Add(new EmailSubsCodeN { CodeK = "[[voterguide-link]]", TypeK = ((char)EmailSubsType.Voter).ToString(), PropertyName = "", Text = "Voter guide link" });
+            vg.SaveChanges();
+        }
         using var scope = TestHost.Provider.CreateScope();
+        scope.Get<ILookupService>().LoadLookup(LookupType.EmailSubstitutionCodes);
         var emailService = scope.Get<IEmailService>();
 
         await emailService.SendFromEvent(Event.Voter_ApplySignup, "", sender,
             new EmailListSubscriberModel { EmailListSubscriberK = 71, EmailAddress = "ann@example.org", FirstName = "Ann" }, null);
-        await emailService.SendFromEvent(Event.Voter_ConfirmUpdate, "", sender,
-            new EmailListSubscriberModel { EmailListSubscriberK = 72, EmailAddress = "bob@example.org", FirstName = "Bob" }, null);
+        await emailService.SendFromEvent(Event.Voter_ConfirmUpdate, "https://vg.example", sender,
+            new EmailListSubscriberModel { EmailListSubscriberK = 72, EmailAddress = "bob@example.org", FirstName = "Bob", FullAddress = "1 Main St" }, null);
 
         var queued = (await scope.Get<IEmailLogRepository>().GetAsync(
                 new List<Expression<Func<EmailLogT, bool>>> { x => x.FromAddr == sender }, "EmailRecipientTs.EmailRecipientLogTs"))
             .OrderBy(x => x.EmailLogK).ToList();
         Assert.Equal(new[] { "Please confirm " + sender, "Update confirmed " + sender }, queued.Select(x => x.Subject));
         Assert.Equal("Body of Please confirm " + sender, queued[0].Body);
+        Assert.Contains("href=\"https://vg.example/teltanix?Address=1+Main+St\"", queued[1].Body);
         Assert.All(queued, x => Assert.Equal("In Queue", x.EmailStatus));
         Assert.Equal(new[] { "ann@example.org", "bob@example.org" }, queued.Select(x => x.EmailRecipients.Single().EmailAddr));
         Assert.Equal(new int?[] { 71, 72 }, queued.Select(x => x.EmailRecipients.Single().EmailListSubscriberK));

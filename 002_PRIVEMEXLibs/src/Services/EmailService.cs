@@ -133,8 +133,8 @@ namespace PRIVEMEX.Libs.Services
                 }
 
                 // Text replacement in subject and body
-                string subject = await SubstitutionCodesUtil.Substitute(template.Subj, "", voter, partnerT);
-                string body = await SubstitutionCodesUtil.Substitute(template.Body, "", voter, partnerT);
+                string subject = await SubstitutionCodesUtil.Substitute(template.Subj, siteUrl, voter, partnerT);
+                string body = await SubstitutionCodesUtil.Substitute(template.Body, siteUrl, voter, partnerT);
                 var category = template?.EmailCategory?.Text ?? "One Off";
 
                 // The entry carries no PersK for the sender because only an address is known.
@@ -326,8 +326,8 @@ namespace PRIVEMEX.Libs.Services
             }
 
             // Text replacement in subject and body
-            string subject = await SubstitutionCodesUtil.Substitute(template.Subj, "", sender, recipient, staffContact, trainingT, partnerT);
-            string body = await SubstitutionCodesUtil.Substitute(template.Body, "", sender, recipient, staffContact, trainingT, partnerT);
+            string subject = await SubstitutionCodesUtil.Substitute(template.Subj, siteUrl, sender, recipient, staffContact, trainingT, partnerT);
+            string body = await SubstitutionCodesUtil.Substitute(template.Body, siteUrl, sender, recipient, staffContact, trainingT, partnerT);
 
             var category = template?.EmailCategory?.Text ?? "One Off";
             var emailLog = new EmailLogModel() { FromAddr = sender.Email, PersK = sender.PersK, Subject = subject, Body = body, SendNotEarlierThan = DateTime.UtcNow, EmailSent = 0, Category = category };
