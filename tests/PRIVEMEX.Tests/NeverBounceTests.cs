@@ -37,7 +37,9 @@ public class NeverBounceTests
         Assert.Equal("invalid", badResult.ResponseCode);
         using var cache = DbContextFactory.NewContext<VgCacheContext>();
         Assert.Equal("valid", cache.NeverBounceTs.Find(good.ToLower()).ResponseCode);
-        Assert.Equal(("invalid", DateTime.Today), (cache.NeverBounceTs.Find(bad).ResponseCode, cache.NeverBounceTs.Find(bad).LastUpdate));
+        Assert.Equal(("invalid", DateTime.Today), (cache.NeverBounceTs.Find(bad).ResponseCode, cache.NeverBounceTs.Find(bad).LastUpdate.Date));
+        neverBounce.RemoveFromCache(bad);
+        Assert.False(cache.NeverBounceTs.Any(x => x.Email == bad));
     }
 
     [Fact]
@@ -62,7 +64,7 @@ public class NeverBounceTests
         neverBounce.RemoveFromCache(old);
 
         using var after = DbContextFactory.NewContext<VgCacheContext>();
-        Assert.Equal(("valid", DateTime.Today), (after.NeverBounceTs.Find(stale).ResponseCode, after.NeverBounceTs.Find(stale).LastUpdate));
+        Assert.Equal(("valid", DateTime.Today), (after.NeverBounceTs.Find(stale).ResponseCode, after.NeverBounceTs.Find(stale).LastUpdate.Date));
         Assert.Null(after.NeverBounceTs.Find(fresh));
         Assert.NotNull(after.NeverBounceTs.Find(old));
     }

@@ -145,9 +145,7 @@ namespace PRIVEMEX.Libs.NeverBounce
             cache.ResponseCode = resp.result.ToLower();
             cache.EmailHost = resp.address_info.host.ToLower();
             cache.Sugg = resp.suggested_correction;
-            // Stamped at midnight of the current day, so CheckCache measures age from the start of
-            // that day.
-            cache.LastUpdate = DateTime.Today;
+            cache.LastUpdate = DateTime.Now;
 
             if (isAdd)
             {
