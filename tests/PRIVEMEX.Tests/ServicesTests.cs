@@ -68,6 +68,9 @@ public class ServicesTests
         Assert.Equal(5, Security.GetPersKFromResetEncrypted(link.Split('/')[^1]));
         CanCacheUtil.LoadCachedAutoScores(person);
         Assert.Empty(person.CacheCanScoreTs);
+        // Divisions round in the middle.
+        Assert.Equal((3, 3, 2), (MathUtil.DivRound(8, 3), MathUtil.DivRound(5, 2), MathUtil.DivRound(7, 3)));
+        Assert.Equal((67, 33), (MathUtil.DivPercent(2, 3), MathUtil.DivPercent(1, 3)));
 
         var cache = scope.Get<IDistributedCacheService>();
         using var redis = await ConnectionMultiplexer.ConnectAsync("127.0.0.1:6379");
@@ -115,13 +118,6 @@ public class ServicesTests
         Assert.Empty(lookups.GetOfficeSubstCodes("Governor"));
         Assert.Equal("Invalid Substitution Code starting at '[[bad]]'",
             Assert.Throws<ArgumentException>(() => lookups.GetOfficeSubstCodes("Judge [[bad]]")).Message);
-    }
-
-    [Fact]
-    public void DivisionsRoundHalfUp()
-    {
-        Assert.Equal((3, 3, 2), (PRIVEMEX.Libs.MathUtil.DivRound(8, 3), PRIVEMEX.Libs.MathUtil.DivRound(5, 2), PRIVEMEX.Libs.MathUtil.DivRound(7, 3)));
-        Assert.Equal((67, 33), (PRIVEMEX.Libs.MathUtil.DivPercent(2, 3), PRIVEMEX.Libs.MathUtil.DivPercent(1, 3)));
     }
 
     [Fact]
