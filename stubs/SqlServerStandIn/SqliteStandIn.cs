@@ -6,6 +6,7 @@
 using System.Text.RegularExpressions;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using PRIVEMEX.Data.Db._Customization.Contexts;
 using PRIVEMEX.Data.Db.Context;
@@ -51,6 +52,12 @@ public class SqliteModelCustomizer(ModelCustomizerDependencies dependencies) : R
     public override void Customize(ModelBuilder modelBuilder, DbContext context)
     {
         base.Customize(modelBuilder, context);
+        // SQLite generates only a key of its own column, so a member of a composite key that the
+        // database generates (not one filled by a default value) becomes the key on its own.
+        foreach (var entity in modelBuilder.Model.GetEntityTypes())
+            if (entity.FindPrimaryKey() is { Properties.Count: > 1 } key
+                && key.Properties.SingleOrDefault(p => p.ValueGenerated == ValueGenerated.OnAdd && p.GetDefaultValueSql() is null) is { } generated)
+                entity.SetPrimaryKey(generated);
         foreach (var property in modelBuilder.Model.GetEntityTypes().SelectMany(e => e.GetProperties()))
         {
             if (property.GetDefaultValueSql() is { } defaultSql)

@@ -21,14 +21,18 @@ public class LogTests
         var title = "Publish " + Guid.NewGuid().ToString("N");
         var run = new LogPubRunModel { StartTime = DateTime.UtcNow, LogType = "Publish", Title = title };
         await logPubs.InsertAsync(run);
-        var firstK = Random.Shared.Next(1_000_000, int.MaxValue - 1);
-        await logPubs.InsertAsync(new LogPubModel { LogPubK = firstK, LogPubRunK = run.LogPubRunK, LogPubLevel = 1, TimeStamp = DateTime.UtcNow, Text = "Started" });
-        await logPubs.InsertAsync(new LogPubModel { LogPubK = firstK + 1, LogPubRunK = run.LogPubRunK, LogPubLevel = 2, TimeStamp = DateTime.UtcNow, Text = "Finished" });
+        var other = new LogPubRunModel { StartTime = DateTime.UtcNow, LogType = "Publish", Title = title + " again" };
+        await logPubs.InsertAsync(other);
+        // Each entry's LogPubK is the database's.
+        await logPubs.InsertAsync(new LogPubModel { LogPubRunK = run.LogPubRunK, LogPubLevel = 1, TimeStamp = DateTime.UtcNow, Text = "Started" });
+        await logPubs.InsertAsync(new LogPubModel { LogPubRunK = run.LogPubRunK, LogPubLevel = 2, TimeStamp = DateTime.UtcNow, Text = "Finished" });
+        await logPubs.InsertAsync(new LogPubModel { LogPubRunK = other.LogPubRunK, LogPubLevel = 1, TimeStamp = DateTime.UtcNow, Text = "Again" });
 
         var entries = (await logPubs.GetAsync((LogPubT x) => x.LogPubRunK == run.LogPubRunK, "LogPubRunKNavigation")).OrderBy(x => x.LogPubK).ToList();
         Assert.Equal(new[] { "Started", "Finished" }, entries.Select(x => x.Text));
         Assert.All(entries, x => Assert.Equal(title, x.LogPubRun.Title));
         Assert.Equal("Publish", (await logPubs.GetByIDAsync(run.LogPubRunK)).LogType);
+        Assert.Equal("Again", (await logPubs.GetAsync((LogPubT x) => x.LogPubRunK == other.LogPubRunK)).Single().Text);
 
         var siteK = "site" + Guid.NewGuid().ToString("N")[..8];
         using (var logs = DbContextFactory.NewContext<VgLogsContext>())
@@ -55,7 +59,7 @@ public class LogTests
         await logPubs.UpdateAsync(run);
         Assert.Equal(run.StopTime, (await logPubs.GetByIDAsync(run.LogPubRunK)).StopTime);
 
-        var entry = new LogPubModel { LogPubK = Random.Shared.Next(1_000_000, int.MaxValue), LogPubRunK = run.LogPubRunK, TimeStamp = DateTime.UtcNow, Text = "first" };
+        var entry = new LogPubModel { LogPubRunK = run.LogPubRunK, TimeStamp = DateTime.UtcNow, Text = "first" };
         await logPubs.UpsertAsync(entry);
         entry.Text = "second";
         await logPubs.UpdateAsync(entry);

@@ -36,8 +36,8 @@ public class NotesAndArticlesTests
         await articles.UpsertAsync(NewArticle(tag + "-1", "Title one", "Contents one"));
         await articles.UpsertAsync(NewArticle(tag + "-2", "Title two", "Contents two"));
 
-        await AddIssueArticle(issues, tag + "-1.png", "Issue one", "Body one");
-        await AddIssueArticle(issues, tag + "-2.png", "Issue two", "Body two");
+        await issues.UpsertAsync(NewIssueArticle(tag + "-1.png", "Issue one", "Body one"));
+        await issues.UpsertAsync(NewIssueArticle(tag + "-2.png", "Issue two", "Body two"));
 
         Assert.Equal(new[] { tag + " A", tag + " B" }, stored.Select(e => e.Text));
         Assert.Equal(new[] { (stored[0].EndorserK, (byte)1), (stored[1].EndorserK, (byte)2) },
@@ -240,16 +240,31 @@ public class NotesAndArticlesTests
         await issues.UpsertAsync(issue);
         foreach (var l in await issues.GetAsync(new List<Expression<Func<IssueArticleL, bool>>> { l => l.IssueArticleK == issue.IssueArticleK }))
         {
-            l.TranslationTitleData = TranslationFactory.NewTranslationDataModel(l, l.TitleK);
-            l.TranslationBodyData = TranslationFactory.NewTranslationDataModel(l, l.BodyK);
-            l.TranslationBibleVerseData = TranslationFactory.NewTranslationDataModel(l, l.BibleVerseK);
-            l.TranslationWhatTheBibleData = TranslationFactory.NewTranslationDataModel(l, l.WhatTheBibleSaysK);
-            l.TranslationDemocraticPartyPlatformData = TranslationFactory.NewTranslationDataModel(l, l.DemocraticPartyPlatformK);
-            l.TranslationRepublicanPartyPlatformData = TranslationFactory.NewTranslationDataModel(l, l.RepublicanPartyPlatformK);
-            l.TranslationTitleData.Value = l.CultureInfoK == "en-US" ? title : "";
-            l.TranslationBodyData.Value = l.CultureInfoK == "en-US" ? body : "";
+            AddIssueTexts(l, title, body);
             await issues.UpsertAsync(l);
         }
         return issue;
+    }
+
+    /// <summary>
+    /// A new issue article with its languages and their texts, stored in one call.
+    /// </summary>
+    internal static IssueArticleModel NewIssueArticle(string iconUrl, string title, string body)
+    {
+        var issue = new IssueArticleModel { IconURL = iconUrl };
+        issue.Languages.ForEach(l => AddIssueTexts(l, title, body));
+        return issue;
+    }
+
+    private static void AddIssueTexts(IssueArticleLanguageModel l, string title, string body)
+    {
+        l.TranslationTitleData = TranslationFactory.NewTranslationDataModel(l, l.TitleK);
+        l.TranslationBodyData = TranslationFactory.NewTranslationDataModel(l, l.BodyK);
+        l.TranslationBibleVerseData = TranslationFactory.NewTranslationDataModel(l, l.BibleVerseK);
+        l.TranslationWhatTheBibleData = TranslationFactory.NewTranslationDataModel(l, l.WhatTheBibleSaysK);
+        l.TranslationDemocraticPartyPlatformData = TranslationFactory.NewTranslationDataModel(l, l.DemocraticPartyPlatformK);
+        l.TranslationRepublicanPartyPlatformData = TranslationFactory.NewTranslationDataModel(l, l.RepublicanPartyPlatformK);
+        l.TranslationTitleData.Value = l.CultureInfoK == "en-US" ? title : "";
+        l.TranslationBodyData.Value = l.CultureInfoK == "en-US" ? body : "";
     }
 }

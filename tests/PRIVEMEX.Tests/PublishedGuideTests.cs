@@ -110,6 +110,9 @@ public class PublishedGuideTests
         await races.Upsert(Race(elecK, 1, "US Senate"));
         await races.Upsert(Race(elecK, 2, "Governor"));
         StoreCandidates(Candidate(elecK, 1, 101, "Ann", "Lee"), Candidate(elecK, 1, 102, "Ben", "Ray"), Candidate(elecK, 2, 103, "Cal", "Fox"));
+        var dee = Candidate(elecK, 2, 104, "Dee", "Kim");
+        dee.GradeK = (int)PRIVEMEX.Data.Libs.DbEnums.Grade.Conservative;
+        await candidates.UpsertAsync(dee);
         await measures.UpsertAsync(Measure(elecK, 1, "Prop 1"));
         await measures.UpsertAsync(Measure(elecK, 2, "Prop 2"));
 
@@ -117,7 +120,8 @@ public class PublishedGuideTests
         Assert.Equal("Governor", races.GetByID(2, elecK).Text);
         Assert.Equal(2, await races.GetCandidateCountForRace(1, elecK));
         var read = (await candidates.GetAsync((CanF c) => c.ElecK == elecK, "racef")).OrderBy(c => c.CanK).ToList();
-        Assert.Equal(new[] { ("Ann", "US Senate"), ("Ben", "US Senate"), ("Cal", "Governor") }, read.Select(c => (c.First, c.Race.Text)));
+        Assert.Equal(new[] { ("Ann", "US Senate"), ("Ben", "US Senate"), ("Cal", "Governor"), ("Dee", "Governor") }, read.Select(c => (c.First, c.Race.Text)));
+        Assert.Equal("Conservative", read[3].Grade.Text);
         Assert.Equal(new[] { "Prop 1", "Prop 2" }, (await measures.GetAsync(m => m.ElecK == elecK)).Select(m => m.Text).OrderBy(t => t));
         var record = (await elections.GetElectionRecordsAsync([e => e.ElecK == elecK])).Single();
         Assert.Equal((2, 2), (record.Races.Count, record.BallotMeasures.Count));

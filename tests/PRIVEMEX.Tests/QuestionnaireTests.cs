@@ -25,9 +25,10 @@ public class QuestionnaireTests
 
         var survey = new QuestionnaireModel { Text = "Survey " + Guid.NewGuid(), LastChanged = DateTime.UtcNow };
         await surveys.UpsertAsync(survey);
-        var first = NewQuestion(NextQuesK(), categoryK, ansTypeK, "Should taxes fall?");
+        // New questions: their keys, and their texts' object keys, are the database's.
+        var first = NewQuestion(0, categoryK, ansTypeK, "Should taxes fall?");
         await questions.UpsertAsync(first);
-        var second = NewQuestion(NextQuesK(), categoryK, ansTypeK, "Should roads be tolled?");
+        var second = NewQuestion(0, categoryK, ansTypeK, "Should roads be tolled?");
         await questions.UpsertAsync(second);
         await surveys.UpsertLinkAsync(new QuestionnaireQuestionLinkModel { SurveyK = survey.SurveyK, QuesK = first.QuesK, SeqInSurvey = 2 });
         await surveys.UpsertLinkAsync(new QuestionnaireQuestionLinkModel { SurveyK = survey.SurveyK, QuesK = second.QuesK, SeqInSurvey = 1 });

@@ -50,12 +50,13 @@ public class ResearchTests
         OfficeK = officeK, DistrictInt = district, DistrictSuffix = "", PlaceSuffix = "", GeoAreaName = "", Text = text, VotingDistrict = "TX-" + district
     };
 
-    private static async Task<RaceModel> NewRace(IElectionRepository elections, int officeK, int district, string text)
+    private static async Task<RaceModel> NewRace(IElectionRepository elections, int officeK, int district, string text, IRaceRepository? races = null)
     {
         var race = Race(officeK, district, text);
         foreach (var l in race.Languages)
             l.TranslationRaceAlertData = TranslationFactory.NewTranslationDataModel(l, l.RaceAlertK);
-        await elections.InsertRace(race);
+        race.EnglishLanguage.TranslationRaceAlertData.Value = text;
+        await (races is null ? elections.InsertRace(race) : races.Insert(race));
         return race;
     }
 
@@ -147,8 +148,9 @@ public class ResearchTests
         var tag = Tag();
         var election = await NewElection(elections, "2030 Local " + tag);
         var office = await NewOffice(elections, election.ElecK, "Mayor " + tag);
-        var first = await NewRace(elections, office.OfficeK, 1, "Seat 1");
-        var second = await NewRace(elections, office.OfficeK, 2, "Seat 2");
+        var first = await NewRace(elections, office.OfficeK, 1, "Seat 1", races);
+        var second = await NewRace(elections, office.OfficeK, 2, "Seat 2", races);
+        Assert.Equal(new[] { "Seat 1", "Seat 2" }, (await races.GetAsync([r => r.OfficeK == office.OfficeK], "RaceLs.TranslationDataT")).OrderBy(r => r.RaceK).Select(r => r.RaceAlertText("en-US")));
         var panelK = Random.Shared.Next(1_000_000, 2_000_000);
         second.PanelK = panelK;
         await races.Update(second);

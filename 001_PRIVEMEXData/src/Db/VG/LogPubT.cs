@@ -17,9 +17,10 @@ namespace PRIVEMEX.Data.Db.VG
         /// <summary>
         /// Two [Key] attributes form a composite key, which EF Core cannot configure from
         /// attributes alone, so the key order comes from the model builder. IX_LogPubT_LogPubK
-        /// indexes LogPubK on its own.
+        /// indexes LogPubK on its own: the database generates it.
         /// </summary>
         [Key]
+        [DatabaseGenerated(DatabaseGeneratedOption.Identity)]
         public int LogPubK { get; set; }
         [Key]
         public int LogPubRunK { get; set; }

@@ -94,9 +94,28 @@ namespace PRIVEMEX.Data.Repositories.VG
             }
             else
             {
+                // Languages are detached before mapping, so the first save inserts only the
+                // article row; they are put back, carrying the new key, and saved by the update.
+                var saveLanguages = entityToUpsert.Languages;
+                entityToUpsert.Languages = null;
                 objToUpsert = _mapper.Map<IssueArticleT>(entityToUpsert);
 
                 context.IssueArticleTs.Add(objToUpsert);
+                await context.SaveChangesAsync();
+                entityToUpsert.IssueArticleK = objToUpsert.IssueArticleK;
+                entityToUpsert.Languages = saveLanguages;
+                foreach (var language in entityToUpsert.Languages)
+                {
+                    language.IssueArticleK = objToUpsert.IssueArticleK;
+                    language.TranslationBibleVerseData?.ObjectIntK = objToUpsert.IssueArticleK;
+                    language.TranslationDemocraticPartyPlatformData?.ObjectIntK = objToUpsert.IssueArticleK;
+                    language.TranslationRepublicanPartyPlatformData?.ObjectIntK = objToUpsert.IssueArticleK;
+                    language.TranslationTitleData?.ObjectIntK = objToUpsert.IssueArticleK;
+                    language.TranslationWhatTheBibleData?.ObjectIntK = objToUpsert.IssueArticleK;
+                    language.TranslationBodyData?.ObjectIntK = objToUpsert.IssueArticleK;
+                }
+                await UpsertAsync(entityToUpsert);
+                return;
             }
 
             var ee = context.Entry(objToUpsert);

@@ -125,12 +125,24 @@ namespace PRIVEMEX.Data.Repositories.VG
             var existing = await context.QuesTs.SingleOrDefaultAsync( p => p.QuesK == entityToUpsert.QuesK );
             if( existing == null )
             {
+                // Languages are detached before mapping, so the first save inserts only the
+                // question row; they are put back, carrying the new QuesK, and saved by the update.
+                var saveLanguages = entityToUpsert.Languages;
+                entityToUpsert.Languages = null;
                 var objToInsert = _mapper.Map<QuesT>(entityToUpsert);
                 context.QuesTs.Add(objToInsert);
                 await context.SaveChangesAsync();
                 // Copies the key assigned on save back into the caller's model, so after an insert
                 // the caller can use QuesK.
                 entityToUpsert.QuesK = objToInsert.QuesK;
+                entityToUpsert.Languages = saveLanguages;
+                foreach (var language in entityToUpsert.Languages)
+                {
+                    language.QuesK = objToInsert.QuesK;
+                    language.TranslationTextData.ObjectIntK = objToInsert.QuesK;
+                    language.TranslationEmptyMsgData.ObjectIntK = objToInsert.QuesK;
+                }
+                await UpsertAsync(entityToUpsert);
                 return;
             }
             // Maps onto the tracked entity so SaveChanges writes only the changed columns.

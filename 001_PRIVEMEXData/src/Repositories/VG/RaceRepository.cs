@@ -212,16 +212,9 @@ public partial class RaceRepository : IRaceRepository
 
     public async Task Insert(RaceModel entityToInsert)
     {
-        var objToInsert = _mapper.Map<RaceModel, RaceT>(entityToInsert);
-
-        using var context = DbContextFactory.NewContext<Db.Context.VGContext>(300);
-
-        context.RaceTs.Add(objToInsert);
-        await context.SaveChangesAsync();
-
-        // SaveChangesAsync fills in the database-generated key, which is copied back so the
-        // caller's model carries the new RaceK.
-        entityToInsert.RaceK = objToInsert.RaceK;
+        // The race is stored bare first and its languages then carry the new RaceK, which is
+        // copied back so the caller's model carries it too.
+        await new ElectionRepository(_mapper).UpsertAsync(entityToInsert);
     }
 
     public async Task Update(RaceModel entityToUpdate)
