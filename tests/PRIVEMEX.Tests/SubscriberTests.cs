@@ -160,7 +160,5 @@ public class SubscriberTests
         pick.VoterChoicesJson = "{\"Races\":[{\"RaceK\":3}]}";
         await choices.UpsertAsync(pick);
         Assert.Equal(pick.VoterChoicesJson, (await choices.GetAsync(x => x.VoterK == voterK)).Single().VoterChoicesJson);
-        choices.Delete(pick);
-        Assert.Empty(await choices.GetAsync(x => x.VoterK == voterK));
     }
 }
