@@ -113,6 +113,7 @@ public class PublishedGuideTests
         var dee = Candidate(elecK, 2, 104, "Dee", "Kim");
         dee.GradeK = (int)PRIVEMEX.Data.Libs.DbEnums.Grade.Conservative;
         await candidates.UpsertAsync(dee);
+        await candidates.UpsertAsync(Candidate(elecK, 2, 105, "Eve", "Orr"));
         await measures.UpsertAsync(Measure(elecK, 1, "Prop 1"));
         await measures.UpsertAsync(Measure(elecK, 2, "Prop 2"));
 
@@ -120,8 +121,9 @@ public class PublishedGuideTests
         Assert.Equal("Governor", races.GetByID(2, elecK).Text);
         Assert.Equal(2, await races.GetCandidateCountForRace(1, elecK));
         var read = (await candidates.GetAsync((CanF c) => c.ElecK == elecK, "racef")).OrderBy(c => c.CanK).ToList();
-        Assert.Equal(new[] { ("Ann", "US Senate"), ("Ben", "US Senate"), ("Cal", "Governor"), ("Dee", "Governor") }, read.Select(c => (c.First, c.Race.Text)));
-        Assert.Equal("Conservative", read[3].Grade.Text);
+        Assert.Equal(new[] { ("Ann", "US Senate"), ("Ben", "US Senate"), ("Cal", "Governor"), ("Dee", "Governor"), ("Eve", "Governor") }, read.Select(c => (c.First, c.Race.Text)));
+        Assert.Equal(((int?)PRIVEMEX.Data.Libs.DbEnums.Grade.Conservative, "Conservative"), (read[3].GradeK, read[3].Grade.Text));
+        Assert.Null(read[4].GradeK);
         Assert.Equal(new[] { "Prop 1", "Prop 2" }, (await measures.GetAsync(m => m.ElecK == elecK)).Select(m => m.Text).OrderBy(t => t));
         var record = (await elections.GetElectionRecordsAsync([e => e.ElecK == elecK])).Single();
         Assert.Equal((2, 2), (record.Races.Count, record.BallotMeasures.Count));

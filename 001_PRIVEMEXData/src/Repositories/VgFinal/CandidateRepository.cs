@@ -173,8 +173,8 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
             CanF objToUpsert = await context.CanFs.FindAsync(entityToUpsert.ElecK, entityToUpsert.RaceK, entityToUpsert.PrimaryPartyK, entityToUpsert.CanK);
             if (objToUpsert == null) {
                 objToUpsert = _mapper.Map<CandidateModel, CanF>(entityToUpsert);
-                // The map leaves Grade for updates; a new row takes the text of its GradeK's grade.
-                objToUpsert.Grade = LookupStatic.GetGrade(entityToUpsert.GradeK.GetValueOrDefault()).Text;
+                // The map leaves Grade for updates; a new row stores its GradeK as text, empty for none.
+                objToUpsert.Grade = entityToUpsert.GradeK?.ToString() ?? string.Empty;
                 context.CanFs.Add(objToUpsert);
             }
             else {
