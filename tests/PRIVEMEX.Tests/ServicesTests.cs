@@ -52,6 +52,11 @@ public class ServicesTests
         Assert.Equal(new[] { "Blog " + tag, "Website " + tag }, lookups.UrlTypes.Where(x => x.UrlTypeName.EndsWith(tag)).Select(x => x.UrlTypeName).OrderBy(x => x));
         Assert.Equal(new[] { "Committee " + tag, "PAC " + tag }, lookups.PacMarkers.Where(x => x.EndsWith(tag)));
         Assert.Contains(lookups.Events, x => x.EventK == (int)Event.Voter_ApplySignup);
+        Assert.Equal(new[] { "Con", "Pro", "Neutral" }, lookups.BallotMeasureNoteTypes.Select(x => x.Text));
+        Assert.Equal("Pro", lookups.DictBallotMeasureNoteTypes[(int)BallotMeasureNoteType.Pro].Text);
+        Assert.Equal(new[] { "Pro" }, (await scope.Get<IBallotMeasureRepository>().GetAsync((BallotMeasureNoteTypeN n) => n.BallotMeasureNoteTypeK == (int)BallotMeasureNoteType.Pro)).Select(n => n.Text));
+        lookups.LoadAll();
+        Assert.StartsWith("data:image/png", lookups.DefaultProfileImageUrl);
 
         // The helpers the host configures with the lookups: bot check, reset link, cached scores.
         using (var history = DbContextFactory.NewContext<VgHistoryContext>())

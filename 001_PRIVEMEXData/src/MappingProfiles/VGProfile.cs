@@ -231,6 +231,8 @@ namespace PRIVEMEX.Data.MappingProfiles {
             CreateMap<BallotMeasureInfoTypeLanguageModel, BallotMeasureInfoTypeL>()
                 .ForMember(dest => dest.TranslationDataT, opt => opt.MapFrom(src => src.TranslationTextData));
 
+            CreateMap<BallotMeasureNoteTypeN, BallotMeasureNoteTypeModel>();
+
             // Info type, author and ballot measure are loaded as nested models only when reading.
             // Saving copies the note and its translations, plus any members whose names match.
             CreateMap<BallotMeasureNoteT, BallotMeasureNoteModel>()

@@ -1482,6 +1482,13 @@ public class LookupService : ILookupService
                     Dictionary<int, IModels.BallotMeasureInfoTypeModel>>(ballotMeasureInfoTypesDict);
             if (type != null) return;
         }
+        if (type == LookupType.BallotMeasureNoteTypes || type == null)
+        {
+            var ballotMeasureNoteTypes = dbContext.BallotMeasureNoteTypeNs.OrderBy(s => s.BallotMeasureNoteTypeK).AsNoTracking().ToArray();
+            _ballotMeasureNoteTypes =
+                _mapper.Map<DbModels.BallotMeasureNoteTypeN[], IModels.BallotMeasureNoteTypeModel[]>(ballotMeasureNoteTypes);
+            if (type != null) return;
+        }
         if (type == LookupType.ElectionTypes || type == null)
         {
             var electionTypes = dbContext.ElecTypeNs.OrderBy(s => s.Seq).AsNoTracking().ToArray();
