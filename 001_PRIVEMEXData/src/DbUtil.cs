@@ -20,6 +20,7 @@ public static class DbUtil
     static DbUtil()
     {
         DBConnectionInfo = GetDefaultDBConnectionInfo();
+        _databaseSuffix = DBConnectionInfo.DatabaseSuffix;
         SetDefaultConnectionStringBase();
     }
 
