@@ -6,9 +6,9 @@ namespace PRIVEMEX.Data.Libs.Extensions
     {
         public static string ToFormattedString(this TimeSpan duration)
         {
-            // Only the hours component is used, so whole days are dropped: 1 day 2 hours prints "2
+            // Whole days are folded into the hours: 1 day 2 hours prints "26
             // hours".
-            int hours = duration.Hours;
+            int hours = (int)duration.TotalHours;
             int minutes = duration.Minutes;
             int seconds = duration.Seconds;
 
