@@ -369,7 +369,7 @@ namespace PRIVEMEX.Data.MappingProfiles
 												Id = r.Id,
 												FilterableEndorser = new EndorserModel(new()
 												{
-													Id = r.Id,
+													Id = r.BallotMeasureEndorserT.Id,
 													EndorserCandidateR = new List<EndorserR>
 													{
 														new()
