@@ -8,7 +8,7 @@ namespace PRIVEMEX.Data.MappingProfiles {
     /// between records and models, and without an explicit ForMember those members would not match
     /// by name and would stay unmapped.
     /// </summary>
-    public class VGProfile : Profile {
+    public partial class VGProfile : Profile {
         public VGProfile() {
             #region Article
 
