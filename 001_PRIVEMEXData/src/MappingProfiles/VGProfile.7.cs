@@ -15,11 +15,12 @@ namespace PRIVEMEX.Data.MappingProfiles
         {
 
             // The model's PostCardLandingPage feeds the record's PostCardLandingPageT. The reverse
-            // map names no member, so that landing page is copied back only if a model member's
-            // name matches.
+            // map links the same two members, so that landing page is copied back into the
+            // model.
             CreateMap<PostCardCreativeModel, PostCardCreativeT>()
                 .ForMember(dest => dest.PostCardLandingPageT, opt => opt.MapFrom(src => src.PostCardLandingPage));
-            CreateMap<PostCardCreativeT, PostCardCreativeModel>();
+            CreateMap<PostCardCreativeT, PostCardCreativeModel>()
+                .ForMember(dest => dest.PostCardLandingPage, opt => opt.MapFrom(src => src.PostCardLandingPageT));
 
             // Languages is filled element by element through the OfficeLevelL map below, so
             // removing that map breaks this collection.
