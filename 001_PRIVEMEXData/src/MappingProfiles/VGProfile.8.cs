@@ -8,7 +8,7 @@ namespace PRIVEMEX.Data.MappingProfiles
     /// Members not configured here are matched by name, so renaming a property on either side
     /// silently stops it being copied.
     /// </summary>
-    public class VGProfile : Profile
+    public partial class VGProfile : Profile
     {
         #region | Constructor |
 
