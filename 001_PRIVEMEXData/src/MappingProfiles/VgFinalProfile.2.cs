@@ -21,8 +21,8 @@ public partial class VgFinalProfile : Profile
         if (can.CanQuestFs.Any(x => x.CanQuestLs.Any(a => !a.Answer.IsNullOrEmpty()))) return true;
         // When CanDataF is null the comparison is false, so it falls through to a null split and
         // returns false.
-        if (can.CanDataF?.SurvAns.Length < 1) return false;
-        var surveyAnswers = can.CanDataF?.SurvAns.Split('\r');
+        if (can.CanDataF?.SurvAns?.Length < 1) return false;
+        var surveyAnswers = can.CanDataF?.SurvAns?.Split('\r');
         if (surveyAnswers is not null)
         {
             foreach (var row in surveyAnswers)
