@@ -52,9 +52,9 @@ namespace PRIVEMEX.Data.MappingProfiles
 				.ForMember(dest => dest.SurvAgreeDisText, opt => opt.MapFrom(src => src.SurvAgreeDis))
 				.ForMember(dest => dest.SurvNotesText, opt => opt.MapFrom(src => src.SurvNotes))
 				.ForMember(dest => dest.SurvSourcesText, opt => opt.MapFrom(src => src.SurvSources))
-				.ForMember(dest => dest.SurvNotesJson, opt => opt.MapFrom(src => src.InfoOtherSrcNotesJson))
+				.ForMember(dest => dest.InfoOtherSrcNotesJson, opt => opt.MapFrom(src => src.InfoOtherSrcNotesJson))
 				.ForMember(dest => dest.SurvNotesJson, opt => opt.MapFrom(src => src.SurvNotesJson))
-				.ForMember(dest => dest.SurvNotesJson, opt => opt.MapFrom(src => src.FinSrcDocJson))
+				.ForMember(dest => dest.FinSrcDocJson, opt => opt.MapFrom(src => src.FinSrcDocJson))
 				;
 			#endregion
 			#endregion
@@ -114,9 +114,9 @@ namespace PRIVEMEX.Data.MappingProfiles
 				.ForMember(dest => dest.SurvAgreeDisText, opt => opt.MapFrom(src => src.SurvAgreeDis))
 				.ForMember(dest => dest.SurvNotesText, opt => opt.MapFrom(src => src.SurvNotes))
 				.ForMember(dest => dest.SurvSourcesText, opt => opt.MapFrom(src => src.SurvSources))
-				.ForMember(dest => dest.SurvNotesJson, opt => opt.MapFrom(src => src.InfoOtherSrcNotesJson))
+				.ForMember(dest => dest.InfoOtherSrcNotesJson, opt => opt.MapFrom(src => src.InfoOtherSrcNotesJson))
 				.ForMember(dest => dest.SurvNotesJson, opt => opt.MapFrom(src => src.SurvNotesJson))
-				.ForMember(dest => dest.SurvNotesJson, opt => opt.MapFrom(src => src.FinSrcDocJson))
+				.ForMember(dest => dest.FinSrcDocJson, opt => opt.MapFrom(src => src.FinSrcDocJson))
 				;
 
 			// Carries only the question, category, answer, notes, sources and notes JSON.
