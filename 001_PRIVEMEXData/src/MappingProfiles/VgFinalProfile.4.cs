@@ -55,7 +55,7 @@ namespace PRIVEMEX.Data.MappingProfiles
                 .ForMember(dest => dest.UrlLinks, opt => opt.MapFrom(src => src.CanUrlTypeFRs))
                 .ForMember(dest => dest.GradeK, opt => opt.MapFrom(src => src.GradeK))
                 .ForMember(dest => dest.Grade, opt => opt.Ignore())
-                .AfterMap((src, dest) => dest.Grade = LookupStatic.GetGrade(src.GradeK.Value))
+                .AfterMap((src, dest) => { if (src.GradeK.HasValue) dest.Grade = LookupStatic.GetGrade(src.GradeK.Value); })
                 .AfterMap((src, dest) => dest.DisplayGrade = GetDisplayGrade(src))
                 .AfterMap((src, dest) => dest.WinnerStatus = LookupStatic.GetWinnerStatus(src.WinnerStatusCode))
                 ;
@@ -76,7 +76,7 @@ namespace PRIVEMEX.Data.MappingProfiles
                 .ForMember(dest => dest.Questions, opt => opt.MapFrom(src => src.CanQuestFs))
                 .ForMember(dest => dest.UrlLinks, opt => opt.MapFrom(src => src.CanUrlTypeFRs))
                 .AfterMap((src, dest) => dest.WinnerStatus = LookupStatic.GetWinnerStatus(src.WinnerStatusCode))
-                .AfterMap((src, dest) => dest.Grade = LookupStatic.GetGrade(src.GradeK.Value))
+                .AfterMap((src, dest) => { if (src.GradeK.HasValue) dest.Grade = LookupStatic.GetGrade(src.GradeK.Value); })
                 ;
 
             CreateMap<RaceCandidateV, VgFinalRaceCandidateRecord>()
@@ -85,7 +85,7 @@ namespace PRIVEMEX.Data.MappingProfiles
                 .ForMember(dest => dest.HasEndorsements, opt => opt.MapFrom(src => src.HaveEndorsements != 0))
                 .ForMember(dest => dest.HasContributions, opt => opt.MapFrom(src => src.HaveContributions != 0))
                 .AfterMap((src, dest) => dest.WinnerStatus = LookupStatic.GetWinnerStatus(src.WinnerStatusCode))
-                .AfterMap((src, dest) => dest.Grade = LookupStatic.GetGrade(src.GradeK.Value))
+                .AfterMap((src, dest) => { if (src.GradeK.HasValue) dest.Grade = LookupStatic.GetGrade(src.GradeK.Value); })
                 ;
 
 
