@@ -31,6 +31,7 @@ public class AuthorizationModel
             {
                 AuthorizationItemK = modelToCopy.AuthorizationItem.AuthorizationItemK,
                 AuthorizationAreaK = modelToCopy.AuthorizationItem.AuthorizationAreaK,
+                AuthorizationItemTypeK = modelToCopy.AuthorizationItem.AuthorizationItemTypeK,
                 Description = modelToCopy.AuthorizationItem.Description,
                 Comments = modelToCopy.AuthorizationItem.Comments,
                 Enum = modelToCopy.AuthorizationItem.Enum,
@@ -56,7 +57,7 @@ public class AuthorizationModel
 
                 // The list itself is assigned, not copied, so the copy and the source share the
                 // same AccessLevelsAvailable instance.
-                if(modelToCopy.AuthorizationItem.AuthorizationItemType.AccessLevelsAvailable.Any())
+                if(modelToCopy.AuthorizationItem.AuthorizationItemType.AccessLevelsAvailable?.Any() == true)
                 {
                     AuthorizationItem.AuthorizationItemType.AccessLevelsAvailable = modelToCopy.AuthorizationItem.AuthorizationItemType.AccessLevelsAvailable;
                 }
