@@ -86,7 +86,7 @@ namespace PRIVEMEX.Data.Models.VG
             // fixed "No Answer":0 pair below. The same holds for the second object.
             for (int i = 0; i < answers.Length - 1; i++)
             {
-                sb.Append($"\"{answers[i].Text}\":{scoresScoreTrue[i]},");
+                sb.Append($"\"{System.Text.Json.JsonEncodedText.Encode(answers[i].Text)}\":{scoresScoreTrue[i]},");
             }
             sb.Append("\"No Answer\":0");
             sb.Append("},");
@@ -95,7 +95,7 @@ namespace PRIVEMEX.Data.Models.VG
             sb.Append("\"scoreFirstHighest\":false,");
             for (int i = 0; i < answers.Length - 1; i++)
             {
-                sb.Append($"\"{answers[i].Text}\":{scoresScoreFalse[i]},");
+                sb.Append($"\"{System.Text.Json.JsonEncodedText.Encode(answers[i].Text)}\":{scoresScoreFalse[i]},");
             }
             sb.Append("\"No Answer\":0");
             sb.Append("}");
@@ -123,7 +123,7 @@ namespace PRIVEMEX.Data.Models.VG
             {
                 for (int x = 0; x < ansCount; x++)
                 {
-                    scores[x] = 100 - ((x * 100) / (ansCount - 1));
+                    scores[x] = 100 - ((x * 100) / System.Math.Max(ansCount - 1, 1));
                 }
                 // Forces the last scorable option to the end value, whatever the integer division
                 // gave.
@@ -133,7 +133,7 @@ namespace PRIVEMEX.Data.Models.VG
             {
                 for (int x = 0; x < ansCount; x++)
                 {
-                    scores[x] = (x * 100) / (ansCount - 1);
+                    scores[x] = (x * 100) / System.Math.Max(ansCount - 1, 1);
                 }
                 scores[ansCount - 1] = 100;
             }
