@@ -30,8 +30,7 @@ namespace PRIVEMEX.Data.Models.VG
         public int GetHashCode([DisallowNull] QuestionnaireCategoryDisplayModel x)
         {
             if (x == null) return 0;
-            int hCCatId = x.CategoryK.GetHashCode();
-            return x.CategoryName.GetHashCode() ^ hCCatId;
+            return x.CategoryK.GetHashCode();
         }
     }
 }
