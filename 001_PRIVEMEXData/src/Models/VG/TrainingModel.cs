@@ -8,6 +8,7 @@ public class TrainingModel
 {
 	public int TrainingK { get; set; }
 	[Required(ErrorMessage = "It is required to select a host.")]
+	[Range(1, int.MaxValue, ErrorMessage = "It is required to select a host.")]
 	public int HostPersK { get; set; }
 	[Required(ErrorMessage = "The Type of the meeting is required.")]
 	[StringLength(1000, MinimumLength = 3, ErrorMessage = "The name must be between 3 and 1,000 characters.")]
