@@ -19,8 +19,8 @@ namespace PRIVEMEX.Data.Models.VG
         public string VoterWebContentK { get; set; }
 
         /// <summary>
-        /// Nullable; a pair with a null culture makes the culture filter in
-        /// VoterWebContentKvpsToJson throw.
+        /// Nullable; the culture filter in VoterWebContentKvpsToJson skips a pair with a null
+        /// culture.
         /// </summary>
         [StringLength(5)]
         [Unicode(false)]

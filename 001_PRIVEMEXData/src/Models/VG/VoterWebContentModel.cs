@@ -5,6 +5,7 @@ using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Linq;
 using System.Text;
+using System.Text.Json;
 
 namespace PRIVEMEX.Data.Models.VG
 {
@@ -50,18 +51,17 @@ namespace PRIVEMEX.Data.Models.VG
             StringBuilder jsonOut = new StringBuilder();
             jsonOut.Append("{");
             int counter = 0;
-            // Culture match ignores case; a null cultureInfoK, or a pair with a null CultureInfoK,
-            // throws.
-            foreach (VoterWebContentKeyValuePairModel pair in VoterWebContentKeyValuePairs.Where(x => x.CultureInfoK.ToLower() == cultureInfoK.ToLower()))
+            // Culture match ignores case; a null cultureInfoK throws, and a pair with a null
+            // CultureInfoK is skipped.
+            foreach (VoterWebContentKeyValuePairModel pair in VoterWebContentKeyValuePairs.Where(x => x.CultureInfoK?.ToLower() == cultureInfoK.ToLower()))
             {
                 if (counter!= 0)
                     jsonOut.Append(",");
 
-                // Labels and values are quoted without escaping, so a quote or backslash in the
-                // text gives invalid JSON.
-                jsonOut.Append($"\"{pair.Label}\"");
+                // Labels and values are escaped as JSON strings before quoting.
+                jsonOut.Append($"\"{JsonEncodedText.Encode(pair.Label ?? string.Empty)}\"");
                 jsonOut.Append(":");
-                jsonOut.Append($"\"{pair.Value}\"");
+                jsonOut.Append($"\"{JsonEncodedText.Encode(pair.Value ?? string.Empty)}\"");
                 counter++;
             }
             jsonOut.Append("}");
