@@ -157,7 +157,7 @@ namespace PRIVEMEX.Data.Models.VgFinal
         /// <summary>
         /// Uses non-short-circuit OR, so both Det fields are read and either being null throws.
         /// </summary>
-        public bool HaveScorecards => VoteRatConsDet.Length > 0 | VoteRatLibDet.Contains("NoteK");
+        public bool HaveScorecards => VoteRatConsDet.Length > 0 | VoteRatLibDet.Length > 0;
 
         public bool HaveLegacyFinSourceDocs => LegacyFinancialSourceDocuments.Count > 0;
 
