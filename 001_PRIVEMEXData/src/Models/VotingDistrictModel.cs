@@ -47,7 +47,7 @@ public class VotingDistrictComparer : IEqualityComparer<VotingDistrictModel>
 
     public int GetHashCode(VotingDistrictModel obj)
     {
-        // Hashes DistrictValue alone, not the VotingDistrict key.
-        return obj.DistrictValue.GetHashCode();
+        // Hashes the VotingDistrict key, which equal models always share.
+        return obj.VotingDistrict.GetHashCode();
     }
 }
