@@ -58,7 +58,7 @@ namespace PRIVEMEX.Data.Repositories.VG
 		public void Upsert(ArticleTagModel entityToUpsert)
 		{
 			//Run async tsks on it's own task
-			Task.Run(async () => await UpsertAsync(entityToUpsert));
+			Task.Run(async () => await UpsertAsync(entityToUpsert)).GetAwaiter().GetResult();
 		}
 
 		/// <summary>
