@@ -417,8 +417,8 @@ namespace PRIVEMEX.Data.Repositories.VG
 
 		public ArticleModel FindArticle(string pagename, string includeProperties = "")
 		{
-			// Always passes an empty include list, whatever includeProperties holds.
-			return Task.Run(async () => await FindArticleAsync(pagename, "")).GetAwaiter().GetResult();
+			// Passes the caller's include list through to the async method.
+			return Task.Run(async () => await FindArticleAsync(pagename, includeProperties)).GetAwaiter().GetResult();
 		}
 
 		public async Task<ArticleModel> FindArticleAsync(string pageName, string includeProperties = "")
