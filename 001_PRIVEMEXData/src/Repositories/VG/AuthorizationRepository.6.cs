@@ -55,12 +55,12 @@ public partial class AuthorizationRepository
     }
 
     /// <summary>
-    /// The task is started and not awaited, so the caller is not told when the save finishes or
-    /// whether it fails.
+    /// Blocks the caller until UpsertAsync completes, and any failure of the save is rethrown to
+    /// the caller.
     /// </summary>
     public void Upsert(AuthorizationItemTypeModel entityToUpsert)
     {
-        Task.Run(async () => { await UpsertAsync(entityToUpsert); });
+        Task.Run(async () => { await UpsertAsync(entityToUpsert); }).GetAwaiter().GetResult();
     }
 
     /// <summary>
