@@ -77,15 +77,23 @@ public partial class AuthorizationRepository
             /* Update */
             if (entityToUpsert.AuthorizationItemTypeK > 0 && entityToUpsert.AccessLevelK > 0)
             {
-                // If no row has this pair, objToUpsert is null.
+                // If no row has this pair, a new row is added.
                 objToUpsert = await context.AuthorizationItemTypeAccessLevelRs.SingleOrDefaultAsync(
                     x => x.AuthorizationItemTypeK == entityToUpsert.AuthorizationItemTypeK && 
                         x.AccessLevelK == entityToUpsert.AccessLevelK
                         );
 
-                _mapper.Map(entityToUpsert, objToUpsert);
+                if (objToUpsert == null)
+                {
+                    objToUpsert = _mapper.Map<AuthorizationItemTypeAccessLevelModel, AuthorizationItemTypeAccessLevelR>(entityToUpsert);
+                    context.AuthorizationItemTypeAccessLevelRs.Add(objToUpsert);
+                }
+                else
+                {
+                    _mapper.Map(entityToUpsert, objToUpsert);
 
-                context.AuthorizationItemTypeAccessLevelRs.Update(objToUpsert);
+                    context.AuthorizationItemTypeAccessLevelRs.Update(objToUpsert);
+                }
             }
             /* Insert */
             else
