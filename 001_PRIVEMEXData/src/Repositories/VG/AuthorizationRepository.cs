@@ -69,9 +69,9 @@ public partial class AuthorizationRepository : IAuthorizationRepository
 
     public void Upsert(AuthorizationModel entityToUpsert)
     {
-        // The task is started and not awaited, so the caller is not told when the save finishes or
-        // whether it fails, and the new key may not be written back yet when this returns.
-        Task.Run(async () => { await UpsertAsync(entityToUpsert); });
+        // The task is waited on, so the caller sees any failure of the save and the new key is
+        // written back before this returns.
+        Task.Run(async () => { await UpsertAsync(entityToUpsert); }).GetAwaiter().GetResult();
     }
 
     /// <summary>
