@@ -67,12 +67,11 @@ namespace PRIVEMEX.Data.Repositories.VG
         }
 
         /// <summary>
-        /// The returned task is not awaited, so this returns before the save finishes and any
-        /// exception stays on that task.
+        /// Blocks until the save finishes, so any exception reaches the caller.
         /// </summary>
         public void Upsert(ExportClientModel entityToUpsert)
         {
-            Task.Run(async () => await UpsertAsync(entityToUpsert).ConfigureAwait(false));
+            Task.Run(async () => await UpsertAsync(entityToUpsert).ConfigureAwait(false)).GetAwaiter().GetResult();
         }
         public async Task UpsertAsync(ExportClientModel entityToUpsert)
         {
