@@ -66,12 +66,11 @@ namespace PRIVEMEX.Data.Repositories.VG
         }
 
         /// <summary>
-        /// The save is started and not awaited, so completion and failures are not visible to the
-        /// caller.
+        /// Blocks until the save completes; failures surface to the caller.
         /// </summary>
         public void Upsert(ExportSubscriberModel entityToUpsert)
         {
-            Task.Run(async () => await UpsertAsync(entityToUpsert).ConfigureAwait(false));
+            Task.Run(async () => await UpsertAsync(entityToUpsert).ConfigureAwait(false)).GetAwaiter().GetResult();
         }
         public async Task UpsertAsync(ExportSubscriberModel entityToUpsert)
         {
