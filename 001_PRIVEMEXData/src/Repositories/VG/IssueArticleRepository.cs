@@ -70,9 +70,9 @@ namespace PRIVEMEX.Data.Repositories.VG
         #region Write
         public void Upsert(IssueArticleModel entityToUpsert)
         {
-            // The task is started but never awaited, so this returns before the save completes and
-            // any exception from UpsertAsync is not seen by the caller.
-            var findTask = Task.Run(async () => await UpsertAsync(entityToUpsert));
+            // Blocks the caller until UpsertAsync finishes, so the save and key write-back are done
+            // on return and any exception from UpsertAsync reaches the caller.
+            Task.Run(async () => await UpsertAsync(entityToUpsert)).GetAwaiter().GetResult();
         }
 
         public async Task UpsertAsync(IssueArticleModel entityToUpsert)
