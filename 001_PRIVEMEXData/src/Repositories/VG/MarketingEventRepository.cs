@@ -65,8 +65,7 @@ public class MarketingEventRepository : IMarketingEventRepository
     }
     public async Task UpsertAsync(MarketingEventModel entityToUpsert)
     {
-        // Any failure while saving is logged and swallowed, so the caller cannot tell whether the
-        // save happened and the model's key may stay unchanged.
+        // Any failure while saving is logged and then rethrown to the caller.
         try
         {
             using VGContext vgContext = DbContextFactory.NewContext<VGContext>(300);
@@ -94,6 +93,7 @@ public class MarketingEventRepository : IMarketingEventRepository
         catch (Exception ex)
         {
             await StaticLog.LogException(ex);
+            throw;
         }
     }
     /// <summary>
