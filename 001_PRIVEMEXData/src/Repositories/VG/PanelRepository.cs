@@ -142,9 +142,9 @@ namespace PRIVEMEX.Data.Repositories.VG
       foreach (var p in panels)
       {
         PanelModel panel = _mapper.Map<PanelModel>(p);
-        // Counts every membership row, including those with IsOnPanel false, and runs one query
+        // Counts only active membership rows (IsOnPanel true), and runs one query
         // per panel.
-        int panelists = context.PanelMemRTs.Where(x => x.PanelK == panel.PanelK).Count();
+        int panelists = context.PanelMemRTs.Where(x => x.PanelK == panel.PanelK && x.IsOnPanel).Count();
         res.Add(new PanelCandidateCountModel()
         {
           Panel = panel
