@@ -165,8 +165,8 @@ namespace PRIVEMEX.Data.Repositories.VG
 
             PersT? persTToUpdate = await context.PersTs.Where(p => p.PersK == entityToUpdate.PersK).FirstOrDefaultAsync();
 
-            // A missing row is a silent no-op, and save failures are only logged, never rethrown,
-            // so callers cannot tell whether anything was written.
+            // A missing row is a silent no-op; save failures are logged and then rethrown to the
+            // caller.
             try
             {
                 if (persTToUpdate != null)
@@ -191,6 +191,7 @@ namespace PRIVEMEX.Data.Repositories.VG
             catch (Exception oExcp)
             {
                 await StaticLog.LogException(oExcp);
+                throw;
             }
 
         }
