@@ -39,6 +39,11 @@ namespace PRIVEMEX.Data.Repositories.VG
 
                 var stateNT = await vgContext.StateNTs.FindAsync(person.StateK);
 
+                if (stateNT == null)
+                {
+                    return defaultContact;
+                }
+
                 var stateContact = await vgContext.PersTs.FindAsync(stateNT.PriveMexContactK);
 
                 var contactPersT = stateContact;
