@@ -169,7 +169,7 @@ namespace PRIVEMEX.Data.Repositories.VG
         /// </summary>
         /// <param name="entityToUpsert">The entity to upsert.</param>
         public void Upsert(QuestionAnswerModel entityToUpsert) =>
-            Task.Run(async () => await UpsertAsync(entityToUpsert));
+            Task.Run(async () => await UpsertAsync(entityToUpsert)).GetAwaiter().GetResult();
 
         /// <summary>
         /// Upserts the asynchronous.
@@ -331,7 +331,7 @@ namespace PRIVEMEX.Data.Repositories.VG
         /// </summary>
         /// <param name="entityToUpsert">The entity to upsert.</param>
         public void Upsert(QuestionAnswerTagModel entityToUpsert) =>
-            Task.Run(async () => await UpsertAsync(entityToUpsert));
+            Task.Run(async () => await UpsertAsync(entityToUpsert)).GetAwaiter().GetResult();
 
         /// <summary>
         /// Upserts the asynchronous.
