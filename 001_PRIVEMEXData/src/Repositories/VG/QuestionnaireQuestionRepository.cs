@@ -46,7 +46,7 @@ namespace PRIVEMEX.Data.Repositories.VG
         Task UpsertAsync(QuestionnaireQuestionModel entityToUpsert);
     }
 
-    public class QuestionnaireQuestionRepository : IQuestionnaireQuestionRepository
+    public partial class QuestionnaireQuestionRepository : IQuestionnaireQuestionRepository
     {
         internal readonly IMapper _mapper;
 
