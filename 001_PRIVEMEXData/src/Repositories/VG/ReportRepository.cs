@@ -33,7 +33,7 @@ namespace PRIVEMEX.Data.Repositories.VG
     /// Reads and writes report results; every method opens its own context and disposes it before
     /// returning, so no tracked entity outlives a call.
     /// </summary>
-    public class ReportRepository : IReportRepository
+    public partial class ReportRepository : IReportRepository
     {
         internal readonly IMapper _mapper;
         public ReportRepository(IMapper mapper)
