@@ -44,15 +44,16 @@ namespace PRIVEMEX.Data.Repositories.VG
             // Perform the combo update on the basis of insert/update
             try
             {
-                // Any failure here is swallowed, so the caller never learns that the save did not
+                // Any failure here is passed on, so the caller learns that the save did not
                 // happen.
                 await UpsertAsync(singletonEntity);
             }
             catch (Exception ex)
             {
-                // Because the exception is swallowed, the method completes normally even when
+                // The exception is passed on, so the method does not complete normally when
                 // nothing was saved.
                 ex.Swallow();
+                throw;
             }
 
         }
