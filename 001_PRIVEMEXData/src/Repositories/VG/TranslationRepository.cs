@@ -125,7 +125,7 @@ namespace PRIVEMEX.Data.Repositories.VG
 
         public void Upsert(TranslatableTableModel entityToUpsert)
         {
-            Task.Run(async () => { await UpsertAsync(entityToUpsert); });
+            Task.Run(async () => { await UpsertAsync(entityToUpsert); }).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -247,7 +247,7 @@ namespace PRIVEMEX.Data.Repositories.VG
 
         public void Upsert(TranslatableFieldModel entityToUpsert)
         {
-            Task.Run(async () => { await UpsertAsync(entityToUpsert); });
+            Task.Run(async () => { await UpsertAsync(entityToUpsert); }).GetAwaiter().GetResult();
         }
 
         /// <summary>
@@ -372,7 +372,7 @@ namespace PRIVEMEX.Data.Repositories.VG
 
         public void Upsert(TranslationDataModel entityToUpsert)
         {
-            Task.Run(async () => { await UpsertAsync(entityToUpsert); });
+            Task.Run(async () => { await UpsertAsync(entityToUpsert); }).GetAwaiter().GetResult();
         }
 
         /// <summary>
