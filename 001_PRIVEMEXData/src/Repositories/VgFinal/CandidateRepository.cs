@@ -873,9 +873,10 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
         }
 
         private async Task ProcessLegacyFromOtherSourcesNotes(CandidateProfileNotesModel candidate, Func<string, string, string, Task<string>> translateFunction = null) {
-            // The stored text must be a JSON array of notes; text that does not parse throws, and
-            // the catch in GetCandidateNotesAsync then returns an empty list for the whole call.
-            var infoOtherSources = JsonSerializer.Deserialize<List<PublishedNote>>(candidate.LegacyInfoOtherSrcNotesJson.SafeTrim()).ToList();
+            // Blank stored text holds no notes; other text must be a JSON array of notes. Text that
+            // does not parse throws, and the catch in GetCandidateNotesAsync then returns an empty
+            // list for the whole call.
+            var infoOtherSources = new PublishedNotes(candidate.LegacyInfoOtherSrcNotesJson);
 
             if (infoOtherSources.Any()) {
                 await CreateAndAddCandidateNotes(candidate, infoOtherSources, DbEnums.QuesT.FromOtherSources, translateFunction);
@@ -888,7 +889,7 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
         }
         
         private async Task ProcessLegacyFinancialSourceDocumentsNotes(CandidateProfileNotesModel candidate, Func<string, string, string, Task<string>> translateFunction = null) {
-            var finSrcDocNotes = JsonSerializer.Deserialize<List<PublishedNote>>(candidate.LegacyFinSrcDocJson.SafeTrim()).ToList();
+            var finSrcDocNotes = new PublishedNotes(candidate.LegacyFinSrcDocJson);
 
             if (finSrcDocNotes.Any()) {
                 await CreateAndAddCandidateNotes(candidate, finSrcDocNotes, DbEnums.QuesT.FinancialSourceDocuments, translateFunction);
@@ -1072,6 +1073,7 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
             await using var context = DbContextFactory.NewContext<VgFinalContext>();
             {
                 var canQuests = new List<CanDataF>();
+                int unconverted = 0;
                 // Only a call with startPage 1 enters the loop, because canQuests starts empty.
                 // After that, the loop keeps going while a page returns rows and startPage is
                 // below maxPages.
@@ -1087,11 +1089,12 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
                                 cq.CanK == cd.CanK
                             )
                         )
-                        .Skip((startPage - 1) * pageSize)
+                        .Skip(unconverted)
                         .Take(pageSize)
                         .ToListAsync();
 
                     foreach (var canQuest in canQuests) {
+                        int added = 0;
                         try {
                             string[] legacyCanQuestQuestions = canQuest.SurvQues.Split('\r');
                             string[] legacyCanQuestAgreeDis = canQuest.SurvAgreeDis.Split('\r');
@@ -1099,8 +1102,8 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
                             string[] legacyCanQuestNotes = canQuest.SurvNotes.Split('\r');
                             string[] legacyCanQuestSources = canQuest.SurvSources.Split('\r');
                             string[] legacyCanQuestCategories = canQuest.SurvCat.Split('\r');
-                            // A null notes-JSON field becomes a single empty entry, and the Length
-                            // > i + 1 check below then skips it.
+                            // A null notes-JSON field becomes a single empty entry, which holds no
+                            // notes.
                             string[] legacyCanQuestJsonNotes = canQuest.SurvNotesJson == null ? [""] : canQuest.SurvNotesJson.Split('\r');
 
                             int quesLength = legacyCanQuestQuestions.Length;
@@ -1113,14 +1116,14 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
                                         CanK = canQuest.CanK,
                                         OriginalSurveyK = 0,
                                         OriginalQuesK = 0,
-                                        OriginalCategoryK = legacyCanQuestCategories.Length > i + 1 ? legacyCanQuestCategories[i].SafeToInt(90) : 90
+                                        OriginalCategoryK = legacyCanQuestCategories.Length > i ? legacyCanQuestCategories[i].SafeToInt(90) : 90
                                     };
                                     // The answer index falls back to 255 under the same Length > i
-                                    // + 1 rule.
-                                    canQuestQuestion.AnswerIndex = legacyCanQuestAgreeDis.Length > i + 1 ? legacyCanQuestAgreeDis[i].SafeToInt(255) : 255;
+                                    // rule.
+                                    canQuestQuestion.AnswerIndex = legacyCanQuestAgreeDis.Length > i ? legacyCanQuestAgreeDis[i].SafeToInt(255) : 255;
 
                                     canQuestQuestion.EnglishLanguage.Question = legacyCanQuestQuestions[i].Trim();
-                                    if (legacyCanQuestAnswers.Length > i + 1) {
+                                    if (legacyCanQuestAnswers.Length > i) {
                                         if (legacyCanQuestAnswers[i].Trim().IsNullOrEmpty()) {
                                             canQuestQuestion.EnglishLanguage.Answer = "";
                                             canQuestQuestion.EnglishLanguage.Annotations = "";
@@ -1153,9 +1156,9 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
 
                                     // Question notes are added only to the model; they are saved
                                     // with the question when the mapped entity is added.
-                                    if (legacyCanQuestNotes.Length > i + 1 && !legacyCanQuestNotes[i].IsNullOrEmpty()) {
+                                    if (legacyCanQuestNotes.Length > i && !legacyCanQuestNotes[i].IsNullOrEmpty()) {
                                         var newNote = new CandidateQuestionNoteModel {
-                                            SourceUrl = legacyCanQuestSources.Length > i + 1 ? legacyCanQuestSources[i] : "",
+                                            SourceUrl = legacyCanQuestSources.Length > i ? legacyCanQuestSources[i] : "",
                                             SourceLinkText = ""
                                         };
                                         newNote.EnglishLanguage.Note = legacyCanQuestNotes[i];
@@ -1163,7 +1166,7 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
                                         canQuestQuestion.QuestionNotes.Add(newNote);
                                     }
 
-                                    if (legacyCanQuestJsonNotes.Length > i + 1) {
+                                    if (legacyCanQuestJsonNotes.Length > i) {
                                         var notes = new PublishedNotes(legacyCanQuestJsonNotes[i]);
                                         foreach (var note in notes) {
                                             if (!note.Note.Trim().IsNullOrEmpty()) {
@@ -1202,6 +1205,7 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
                                     // goes on.
                                     var dbCanQuest = _mapper.Map<CandidateQuestionModel, CanQuestF>(canQuestQuestion);
                                     context.CanQuestFs.Add(dbCanQuest);
+                                    added++;
                                 }
                                 catch (Exception e) {
                                     await StaticLog.LogException(e);
@@ -1210,6 +1214,9 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
                         }
                         catch (Exception e) {
                             await StaticLog.LogException(e);
+                        }
+                        if (added == 0) {
+                            unconverted++;
                         }
                     }
 
