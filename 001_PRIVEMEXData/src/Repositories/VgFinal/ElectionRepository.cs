@@ -447,7 +447,9 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
           throw new InvalidOperationException("The election does not exist to publish");
         }
 
-        // The old published election is removed and saved before the stored procedure runs.
+        // The old published election is removed and saved before the stored procedure runs, in
+        // one transaction with it.
+        await using var transaction = await context.Database.BeginTransactionAsync();
         if (electionToDelete != null) {
           context.ElecFs.Remove(electionToDelete);
         }
@@ -457,6 +459,7 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
         var sql = string.Empty;
         sql = "EXEC PublishElection {0}";
         await context.Database.ExecuteSqlRawAsync(sql, election.ElecK);
+        await transaction.CommitAsync();
         // The published row is read again after the procedure. It is null if the procedure created
         // no row at publicElecK.
         electionToDelete = context.ElecFs.Find(publicElecK);
@@ -586,7 +589,7 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
           PageSize = pageSize,
           Results = response,
           Page = page,
-          TotalCount = query.Count()
+          TotalCount = query.Count(e => e.RaceFs.Any() || e.BallotMeasureFs.Any())
         };
       }
     }
