@@ -98,6 +98,7 @@ namespace PRIVEMEX.Data.Repositories.VgHistory
 			{
 				await UpsertAsync(entityToUpsert);
 			});
+			task.Wait();
 		}
 
 		public async Task UpsertAsync(EmailListSubscriberModel entityToUpsert)
