@@ -159,9 +159,8 @@ namespace PRIVEMEX.Data.Services
             sb.Append(" FROM");
             sb.Append(" sys.objects o");
             sb.Append(" inner join sys.parameters p on o.object_id = p.object_id");
-            // Joining on system_type_id alone can repeat a parameter for user types sharing a base
-            // system type.
-            sb.Append(" inner join sys.types t on p.system_type_id = t.system_type_id");
+            // Joining on user_type_id matches exactly one type row per parameter.
+            sb.Append(" inner join sys.types t on p.user_type_id = t.user_type_id");
             sb.Append($" WHERE p.object_id={report.ObjectId}");
 
             List<PRIVEMEX_ReportParameter> response = new();
@@ -188,7 +187,7 @@ namespace PRIVEMEX.Data.Services
             sb.Append(" FROM");
             sb.Append(" sys.objects o");
             sb.Append(" inner join sys.Columns c on o.object_id = c.object_id");
-            sb.Append(" inner join sys.types t on c.system_type_id = t.system_type_id");
+            sb.Append(" inner join sys.types t on c.user_type_id = t.user_type_id");
             sb.Append($" WHERE o.object_id={report.ObjectId}");
 
             List<PRIVEMEX_ReportColumn> response = new();
