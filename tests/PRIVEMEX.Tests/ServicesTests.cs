@@ -137,9 +137,9 @@ public class ServicesTests
         await db.StringSetAsync(outside, "3");
         var cache = new DistributedCacheService(Options.Create(new RedisCacheOptions { Configuration = "127.0.0.1:6379", InstanceName = prefix }));
 
-        Assert.Equal(new[] { prefix + "one", prefix + "two" }, (await cache.GetKeysAsync()).OrderBy(x => x));
-        await cache.RemoveAsync(new[] { "one" });
-        Assert.Equal(new[] { prefix + "two" }, await cache.GetKeysAsync());
+        Assert.Equal(new[] { "one", "two" }, (await cache.GetKeysAsync()).OrderBy(x => x));
+        await cache.RemoveAsync((await cache.GetKeysAsync()).Where(x => x == "one").ToArray());
+        Assert.Equal(new[] { "two" }, await cache.GetKeysAsync());
         await Assert.ThrowsAsync<ArgumentNullException>(() => cache.RemoveAsync(null!));
         await cache.ClearAsync();
         Assert.Empty(await cache.GetKeysAsync());

@@ -58,9 +58,10 @@ end";
 
             var redisResult = await cache!.ScriptEvaluateAsync(GetKeysLuaScript, null, args);
 
-            // Returned keys include the InstanceName prefix, while RemoveAsync expects keys
-            // without it.
-            return ((RedisResult[])redisResult!).Select(x => x.ToString()).ToArray();
+            // Returned keys have the InstanceName prefix removed, matching what RemoveAsync
+            // expects.
+            int prefixLength = options.InstanceName?.Length ?? 0;
+            return ((RedisResult[])redisResult!).Select(x => x.ToString()!.Substring(prefixLength)).ToArray();
         }
 
         public async Task RemoveAsync(string[] keys)
