@@ -472,7 +472,7 @@ public class LookupService : ILookupService
             .Select(x => x.CodeK).ToArray();
         foreach (var substCode in substCodes)
         {
-            // The search ignores case, but the removal below uses the exact code text.
+            // Both the search and the removal below ignore case.
             if (officeText.IndexOf(substCode, StringComparison.CurrentCultureIgnoreCase) >= 0)
             {
                 // A code such as "[[X-th]]" is recorded as "[[X]]", so the ordinal and plain forms
@@ -484,7 +484,7 @@ public class LookupService : ILookupService
                 }
                 // Found codes are stripped from the text so that only unrecognised brackets are
                 // left for the check below.
-                officeText = officeText.Replace(substCode, "");
+                officeText = officeText.Replace(substCode, "", StringComparison.CurrentCultureIgnoreCase);
             }
         }
         // Any leftover bracket marks an unknown or malformed code. The message shows the text from
