@@ -161,6 +161,7 @@ namespace PRIVEMEX.Data.Services
 		{
 			if (QuestionnaireTaker == null || Questionnaire == null)
 			{
+				Answers = null;
 				return;
 			}
 
@@ -258,6 +259,7 @@ namespace PRIVEMEX.Data.Services
 		{
 			if (QuestionnaireTaker == null || Questionnaire == null)
 			{
+				PersonQuestionnaireLink = null;
 				return;
 			}
 
