@@ -86,15 +86,19 @@ public static class Cicero
             {
                 // Send it to Cicero and get back the data
                 var response = await client.GetAsync(uri);
-                // The body is returned for any status code, so an error response's body is passed
-                // on as if it were data and parsed by the caller.
+                // A forbidden status means the credits are used up; any other non-success status
+                // throws so that no error body is passed on as data.
+                if (response.StatusCode == HttpStatusCode.Forbidden)
+                    throw new WebException("Forbidden", WebExceptionStatus.ProtocolError);
+                response.EnsureSuccessStatusCode();
                 jsonResult = await response.Content.ReadAsStringAsync();
             }
             // If there is an error in the response, throw it.
             catch (WebException webEx)
             {
-                if (webEx.Response is HttpWebResponse &&
-                    (webEx.Response as HttpWebResponse).StatusCode == HttpStatusCode.Forbidden)
+                if (webEx.Status == WebExceptionStatus.ProtocolError ||
+                    (webEx.Response is HttpWebResponse &&
+                    (webEx.Response as HttpWebResponse).StatusCode == HttpStatusCode.Forbidden))
                     throw new Exception(
                         "URGENT: We are out of Cicero credits. tordeVik.com cannot find political districts for new voters until this is fixed.",
                         webEx);
@@ -134,7 +138,7 @@ public static class Cicero
             return null;
 
         // The Non-Legislative query which will get the school districts
-        districts.AddRange(GetNonGeoCodedSchoolDistricts(ciceroQuery));
+        districts.AddRange(GetNonGeoCodedSchoolDistricts(ciceroQuery) ?? Enumerable.Empty<CiceroDistrict>());
 
         // Must run before FixNullOcdId but after school districts are added; only lower-chamber
         // types are touched here.
