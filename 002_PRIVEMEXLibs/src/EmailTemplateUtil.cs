@@ -67,7 +67,7 @@ namespace PRIVEMEX.Libs
             {
                 return canDelete; // can't delete Global email templates
             };
-            canDelete = true;
+            canDelete = signedInPerson.IsAuthorized(AuthorizationItem.SETUP_EmailTemplates_Delete);
             return canDelete;
         }
         public static bool CanCopyTemplate(PersonModel signedInPerson, EmailTemplateModel emailTemplate)
