@@ -452,12 +452,12 @@ public static class FormatUtil
 
   public static string TwoDigitYear(string? year)
   {
-    // Longer inputs keep their first two characters, so "2024" gives "20", not "24".
+    // Longer inputs keep their last two characters, so "2024" gives "24", not "20".
     if (year == null) { return "00"; }
     year = year.Trim();
     if (year.Length == 0) { return "00"; }
     if (year.Length == 1) { return "0" + year; }
-    if(year.Length > 2) { return year.Substring(0,2); }
+    if(year.Length > 2) { return year.Substring(year.Length - 2); }
     return year;
   }
 
