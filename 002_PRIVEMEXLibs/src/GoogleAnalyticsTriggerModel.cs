@@ -1,4 +1,5 @@
 using System.Text;
+using System.Text.Json;
 
 namespace PRIVEMEX.Libs
 {
@@ -14,25 +15,27 @@ namespace PRIVEMEX.Libs
         public TimerSpec? timerSpec { get; set; } = null;
 
         /// <summary>
-        /// Builds a JSON fragment by hand. Values are not escaped, so a quote in any field produces
-        /// invalid JSON. timerSpec is not written.
+        /// Builds a JSON fragment by hand. Values are escaped as JSON string content.
+        /// timerSpec is not written.
         /// </summary>
         public override string ToString()
         {
             StringBuilder res = new StringBuilder();
             res.Append("\"button\": {");
-            res.Append($"\"selector\":\"{selector}\",");
-            res.Append($"\"on\":\"{on}\",");
+            res.Append($"\"selector\":\"{EscapeJson(selector)}\",");
+            res.Append($"\"on\":\"{EscapeJson(on)}\",");
             res.Append("\"request\": \"request\",");
             res.Append("\"vars\": {");
-            res.Append($"\"event_name\":\"{event_name}\",");
+            res.Append($"\"event_name\":\"{EscapeJson(event_name)}\",");
             res.Append("\"method\":\"Google\",");
-            res.Append($"\"event_category\":\"{event_category}\",");
-            res.Append($"\"event_label\":\"{event_label}\",");
-            res.Append($"\"value\":\"{value}\"");
+            res.Append($"\"event_category\":\"{EscapeJson(event_category)}\",");
+            res.Append($"\"event_label\":\"{EscapeJson(event_label)}\",");
+            res.Append($"\"value\":\"{EscapeJson(value)}\"");
             res.Append("} }");
             return res.ToString();
         }
+
+        private static string EscapeJson(string s) => s == null ? s : JsonEncodedText.Encode(s).ToString();
     }
 
     public class TimerSpec
