@@ -350,6 +350,7 @@ namespace PRIVEMEX.Libs
                     // static field with no lock, so concurrent requests can both pass this check.
                     if (DateTime.UtcNow > sLastCatastrophe.AddMinutes(15)) // To avoid filling mailboxes with infinite messages in a cascade catastrophe.
                     {
+                        db.ChangeTracker.Clear();
                         db.EmailQueueTs.Add(new EmailQueueT
                         {
                             Subject = $"ERROR on site {SiteK} during error processing: {ex2.GetType().Name} {ex2.Message}"
@@ -477,6 +478,7 @@ namespace PRIVEMEX.Libs
                 {
                     if (DateTime.UtcNow > sLastCatastrophe.AddMinutes(15)) // To avoid filling mailboxes with infinite messages in a cascade catastrophe.
                     {
+                        sidesDb.ChangeTracker.Clear();
                         sidesDb.EmailQueueTs.Add(new EmailQueueT
                         {
                             Subject = $"ERROR on site {SiteK} during error processing: {ex2.GetType().Name} {ex2.Message}"
