@@ -71,12 +71,13 @@ namespace PRIVEMEX.Libs
             {
                 // The keys are upper-cased so that Find and FindKeysByPrefix match without regard
                 // to case. Two partners whose keys differ only in case would make Add throw.
-                PartnerTs = new Dictionary<string, PartnerT>();
+                var partnerTs = new Dictionary<string, PartnerT>();
                 foreach (var _pt in _context.PartnerTs)
                 {
                     if (_pt.IsActive.Value)
-                        PartnerTs.Add(_pt.PartnerK.ToUpper(), _pt);
+                        partnerTs.Add(_pt.PartnerK.ToUpper(), _pt);
                 }
+                PartnerTs = partnerTs;
 
                 EndorsedCanKs = new Dictionary<string, List<int>>();
             }
