@@ -90,8 +90,8 @@ namespace PRIVEMEX.Libs.PrivemexApi
         }
 
         /// <summary>
-        /// Returns on any reply that carries content, whatever its status. It throws only when the
-        /// content is null.
+        /// Returns on a 2xx reply that carries content. Any other status throws, using the body as
+        /// the message. It also throws when the content is null.
         /// </summary>
         public async Task DeleteAsync<T>(string endpoint) where T : class
         {
@@ -103,6 +103,11 @@ namespace PRIVEMEX.Libs.PrivemexApi
                 if (httpResponse.Content != null)
                 {
                     var content = await httpResponse.Content.ReadAsStringAsync();
+                    if (!httpResponse.IsSuccessStatusCode)
+                        throw new HttpResponseException(content)
+                        {
+                            ResponseCode = (int)httpResponse.StatusCode
+                        };
                     return;
                 }
 
