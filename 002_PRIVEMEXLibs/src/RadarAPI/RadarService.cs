@@ -73,8 +73,8 @@ public class RadarService : IRadarService
             throw new ArgumentException("Must search for an address", nameof(request));
         }
 
-        var query = $@"?query={request.PartialAddress}&countryCode=US&layers=address";
-        query = request.Near.IsNullOrEmpty() ? query : $"{query}&near={request.Near}";
+        var query = $@"?query={WebUtility.UrlEncode(request.PartialAddress)}&countryCode=US&layers=address";
+        query = request.Near.IsNullOrEmpty() ? query : $"{query}&near={WebUtility.UrlEncode(request.Near)}";
         // When Layers is set, it is sent as a second layers parameter after the fixed address
         // layer.
         query = request.Layers.IsNullOrEmpty() ? query : $"{query}&layers={request.Layers}";
@@ -101,15 +101,15 @@ public class RadarService : IRadarService
         }
 
         var query = $@"?countryCode={request.CountryCode}";
-        query = $@"{query}&stateCode={request.StateCode}";
-        query = $@"{query}&postalCode={request.PostalCode}";
-        // Of the query values, only City is URL-encoded here.
+        query = $@"{query}&stateCode={WebUtility.UrlEncode(request.StateCode)}";
+        query = $@"{query}&postalCode={WebUtility.UrlEncode(request.PostalCode)}";
+        // Of the query values, all but the country code are URL-encoded here.
         query = $@"{query}&city={WebUtility.UrlEncode(request.City)}";
 
-        query = request.AddressLabel.IsNullOrEmpty() ? query : $"{query}&addressLabel={request.AddressLabel}";
-        query = request.Street.IsNullOrEmpty() ? query : $"{query}&street={request.Street}";
-        query = request.Unit.IsNullOrEmpty() ? query : $"{query}&unit={request.Unit}";
-        query = request.Number.IsNullOrEmpty() ? query : $"{query}&number={request.Number}";
+        query = request.AddressLabel.IsNullOrEmpty() ? query : $"{query}&addressLabel={WebUtility.UrlEncode(request.AddressLabel)}";
+        query = request.Street.IsNullOrEmpty() ? query : $"{query}&street={WebUtility.UrlEncode(request.Street)}";
+        query = request.Unit.IsNullOrEmpty() ? query : $"{query}&unit={WebUtility.UrlEncode(request.Unit)}";
+        query = request.Number.IsNullOrEmpty() ? query : $"{query}&number={WebUtility.UrlEncode(request.Number)}";
 
 
         var endpoint = "addresses/validate" + query;
