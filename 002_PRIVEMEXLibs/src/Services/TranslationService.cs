@@ -63,8 +63,11 @@ public class TranslationService : ITranslationService
         // again.
         if (cached == null || !cached.SourceText.IsNullOrEmpty() && cached.TargetText.IsNullOrEmpty())
         {
-            // DeepL is always called from English to Spanish, whatever culture values are passed.
-            targetText = await _deeplService.TranslateString(source, "en", "es");
+            // DeepL is called with the language part of the passed source and target cultures; an
+            // English target keeps its region, as DeepL takes "en-US" or "en-GB" there, not "en".
+            var targetLanguage = targetCulture.Split('-')[0].ToLower();
+            targetText = await _deeplService.TranslateString(source, sourceCulture.Split('-')[0].ToLower(),
+                targetLanguage == "en" ? targetCulture : targetLanguage);
             // Empty results are not cached, so the next call asks DeepL again.
             if (!targetText.IsNullOrEmpty())
             {
