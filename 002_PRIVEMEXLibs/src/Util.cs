@@ -48,7 +48,7 @@ namespace PRIVEMEX.Libs
                         // objects, and nulls, are written with an empty value.
                         PropertyInfo prop = obj.GetType().GetProperty("Text");
                         if (prop != default(PropertyInfo))
-                            s = prop.GetValue(obj).ToString();
+                            s = prop.GetValue(obj)?.ToString() ?? "";
                     }
                     result.Add(pi.Name + "|" + s);
                 }
@@ -82,9 +82,9 @@ namespace PRIVEMEX.Libs
                     // The ¶ mark separates old from new. PropFixSep later swaps it for a styled
                     // arrow. For example, "Name: Ann¶Anne".
                     result.AppendFormat("\r\n<span class='th'>{0}:</span> {1}¶{2}"
-                       , oldParts[0]
-                       , oldParts[1].ShowEmpty()
-                       , newParts[1].ShowEmpty()
+                       , HttpUtility.HtmlEncode(oldParts[0])
+                       , HttpUtility.HtmlEncode(oldParts[1]).ShowEmpty()
+                       , HttpUtility.HtmlEncode(newParts[1]).ShowEmpty()
                        );
                     i++;
                 }
