@@ -430,12 +430,11 @@ namespace PRIVEMEX.Libs.Virtuous
                     {
                         var httpContent = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
                         var post = BaseURL.TrimEnd('/') + "/" + endpoint;
-                        // The response is ignored, so a non-2xx status is not reported; only
-                        // transport exceptions surface.
-                        await httpClient.PutAsync(post, httpContent);
+                        // A non-2xx status throws, as do transport exceptions.
+                        (await httpClient.PutAsync(post, httpContent)).EnsureSuccessStatusCode();
                     }
                     else
-                        await httpClient.PutAsync(BaseURL + endpoint, null);
+                        (await httpClient.PutAsync(BaseURL + endpoint, null)).EnsureSuccessStatusCode();
                     return;
                 }
                 catch (Exception ex)
