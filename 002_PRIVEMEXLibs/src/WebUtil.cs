@@ -47,9 +47,10 @@ namespace PRIVEMEX.Libs
                 return false;
             }
 
-            // The match is not anchored, so a URL passes if any substring fits the pattern. The
-            // unescaped "." in "([\w-]+.)" matches any character, not just a dot.
-            var pattern = @"(http[s]?://)([w]{3}[.])?([\w-]+.)+([.][\w]{2,6})(/[a-zA-Z0-9-./?%&=]*)*";
+            // The match is anchored at both ends, so the whole text must be one URL with no spaces.
+            // Host labels are separated by literal dots, and a port, path, query or fragment may
+            // follow the host.
+            var pattern = @"^(http[s]?://)([w]{3}[.])?([\w-]+[.])*[\w-]+([.][\w]{2,6})([:/?#]\S*)?$";
             var regex = new Regex(pattern);
 
             return regex.Match(url.Trim()).Success;
