@@ -18,5 +18,5 @@ public record CandidateProfileScorecardModel
     /// Uses the non-short-circuit or, so both sides are always evaluated; both fields default to
     /// empty strings rather than null.
     /// </summary>
-    public bool HaveScorecards => VoteRatConsDet.Length > 0 | VoteRatLibDet.Contains("NoteK");
+    public bool HaveScorecards => VoteRatConsDet.Length > 0 | VoteRatLibDet.Length > 0;
 }

@@ -150,7 +150,7 @@ public record VgFinalCandidateDataRecord
     /// <summary>
     ///     Determines if a candidate has any scorecard details.
     /// </summary>
-    public bool HaveScorecards => VoteRatConsDet.Length > 0 | VoteRatLibDet.Contains("NoteK");
+    public bool HaveScorecards => VoteRatConsDet.Length > 0 | VoteRatLibDet.Length > 0;
 
     /// <summary>
     ///     Determines if a candidate has any legacy financial source documents.
