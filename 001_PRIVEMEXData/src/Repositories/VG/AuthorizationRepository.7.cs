@@ -56,12 +56,11 @@ public partial class AuthorizationRepository
     }
 
     /// <summary>
-    /// The task is started and not awaited, so the caller is not told when the save finishes or
-    /// whether it fails.
+    /// Blocks the caller until UpsertAsync completes, so a failed save is thrown to the caller.
     /// </summary>
     public void Upsert(AuthorizationItemTypeAccessLevelModel entityToUpsert)
     {
-        Task.Run(async () => { await UpsertAsync(entityToUpsert); });
+        Task.Run(async () => { await UpsertAsync(entityToUpsert); }).GetAwaiter().GetResult();
     }
 
     /// <summary>

@@ -74,7 +74,7 @@ public class PostCardMailingRepository : IPostCardMailingRepository
 
     public void Upsert(PostCardCreativeModel entityToUpsert)
     {
-        Task.Run(async () => await UpsertAsync(entityToUpsert));
+        Task.Run(async () => await UpsertAsync(entityToUpsert)).GetAwaiter().GetResult();
     }
 
     public async Task UpsertAsync(PostCardCreativeModel entityToUpsert)
@@ -194,7 +194,7 @@ public class PostCardMailingRepository : IPostCardMailingRepository
 
     public void Upsert(PostCardLandingPageModel entityToUpsert)
     {
-        Task.Run(async () => await UpsertAsync(entityToUpsert));
+        Task.Run(async () => await UpsertAsync(entityToUpsert)).GetAwaiter().GetResult();
     }
 
     public async Task UpsertAsync(PostCardLandingPageModel entityToUpsert)
@@ -287,7 +287,7 @@ public class PostCardMailingRepository : IPostCardMailingRepository
 
     public void Upsert(PostCardPremiumModel entityToUpsert)
     {
-        Task.Run(async () => await UpsertAsync(entityToUpsert));
+        Task.Run(async () => await UpsertAsync(entityToUpsert)).GetAwaiter().GetResult();
     }
 
     public async Task UpsertAsync(PostCardPremiumModel entityToUpsert)
@@ -471,7 +471,7 @@ public class PostCardMailingRepository : IPostCardMailingRepository
 
     public void Upsert(PostcardPagenamModel entityToUpsert)
     {
-        Task.Run(async () => await UpsertAsync(entityToUpsert));
+        Task.Run(async () => await UpsertAsync(entityToUpsert)).GetAwaiter().GetResult();
     }
 
     public async Task UpsertAsync(PostcardPagenamModel entityToUpsert)
