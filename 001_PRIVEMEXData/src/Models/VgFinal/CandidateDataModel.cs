@@ -143,12 +143,12 @@ namespace PRIVEMEX.Data.Models.VgFinal
         public int GiftPctLib => 100 - GiftPctCons;
 
         /// <summary>
-        /// A null column yields an empty list; otherwise the JSON is trimmed and must hold a list,
-        /// or deserializing throws.
+        /// A null or blank column yields an empty list; otherwise the JSON must hold a list, or
+        /// deserializing throws.
         /// </summary>
-        public List<PublishedNote> LegacyFinancialSourceDocuments => LegacyFinSrcDocJson == null ? new List<PublishedNote>() : JsonSerializer.Deserialize<List<PublishedNote>>(LegacyFinSrcDocJson.SafeTrim()!)!.ToList();
+        public List<PublishedNote> LegacyFinancialSourceDocuments => new PublishedNotes(LegacyFinSrcDocJson);
 
-        public List<PublishedNote> LegacyOtherInformationNotes => LegacyInfoOtherSrcNotesJson == null ? new List<PublishedNote>() : JsonSerializer.Deserialize<List<PublishedNote>>(LegacyInfoOtherSrcNotesJson.SafeTrim()!)!.ToList();
+        public List<PublishedNote> LegacyOtherInformationNotes => new PublishedNotes(LegacyInfoOtherSrcNotesJson);
 
         public bool HaveEndorsements => EndorseCount > 0;
 

@@ -119,21 +119,19 @@ public record VgFinalCandidateDataRecord
     {
         get
         {
-            return LegacyFinSrcDocJson == null ? new List<PublishedNote>() : JsonSerializer.Deserialize<List<PublishedNote>>(LegacyFinSrcDocJson.SafeTrim()).ToList();
+            return new PublishedNotes(LegacyFinSrcDocJson);
         }
     }
 
     /// <summary>
     /// Like LegacyFinancialSourceDocuments, this parses the stored JSON on each read and yields an
-    /// empty list only when the field is null.
+    /// empty list when the field is null or blank.
     /// </summary>
     public List<PublishedNote> LegacyOtherInformationNotes
     {
         get
         {
-            return LegacyInfoOtherSrcNotesJson == null
-                ? new List<PublishedNote>()
-                : JsonSerializer.Deserialize<List<PublishedNote>>(LegacyInfoOtherSrcNotesJson.SafeTrim()).ToList();
+            return new PublishedNotes(LegacyInfoOtherSrcNotesJson);
         }
     }
 
