@@ -282,7 +282,11 @@ namespace PRIVEMEX.Data.Services
 
 		private async Task SetQuestionnaireCategories()
 		{
-			if (Questionnaire == null) return;
+			if (Questionnaire == null)
+			{
+				QuestionnaireCategoryDisplays = null;
+				return;
+			}
 
 			QuestionnaireCategoryDisplays = await Task.FromResult(Questionnaire.QuestionLinks.Select(x => new QuestionnaireCategoryDisplayModel()
 			{
