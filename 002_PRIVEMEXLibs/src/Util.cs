@@ -63,7 +63,7 @@ namespace PRIVEMEX.Libs
             // With no old values, such as a new record, every "Name|value" is listed as "Name =
             // value".
             if (oldPvs == null)
-                return string.Join(", ", newPvs).Replace("|", " = ");
+                return HttpUtility.HtmlEncode(string.Join(", ", newPvs)).Replace("|", " = ");
 
             var result = new System.Text.StringBuilder(500);
             int i = 0;
