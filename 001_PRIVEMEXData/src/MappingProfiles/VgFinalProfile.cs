@@ -195,11 +195,12 @@ namespace PRIVEMEX.Data.MappingProfiles
                 .ForMember(dest => dest.LegacySurvNotesJson, opt => opt.Ignore())
                 ;
             
-            // Only the legacy notes and financial-source members are excluded for this view.
+            // The legacy notes and financial-source members are read from their stored columns, which
+            // the notes read converts when a candidate has no stored notes.
             CreateMap<CanDataF, CandidateProfileNotesModel>()
-                .ForMember(dest => dest.LegacyInfoOtherSrc, opt => opt.Ignore())
-                .ForMember(dest => dest.LegacyInfoOtherSrcNotesJson, opt => opt.Ignore())
-                .ForMember(dest => dest.LegacyFinSrcDocJson, opt => opt.Ignore())
+                .ForMember(dest => dest.LegacyInfoOtherSrc, opt => opt.MapFrom(src => src.InfoOtherSrc))
+                .ForMember(dest => dest.LegacyInfoOtherSrcNotesJson, opt => opt.MapFrom(src => src.InfoOtherSrcNotesJson))
+                .ForMember(dest => dest.LegacyFinSrcDocJson, opt => opt.MapFrom(src => src.FinSrcDocJson))
                 ;
 
             CreateMap<CanQuestF, CandidateQuestionModel>()
