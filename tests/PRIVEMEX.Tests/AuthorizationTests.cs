@@ -41,6 +41,11 @@ public class AuthorizationTests
         Assert.Equal(new[] { ("en-US", "Hello"), ("es-US", "Hola") },
             (await translations.GetAsync(new List<Expression<Func<TranslationDataT, bool>>> { t => t.TranslatableTableK == 120 && t.ObjectIntK == objectK }))
                 .OrderBy(t => t.CultureInfoK).Select(t => (t.CultureInfoK, t.Value)));
+
+        // The synchronous Upsert has saved the row and handed back its key when it returns.
+        var bye = new TranslationDataModel { TranslatableTableK = 120, TranslatableFieldK = 1, CultureInfoK = "en-US", ObjectIntK = QuestionnaireTests.NewCanK(), Value = "Bye" };
+        translations.Upsert(bye);
+        Assert.Equal("Bye", Assert.Single(await translations.GetAsync(new List<Expression<Func<TranslationDataT, bool>>> { t => t.TranslationDataK == bye.TranslationDataK })).Value);
     }
 
     [Fact]

@@ -64,5 +64,7 @@ public class CiceroTests
         Assert.Null(fresh);
         Assert.Null(Cicero.GetNonGeoCodedLD(new CiceroQuery(lat, lon, CiceroQuery.Api.Legislative_District)));
         Assert.Empty(Cicero.GetNonGeoCodedOfficials(new CiceroQuery(lat, lon, CiceroQuery.Api.Official)));
+        // An error reply throws rather than being passed on as data.
+        Assert.ThrowsAny<Exception>(() => Cicero.GetCiceroAPIJsonAsync("legislative_district", "&lat=north").GetAwaiter().GetResult());
     }
 }

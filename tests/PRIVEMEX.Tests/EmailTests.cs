@@ -4,11 +4,13 @@ using PRIVEMEX.Data.Db._Customization.Contexts;
 using PRIVEMEX.Data.Db.Context;
 using PRIVEMEX.Data.Db.VG;
 using PRIVEMEX.Data.Db.VgLogs;
+using PRIVEMEX.Data.Models.VG;
 using PRIVEMEX.Data.Models.VgHistory;
 using PRIVEMEX.Data.Models.VgLogs;
 using PRIVEMEX.Data.Repositories.VG;
 using PRIVEMEX.Data.Repositories.VgLogs;
 using PRIVEMEX.Data.Services;
+using PRIVEMEX.Libs;
 using PRIVEMEX.Libs.Services;
 using Xunit;
 using static PRIVEMEX.Data.Libs.DbEnums;
@@ -90,6 +92,12 @@ public class EmailTests
         Assert.Equal("To staff, changed", (await templates.GetByID(toStaff.EmailTemplateK)).Subj);
         model.EmailTemplateK = -1;
         Assert.Null(await templates.Update(model));
+
+        // Only a person with the delete right may delete an unused custom template.
+        var unused = new EmailTemplateModel { EmailCatK = "C" };
+        var deleter = new PersonModel { AuthorizationRoles = [new() { AuthorizationRole = new() { Authorizations = [new() { AuthorizationItem = new() { AuthorizationItemK = (int)AuthorizationItem.SETUP_EmailTemplates_Delete }, AccessLevelK = (int)AccessLevel.RW }] } }] };
+        Assert.False(EmailTemplateUtil.CanDeleteTemplate(new PersonModel(), unused));
+        Assert.True(EmailTemplateUtil.CanDeleteTemplate(deleter, unused));
 
         templates.Delete(toCoordinator.EmailTemplateK);
         Assert.Null(await templates.GetByID(toCoordinator.EmailTemplateK));

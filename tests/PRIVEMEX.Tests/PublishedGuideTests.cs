@@ -6,6 +6,7 @@ using PRIVEMEX.Data.Db.VG;
 using PRIVEMEX.Data.Db.VgFinal;
 using PRIVEMEX.Data.Models.VgFinal;
 using PRIVEMEX.Data.Repositories.VgFinal;
+using PRIVEMEX.Data.Libs;
 using Xunit;
 
 namespace PRIVEMEX.Tests;
@@ -328,6 +329,7 @@ public class PublishedGuideTests
         data.SurvAns = "Yes&nbsp;&nbsp;&nbsp; see record\rNo";
         data.SurvNotes = "Voted for the cut\r";
         data.SurvSources = "https://src.example.org\r";
+        data.InfoOtherSrc = "Seen at the rally";
         await candidates.UpsertAsync(data);
         List<System.Linq.Expressions.Expression<Func<CanDataF, bool>>> filter = [d => d.ElecK == elecK && d.CanK == 601];
 
@@ -339,6 +341,9 @@ public class PublishedGuideTests
         Assert.Equal(new[] { "Lower taxes?", "Build the wall?" }, stored.Select(q => q.EnglishQuestion));
         Assert.Equal(("Voted for the cut", "https://src.example.org"), (stored[0].QuestionNotes.Single().EnglishLanguage.Note, stored[0].QuestionNotes.Single().SourceUrl));
         Assert.Empty(stored[1].QuestionNotes);
+        // Legacy notes are converted from the stored text; blank notes JSON holds no notes.
+        var notes = (await candidates.GetCandidateNotesAsync(filter, DbEnums.QuesT.FromOtherSources)).Single().Notes;
+        Assert.Equal("Seen at the rally", Assert.Single(notes).EnglishLanguage.Note);
     }
 
     [Fact]

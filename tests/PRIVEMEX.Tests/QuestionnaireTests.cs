@@ -46,6 +46,10 @@ public class QuestionnaireTests
         var answers = await surveys.GetAsync(a => a.CanK == canK, "AnsLs.TranslationDataT");
         Assert.Equal(new[] { (first.QuesK, "Yes"), (second.QuesK, "No") },
             answers.OrderBy(a => a.QuesK).Select(a => (a.QuesK, a.EnglishAnsText)));
+
+        // A single real option is scored 0 first and 100 second; its quoted text stays one JSON key.
+        var matrix = System.Text.Json.JsonDocument.Parse(new QuestionnaireAnswerTypeModel { Answers = "Say \"yes\"" }.GetScoringMatrixAsJson()).RootElement;
+        Assert.Equal((0, 100), (matrix[0].GetProperty("Say \"yes\"").GetInt32(), matrix[1].GetProperty("Say \"yes\"").GetInt32()));
     }
 
     [Fact]
@@ -74,6 +78,10 @@ public class QuestionnaireTests
         Assert.Equal(new[] { tag + " first", tag + " second" }, service.Agreements.Where(a => a.StartsWith(tag)));
         Assert.False(service.IsReadOnly);
         Assert.Equal(surveyK, (await scope.Get<IPersRepository>().GetQuestionnaireLinksByIDs(taker.PersK, surveyK)).SurveyK);
+
+        // A new taker with no questionnaire keeps nothing of the previous one.
+        await service.UpdateQuestionTaker(new PersonModel { PersK = NewCanK(), StateK = "TX", PersRecordTypeK = (int)DbEnums.PersRecordType.Candidate });
+        Assert.All(new object[] { service.Answers, service.QuestionnaireCategoryDisplays, service.PersonQuestionnaireLink }, Assert.Null);
     }
 
     [Fact]

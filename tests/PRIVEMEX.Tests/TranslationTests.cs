@@ -56,6 +56,7 @@ public class TranslationTests
         Assert.Equal($"[ES] {empty}", await translation.TranslateAsync(empty));
         Assert.Equal($"[ES] {hit}", await translation.TranslateAsync(hit, "fr-FR"));
         Assert.Equal(before + empty.Length + hit.Length, (await deepl.CheckUsage()).Character!.Count);
+        Assert.Equal($"[EN-US] Hola {unique}", await translation.TranslateAsync($"Hola {unique}", "es-US", "en-US"));
     }
 
     private static CacheTranslationModel Cached(string source, string target) => new()
