@@ -118,8 +118,8 @@ namespace PRIVEMEX.Libs
             }
             // Dashes become spaces so a name written with a dash still matches the stored name
             // with a space.
-            var lowerAlpha = stateName.Replace("-", " ");
-            var state = _lookupService.USStates.Where(x => String.Equals(x.Text, lowerAlpha, StringComparison.CurrentCultureIgnoreCase)).FirstOrDefault();
+            var nameWithSpaces = stateName.Replace("-", " ");
+            var state = _lookupService.USStates.Where(x => String.Equals(x.Text, nameWithSpaces, StringComparison.CurrentCultureIgnoreCase)).FirstOrDefault();
             return (state?.StateK ?? "");
         }
 

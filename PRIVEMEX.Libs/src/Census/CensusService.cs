@@ -81,15 +81,15 @@ namespace PRIVEMEX.Libs.Census
                                     {
                                             // Each county yields two records, County and
                                             // JudicialCounty, with identical values.
-                                            var countys = geographies.Counties.FirstOrDefault();
+                                            var county = geographies.Counties.FirstOrDefault();
 
                                             records.Add(
                                             new VotingDistrictModel
                                             {
                                                     StateK = state.Abbreviation,
                                                     OfficeTypeK = OfficeType.County,
-                                                    DistrictValue = VotingDistrictNameTrim(countys.BaseName),
-                                                    DistrictName = countys.Name,
+                                                    DistrictValue = VotingDistrictNameTrim(county.BaseName),
+                                                    DistrictName = county.Name,
                                                     SourceName = "Census"
                                             });
 
@@ -98,8 +98,8 @@ namespace PRIVEMEX.Libs.Census
                                             {
                                                     StateK = state.Abbreviation,
                                                     OfficeTypeK = OfficeType.JudicialCounty,
-                                                    DistrictValue = VotingDistrictNameTrim(countys.BaseName),
-                                                    DistrictName = countys.Name,
+                                                    DistrictValue = VotingDistrictNameTrim(county.BaseName),
+                                                    DistrictName = county.Name,
                                                     SourceName = "Census"
                                             });
                                     }
@@ -109,15 +109,15 @@ namespace PRIVEMEX.Libs.Census
                                     {
                                             // Each place yields City and JudicialCity. Addresses
                                             // outside any incorporated place get no city record.
-                                            var incorporatedPlaces = geographies.IncorporatedPlaces.FirstOrDefault();
+                                            var incorporatedPlace = geographies.IncorporatedPlaces.FirstOrDefault();
 
                                             records.Add(
                                             new VotingDistrictModel
                                             {
                                                     StateK = state.Abbreviation,
                                                     OfficeTypeK = OfficeType.City,
-                                                    DistrictValue = VotingDistrictNameTrim(incorporatedPlaces.BaseName),
-                                                    DistrictName = incorporatedPlaces.Name,
+                                                    DistrictValue = VotingDistrictNameTrim(incorporatedPlace.BaseName),
+                                                    DistrictName = incorporatedPlace.Name,
                                                     SourceName = "Census"
                                             });
 
@@ -126,8 +126,8 @@ namespace PRIVEMEX.Libs.Census
                                             {
                                                     StateK = state.Abbreviation,
                                                     OfficeTypeK = OfficeType.JudicialCity,
-                                                    DistrictValue = VotingDistrictNameTrim(incorporatedPlaces.BaseName),
-                                                    DistrictName = incorporatedPlaces.Name,
+                                                    DistrictValue = VotingDistrictNameTrim(incorporatedPlace.BaseName),
+                                                    DistrictName = incorporatedPlace.Name,
                                                     SourceName = "Census"
                                             });
                                     }
@@ -137,15 +137,15 @@ namespace PRIVEMEX.Libs.Census
                                     {
                                             // Only unified school districts are read; an address
                                             // outside one gets no schooling record.
-                                            var unifiedSchoolDistricts = geographies.UnifiedSchoolDistricts.FirstOrDefault();
+                                            var unifiedSchoolDistrict = geographies.UnifiedSchoolDistricts.FirstOrDefault();
 
                                             records.Add(
                                             new VotingDistrictModel
                                             {
                                                     StateK = state.Abbreviation,
                                                     OfficeTypeK = OfficeType.SchoolBoard,
-                                                    DistrictValue = VotingDistrictNameTrim(unifiedSchoolDistricts.BaseName),
-                                                    DistrictName = unifiedSchoolDistricts.Name,
+                                                    DistrictValue = VotingDistrictNameTrim(unifiedSchoolDistrict.BaseName),
+                                                    DistrictName = unifiedSchoolDistrict.Name,
                                                     SourceName = "Census"
                                             });
                                     }

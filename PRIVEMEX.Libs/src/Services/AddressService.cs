@@ -198,12 +198,12 @@ namespace PRIVEMEX.Libs.Services
                 Log.Event(0, 0, Event.Error_Logged, $"The address [{address}] did not process well at Google Maps API");
                 // Blocks on the async call, so this method ties up the calling thread while Radar
                 // responds.
-                var normAddressSmarty = _radarService.GetNormalizedAddress(address).GetAwaiter().GetResult();
+                var normAddressRadar = _radarService.GetNormalizedAddress(address).GetAwaiter().GetResult();
                 // A null Radar result keeps the Google partial match, which is then returned but
                 // not cached.
-                if (normAddressSmarty != null)
+                if (normAddressRadar != null)
                 {
-                    normAddress = normAddressSmarty;
+                    normAddress = normAddressRadar;
                     normAddressPartialMatch = normAddress?.PartialMatch ?? false;
                 }
             }            

@@ -189,20 +189,20 @@ namespace PRIVEMEX.Libs.Services
             {
                 // IfPersIs picks a template for the recipient's kind of volunteer, falling back to
                 // the generic one.
-                EmailIfPersIs ifPersIsString = recipient.IfPersIs(); // look for specific template (given the kind of volunteer) or generic one (did not specify doula,so)
+                EmailIfPersIs ifPersIs = recipient.IfPersIs(); // look for specific template (given the kind of volunteer) or generic one (did not specify doula,so)
 
                 // Look for template from event section 1 of 3
                 // if the email is to a staff member (TO:PERSON), let the Volunteer Coordinator know
-                await SendToVolunteerCoordinator(eventK, siteUrl, signedIn, sender, recipient, staffContact, trainingT, partnerT, ifPersIsString);
+                await SendToVolunteerCoordinator(eventK, siteUrl, signedIn, sender, recipient, staffContact, trainingT, partnerT, ifPersIs);
 
                 // Look for template from event section 2 of 3
                 // If the email is to a volunteer (TO:VOLUNTEER or TO:VOLUNTEER COORDINATOR or TO:STAFF), CC a staff member
-                await SendToPRIVEMEXContact(eventK, siteUrl, signedIn, sender, recipient, staffContact, trainingT, partnerT, ifPersIsString);
+                await SendToPRIVEMEXContact(eventK, siteUrl, signedIn, sender, recipient, staffContact, trainingT, partnerT, ifPersIs);
 
                 // Look for template from event section 3 of 3
                 // Send email to person
                 await SendToPerson(eventK, siteUrl, signedIn, sender, recipient, staffContact, trainingT, partnerT,
-                    ifPersIsString);
+                    ifPersIs);
             }
             catch (Exception ex)
             {
@@ -253,10 +253,10 @@ namespace PRIVEMEX.Libs.Services
         /// Send email to person
         /// </summary>
         private async Task SendToPerson(Event eventK, string siteUrl, PersonModel signedIn, PersonModel sender, PersonModel recipient, PersonModel staffContact, TrainingModel? trainingT, PartnerModel? partnerT,
-            EmailIfPersIs ifPersIsString)
+            EmailIfPersIs ifPersIs)
         {
 
-            var template = await _emailTemplateRepository.GetEmailTemplate(eventK, ifPersIsString, EmailSendTo.Person);
+            var template = await _emailTemplateRepository.GetEmailTemplate(eventK, ifPersIs, EmailSendTo.Person);
             if (template == null)
             {
                 return;
@@ -269,9 +269,9 @@ namespace PRIVEMEX.Libs.Services
         /// If the email is to a volunteer (TO:VOLUNTEER or TO:VOLUNTEER COORDINATOR or TO:STAFF), CC a staff member
         /// </summary>
         private async Task SendToPRIVEMEXContact(Event eventK, string siteUrl, PersonModel signedIn, PersonModel sender, PersonModel recipient, PersonModel staffContact, TrainingModel? trainingT,
-            PartnerModel? partnerT, EmailIfPersIs ifPersIsString)
+            PartnerModel? partnerT, EmailIfPersIs ifPersIs)
         {
-            var template = await _emailTemplateRepository.GetEmailTemplate(eventK, ifPersIsString, EmailSendTo.PersonsPRIVEMEXContact);
+            var template = await _emailTemplateRepository.GetEmailTemplate(eventK, ifPersIs, EmailSendTo.PersonsPRIVEMEXContact);
             if (template != null)
             {
                 // A contact with PersK below 1 counts as missing, and the recipient's staff
@@ -317,9 +317,9 @@ namespace PRIVEMEX.Libs.Services
         /// If the email is to a staff member (TO:PERSON), let the Volunteer Coordinator know
         /// </summary>
         private async Task SendToVolunteerCoordinator(Event eventK, string siteUrl, PersonModel signedIn, PersonModel sender, PersonModel recipient, PersonModel? staffContact, TrainingModel? trainingT,
-            PartnerModel? partnerT, EmailIfPersIs ifPersIsString)
+            PartnerModel? partnerT, EmailIfPersIs ifPersIs)
         {
-            var template = await _emailTemplateRepository.GetEmailTemplate(eventK, ifPersIsString, EmailSendTo.VolunteerCoordinator);
+            var template = await _emailTemplateRepository.GetEmailTemplate(eventK, ifPersIs, EmailSendTo.VolunteerCoordinator);
             if (template == null)
             {
                 return;

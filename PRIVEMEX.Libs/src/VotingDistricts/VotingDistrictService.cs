@@ -411,17 +411,17 @@ namespace PRIVEMEX.Libs.VotingDistricts
         {
             // One timestamp is shared by every row written in this call.
             DateTime cachedDateTime = DateTime.UtcNow;
-            foreach (var centerpoint in rtn)
+            foreach (var district in rtn)
             {
 
                 var cacheVotingDistrict = new CacheVotingDistrictModel
                 {
                     SingleLineAddress = address,
                     TimePeriod = timePeriod,
-                    OfficeTypeK = (int)centerpoint.OfficeTypeK,
-                    StateK = centerpoint.StateK,
-                    Value = centerpoint.DistrictValue,
-                    Name = centerpoint.DistrictName,
+                    OfficeTypeK = (int)district.OfficeTypeK,
+                    StateK = district.StateK,
+                    Value = district.DistrictValue,
+                    Name = district.DistrictName,
                     CacheDateTime = cachedDateTime
                 };
 
