@@ -2,6 +2,7 @@ using PRIVEMEX.Data.Db.Context;
 using PRIVEMEX.Data.Db.VG;
 using PRIVEMEX.Data.Db.VgFinal;
 using PRIVEMEX.Data.Db._Customization.Contexts;
+using PRIVEMEX.Data.Libs;
 using PRIVEMEX.Data.Libs.Extensions;
 using PRIVEMEX.Data.Models.VgFinal;
 using Microsoft.EntityFrameworkCore;
@@ -51,7 +52,7 @@ namespace PRIVEMEX.Libs
 
         public static CanF GetIfRunningMate(int elecK, int canK)
         {
-            CanF dt = null;
+            CanF runningMate = null;
             using VgFinalContext vg = DbContextFactory.NewContext<VgFinalContext>(300);
             CanF vpCanF = vg.CanFs
                 .Where(c => c.ElecK == elecK)
@@ -65,15 +66,15 @@ namespace PRIVEMEX.Libs
             if (vpCanF != null)
             {
                 bool isRunningInElection = vg.CanFs.Where(c => c.ElecK == vpCanF.ElecK)
-                    .Where(c => c.RaceF.OfficeLevelK == 5 &&
+                    .Where(c => c.RaceF.OfficeLevelK == (int)DbEnums.OfficeLevel.USPresident &&
                                 c.RaceF.OfficeLevelK == vpCanF.RaceF.OfficeLevelK)
                     .Where(c => c.PartyK == vpCanF.PartyK).Where(c => c.CanK != vpCanF.CanK).Any();
                 if (isRunningInElection == true)
                 {
-                    dt = vpCanF;
+                    runningMate = vpCanF;
                 }
             }
-            return dt;
+            return runningMate;
         }
 
         public static string GetPreviewURL(ElecF elecF, string email, string testSite)
