@@ -29,9 +29,7 @@ namespace PRIVEMEX.Libs
         }
         public static bool CanViewTemplate(PersonModel signedInPerson, EmailTemplateModel emailTemplate)
         {
-            bool canView = false;
-            canView = signedInPerson.IsAuthorized(AuthorizationItem.SETUP_EmailTemplates);
-            return canView;
+            return signedInPerson.IsAuthorized(AuthorizationItem.SETUP_EmailTemplates);
         }
         public static bool CanEditTemplate(PersonModel signedInPerson, EmailTemplateModel emailTemplate)
         {

@@ -13,7 +13,7 @@ namespace PRIVEMEX.Libs
             numerator *= 2;
             numerator += denominator;
             denominator *= 2;
-            return numerator / (int)denominator;
+            return numerator / denominator;
         }
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace PRIVEMEX.Libs
             numerator *= 200;
             numerator += denominator;
             denominator *= 2;
-            return numerator / (int)denominator;
+            return numerator / denominator;
         }
     }
 }

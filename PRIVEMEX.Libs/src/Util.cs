@@ -352,29 +352,27 @@ namespace PRIVEMEX.Libs
         //  error message, if the password doesnot meet the required strength.
         public static string ValidatePassword(string password)
         {
-            string passwordStrength = password;
-
             // Empty or blank input throws instead of returning a message.
-            if (string.IsNullOrWhiteSpace(passwordStrength))
+            if (string.IsNullOrWhiteSpace(password))
                 throw new Exception("Password should not be empty");
 
-            if (!regexLowerCase.IsMatch(passwordStrength))
+            if (!regexLowerCase.IsMatch(password))
             {
                 return "Password must contain at least one lower case letter.";
             }
-            else if (!regexUpperCase.IsMatch(passwordStrength))
+            else if (!regexUpperCase.IsMatch(password))
             {
                 return "Password must contain at least one upper case letter.";
             }
-            else if (!regexMinAndMaxChars.IsMatch(passwordStrength))
+            else if (!regexMinAndMaxChars.IsMatch(password))
             {
                 return "Password must not be less than 7 or greater than 20 characters.";
             }
-            else if (!regexNumber.IsMatch(passwordStrength))
+            else if (!regexNumber.IsMatch(password))
             {
                 return "Password must contain at least one number.";
             }
-            else if (!regexSpecialCharacter.IsMatch(passwordStrength))
+            else if (!regexSpecialCharacter.IsMatch(password))
             {
                 return "Password must contain at least one special character.";
             }

@@ -320,7 +320,7 @@ namespace PRIVEMEX.Libs.Virtuous
                 }
                 // 5xx responses throw a plain Exception from the parser and are rethrown here, not
                 // turned into null.
-                return rtn as T;
+                return rtn;
             }
         }
 
