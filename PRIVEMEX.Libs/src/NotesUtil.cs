@@ -17,7 +17,7 @@ namespace PRIVEMEX.Libs
         /// </summary>
         public static bool CanCreateNote(PersonModel signedInPerson, int quesK)
         {
-            if (quesK >= 10000)
+            if (quesK >= (int)QuesT.MinRealQuesK)
             {
                 // Issue is authorized.
                 return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_Questionnaire_Annotate)
@@ -65,7 +65,7 @@ namespace PRIVEMEX.Libs
                 return true;
             }
 
-            if (note.QuesK >= 10000)
+            if (note.QuesK >= (int)QuesT.MinRealQuesK)
             {
                 // Issue note.
                 return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_Questionnaire_Edit)
@@ -121,7 +121,7 @@ namespace PRIVEMEX.Libs
                 return true;
             }
 
-            if (note.QuesK >= 10000)
+            if (note.QuesK >= (int)QuesT.MinRealQuesK)
             {
                 // Issue note.
                 return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_Questionnaire_Delete)
@@ -172,7 +172,7 @@ namespace PRIVEMEX.Libs
                 || note.QuesK == (int)QuesT.PrivemexPermanentNotes)
                 return false;
 
-            if (note.QuesK >= 10000)
+            if (note.QuesK >= (int)QuesT.MinRealQuesK)
             {
                 // Issue note.
                 return signedInPerson.IsAuthorized(AuthorizationItem.RESEARCH_CandidateScoring_Questionnaire_Copy)

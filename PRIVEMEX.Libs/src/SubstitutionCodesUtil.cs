@@ -342,7 +342,7 @@ public static class SubstitutionCodesUtil
 
         var persK = candidate.PersK;
         var raceK = candidate.PrimaryRace.RaceK;
-        var elecK = candidate.PrimaryRace.Office.ElecK + 10_000;
+        var elecK = PRIVEMEX.Data.Models.VgFinal.ElectionModel.ElecK_ForPreview(candidate.PrimaryRace.Office.ElecK);
         var check = $"E{elecK}!{persK}Preview-91112019".GetDeterministicHashCode();
 
         // /candidate/preview/persK/race/raceK/election/electionK?email=email&p=check
@@ -407,7 +407,7 @@ public static class SubstitutionCodesUtil
     private static string ComputePreviewLink(ElectionModel election, PersonModel staff)
     {
         var prefix = SystemUtil.SitePrefix;
-        var previewUrl = ElectionUtil.GetPreviewURL(election.ElecK + 10_000, "", staff.Email!, prefix);
+        var previewUrl = ElectionUtil.GetPreviewURL(PRIVEMEX.Data.Models.VgFinal.ElectionModel.ElecK_ForPreview(election.ElecK), "", staff.Email!, prefix);
 
         return $"<a href='{previewUrl}' style='font-weight:bold; color:blue;'>Click this link to see the Preview.</a>";
     }
