@@ -316,11 +316,11 @@ namespace PRIVEMEX.Data.Db
         {
             string storedProcedureCommand = "EXEC GetOfficeLevelsForElecF @Eleck, @CultureInfoK";
 
-            var officeLevelParam = new SqlParameter("@Eleck", SqlDbType.Int) { Value = eleck };
+            var elecKParam = new SqlParameter("@Eleck", SqlDbType.Int) { Value = eleck };
             var cultureInfoKParam = new SqlParameter("@CultureInfoK", SqlDbType.VarChar, 10) { Value = cultureInfoK };
 
             await using var context = DbContextFactory.NewContext<VGContext>(300);
-            var _records = await context.GetOfficeLevelsForElection.FromSqlRaw(storedProcedureCommand, officeLevelParam, cultureInfoKParam).AsNoTracking().ToListAsync();
+            var _records = await context.GetOfficeLevelsForElection.FromSqlRaw(storedProcedureCommand, elecKParam, cultureInfoKParam).AsNoTracking().ToListAsync();
 
             return _records;
         }

@@ -1239,10 +1239,10 @@ public class LookupService : ILookupService
         // disposed when the method returns. Each is created with the value 300 passed to the
         // factory.
         using var dbContext = DbContextFactory.NewContext<VGContext>(300);
-        using var UpdatesDbContext = DbContextFactory.NewContext<VgFinalContext>(300);
+        using var finalContext = DbContextFactory.NewContext<VgFinalContext>(300);
         using var historyContext = DbContextFactory.NewContext<VgHistoryContext>(300);
         using var logContext = DbContextFactory.NewContext<VgLogsContext>(300);
-        using var lookupContext = DbContextFactory.NewContext<PFLContext>(300);
+        using var pflContext = DbContextFactory.NewContext<PFLContext>(300);
         if (type == LookupType.Singleton || type == null)
         {
             // Only the first row is read, and the mapped model is null when the table is empty.
@@ -1674,7 +1674,7 @@ public class LookupService : ILookupService
 
         if (type == LookupType.HowFounds || type == null)
         {
-            var howFoundModels = lookupContext.HowFoundNs.OrderBy(p => p.Text).AsNoTracking().ToList();
+            var howFoundModels = pflContext.HowFoundNs.OrderBy(p => p.Text).AsNoTracking().ToList();
             _howFoundModels = _mapper
                 .Map<List<PRIVEMEX.Data.Db.PFL.HowFoundN>, List<PRIVEMEX.Data.Models.PFL.HowFoundModel>>(howFoundModels);
             if (type != null) return;

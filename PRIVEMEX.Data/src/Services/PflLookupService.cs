@@ -106,8 +106,8 @@ namespace PRIVEMEX.Data.Services
                 // ================= OfficialDataOverride ===============================
                 if (type == LookupType.All || type == null || type == LookupType.OfficialDataOverride)
                 {
-                    var pflCategorys = context.OfficialDataOverrides.AsNoTracking().ToList();
-                    _officialDataOverrides = _mapper.Map<List<OfficialDataOverride>, List<OfficialDataOverrideModel>>(pflCategorys);
+                    var officialDataOverrides = context.OfficialDataOverrides.AsNoTracking().ToList();
+                    _officialDataOverrides = _mapper.Map<List<OfficialDataOverride>, List<OfficialDataOverrideModel>>(officialDataOverrides);
                 }
 
                 // ================= PflOffice ===============================

@@ -114,12 +114,12 @@ namespace PRIVEMEX.Data.Db.Context
             // without the warning setting above, commands here log at the default level.
             optionsBuilder.UseSqlServer(DbUtil.GetConnectionString("VG"));
             using var db = new VGContext(optionsBuilder.Options);
-            var bEC = db.ElecTs;
-            var bOff = db.OfficeTs;
+            var elections = db.ElecTs;
+            var offices = db.OfficeTs;
 
             var q =
-                from e in bEC
-                join o in bOff on e.ElecK equals o.ElecK
+                from e in elections
+                join o in offices on e.ElecK equals o.ElecK
                 where e.StateK == StateK && e.ElecDay >= DateTime.Today
                 orderby e.ElecDay
                 select e;

@@ -91,11 +91,11 @@ namespace PRIVEMEX.Data.Db.VG
                 {
                     // The 300 is handed to the factory; the context is disposed once the single
                     // row is read.
-                    using (VGContext dcoo = DbContextFactory.NewContext<VGContext>(300))
+                    using (VGContext context = DbContextFactory.NewContext<VGContext>(300))
                     {
                         // SingleOrDefault gives null when no election matches and throws if more
                         // than one does.
-                        return dcoo.ElecTs.SingleOrDefault(e => e.ElecK == ElecK);
+                        return context.ElecTs.SingleOrDefault(e => e.ElecK == ElecK);
                     }
                 }
                 else

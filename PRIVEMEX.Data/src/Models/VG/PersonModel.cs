@@ -757,8 +757,8 @@ public class PersonModel
                 break;
 
             case DbEnums.PersRecordType.Candidate:
-                var unBallot = RaceK.GetValueOrDefault() != 0 || RaceSecK.GetValueOrDefault() != 0 ? "" : " - Not on Ballot";
-                value = $"{value} - {DisplayCandidateType()}{unBallot}{deceased}";
+                var notOnBallot = RaceK.GetValueOrDefault() != 0 || RaceSecK.GetValueOrDefault() != 0 ? "" : " - Not on Ballot";
+                value = $"{value} - {DisplayCandidateType()}{notOnBallot}{deceased}";
                 break;
 
             case DbEnums.PersRecordType.Investor:

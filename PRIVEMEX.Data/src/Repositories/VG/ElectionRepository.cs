@@ -291,11 +291,11 @@ namespace PRIVEMEX.Data.Repositories.VG
                 {
                 // Candidates who did not win through their primary or secondary race have their
                 // candidacy and activity status reset before the copy.
-                var Persts = await context.PersTs.Where(c => c.RaceKNavigation.OfficeKNavigation.ElecK == entityToCopy.ElecK
+                var candidates = await context.PersTs.Where(c => c.RaceKNavigation.OfficeKNavigation.ElecK == entityToCopy.ElecK
                         && c.RaceWonK != c.RaceK
                         && c.RaceWonK != c.RaceSecK)
                     .ToArrayAsync();
-                foreach (var can in Persts)
+                foreach (var can in candidates)
                     {
                     can.CandidateTypeK = (int)DbEnums.CandidateType.None;
                     can.PersActiveTypeK = (int)DbEnums.PersActiveType.None;
@@ -332,16 +332,16 @@ namespace PRIVEMEX.Data.Repositories.VG
             {
             using (var context = DbContextFactory.NewContext<VGContext>(300))
                 {
-                var Persts = await context.PersTs.Where(c => c.RaceKNavigation.OfficeKNavigation.ElecK == entity.ElecK)
+                var candidates = await context.PersTs.Where(c => c.RaceKNavigation.OfficeKNavigation.ElecK == entity.ElecK)
                     .ToArrayAsync();
-                foreach (var can in Persts)
+                foreach (var can in candidates)
                     {
                     can.NewRecord = false;
                     }
-                var eReps = await context.EndorserRs
+                var endorserLinks = await context.EndorserRs
                     .Where(e => e.CanKNavigation.RaceKNavigation.OfficeKNavigation.ElecK == entity.ElecK)
                     .ToArrayAsync();
-                foreach (var er in eReps)
+                foreach (var er in endorserLinks)
                     {
                     er.NewFlag = false;
                     }
@@ -647,13 +647,13 @@ namespace PRIVEMEX.Data.Repositories.VG
                 if (objToDelete != null)
                     {
                     // set all candidates to NULL first
-                    var persts = await context.PersTs.Where(c => c.RaceK == entityToDelete.RaceK).ToArrayAsync();
-                    foreach (var c in persts)
+                    var primaryRaceCandidates = await context.PersTs.Where(c => c.RaceK == entityToDelete.RaceK).ToArrayAsync();
+                    foreach (var c in primaryRaceCandidates)
                         {
                         c.RaceK = null;    // Must set this first so that the db constraint with races is satisfied
                         }
-                    var perstsa = await context.PersTs.Where(c => c.RaceSecK == entityToDelete.RaceK).ToArrayAsync();
-                    foreach (var c in perstsa)
+                    var secondaryRaceCandidates = await context.PersTs.Where(c => c.RaceSecK == entityToDelete.RaceK).ToArrayAsync();
+                    foreach (var c in secondaryRaceCandidates)
                         {
                         c.RaceSecK = null;    // Must set this first so that the db constraint with races is satisfied
                         }

@@ -89,19 +89,19 @@ namespace PRIVEMEX.Data.Repositories.VG
         {
             var allowedEndorseKs = partnerK.Split(',').Select(x => int.Parse(x)).ToArray();
 
-            var allPartnerCanIndiGrade = new List<ElecBoardAppointmentResultT>();
+            var appointments = new List<ElecBoardAppointmentResultT>();
             await using var context = DbContextFactory.NewContext<VGContext>(300);
             // Rows without an appointed candidate and rows flagged ineligible are excluded, and
             // the null check makes the later cast of AppointedCanK safe.
-            allPartnerCanIndiGrade = context.ElecBoardAppointmentResultTs
-                .Where(pcig => pcig.PartnerK == partnerK
-                && allowedEndorseKs.Contains((int)pcig.EndorserK)
-                && pcig.AppointedCanK != null
-                && pcig.IneligibleFlag != true).ToList();
+            appointments = context.ElecBoardAppointmentResultTs
+                .Where(appointment => appointment.PartnerK == partnerK
+                && allowedEndorseKs.Contains((int)appointment.EndorserK)
+                && appointment.AppointedCanK != null
+                && appointment.IneligibleFlag != true).ToList();
 
             // Several endorsers may appoint the same candidate; Distinct returns each candidate
             // key once.
-            return allPartnerCanIndiGrade.Select(x => (int)x.AppointedCanK).Distinct().ToList();
+            return appointments.Select(x => (int)x.AppointedCanK).Distinct().ToList();
         }
 
         /// <summary>

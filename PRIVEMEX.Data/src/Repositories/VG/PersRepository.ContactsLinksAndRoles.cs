@@ -195,10 +195,10 @@ namespace PRIVEMEX.Data.Repositories.VG
         {
             using VGContext vgContext = DbContextFactory.NewContext<VGContext>(300);
 
-            var donSingleOrDefault = await vgContext.DonTs.Where(d => d.PersK == persK)
+            var donor = await vgContext.DonTs.Where(d => d.PersK == persK)
                 .Include(d => d.DonTypeKNavigation).Include(d => d.DonWeightKNavigation).Include(d => d.StateKNavigation).SingleOrDefaultAsync();
 
-            return this._mapper.Map<DonT, DonorModel>(donSingleOrDefault);
+            return this._mapper.Map<DonT, DonorModel>(donor);
 
         }
 
@@ -239,7 +239,7 @@ namespace PRIVEMEX.Data.Repositories.VG
         {
             using VGContext context = DbContextFactory.NewContext<VGContext>(300);
 
-            var PersAuthzRoles = await context.PersAuthorizationRoleRs
+            var roleLinks = await context.PersAuthorizationRoleRs
                 .Where(x => x.PersK == entity.PersK)
                 .Include(x => x.AuthorizationRoleKNavigation)
                 .ThenInclude(x => x.AuthorizationTs)
@@ -249,7 +249,7 @@ namespace PRIVEMEX.Data.Repositories.VG
                 .ThenInclude(x => x.AuthorizationTs)
                 .ThenInclude(x => x.AccessLevelKNavigation).ToListAsync();
 
-            entity.AuthorizationRoles = _mapper.Map<List<PersAuthorizationRoleLinkModel>>(PersAuthzRoles);
+            entity.AuthorizationRoles = _mapper.Map<List<PersAuthorizationRoleLinkModel>>(roleLinks);
         }
 
         /// <summary>

@@ -66,8 +66,8 @@ namespace PRIVEMEX.Data.Repositories.VG
                                 select r;
                 // Materializes every matching race before taking one; RaceK is expected to be
                 // unique, and SingleOrDefault throws if more than one row matches.
-                var firstOrDefault = await raceQuery.ToListAsync();
-                persT.RaceWonKNavigation = firstOrDefault.SingleOrDefault();
+                var races = await raceQuery.ToListAsync();
+                persT.RaceWonKNavigation = races.SingleOrDefault();
             }
         }
 

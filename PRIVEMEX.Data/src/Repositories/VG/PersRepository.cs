@@ -171,7 +171,7 @@ namespace PRIVEMEX.Data.Repositories.VG
         {
             await using var context = DbContextFactory.NewContext<VGContext>();
 
-            var peopleTask = context.PersTs.AsQueryable();
+            var peopleQuery = context.PersTs.AsQueryable();
 
             if (!string.IsNullOrWhiteSpace( parameters.NameLike ))
             {
@@ -181,33 +181,33 @@ namespace PRIVEMEX.Data.Repositories.VG
 
                 foreach (var word in words)
                 {
-                    peopleTask = peopleTask.Where( p => p.FullName.ToLower().Contains( word.ToLower() )
+                    peopleQuery = peopleQuery.Where( p => p.FullName.ToLower().Contains( word.ToLower() )
                                                        || p.OtherNames.ToLower().Contains( word.ToLower() ) );
                 }
             }
 
             if (!string.IsNullOrWhiteSpace(parameters.StateK))
             {
-                peopleTask = peopleTask.Where(p => p.StateK.ToLower() == parameters.StateK.ToLower());
+                peopleQuery = peopleQuery.Where(p => p.StateK.ToLower() == parameters.StateK.ToLower());
             }
             if (parameters.PersK != null)
             {
-                peopleTask = peopleTask.Where(p => p.PersK == parameters.PersK);
+                peopleQuery = peopleQuery.Where(p => p.PersK == parameters.PersK);
             }
             if (parameters.ExcludePersK != null)
             {
-                peopleTask = peopleTask.Where(p => p.PersK != parameters.ExcludePersK);
+                peopleQuery = peopleQuery.Where(p => p.PersK != parameters.ExcludePersK);
             }
             if (!string.IsNullOrWhiteSpace(parameters.EmailLike))
             {
-                peopleTask = peopleTask.Where(p => p.Email.ToLower().Contains(parameters.EmailLike) ||
+                peopleQuery = peopleQuery.Where(p => p.Email.ToLower().Contains(parameters.EmailLike) ||
                     p.EmailDupNotices.ToLower().Contains(parameters.EmailLike) ||
                     p.EmailPermanent.ToLower().Contains(parameters.EmailLike) ||
                     p.PublicEmail.ToLower().Contains(parameters.EmailLike));
             }
             if (!string.IsNullOrWhiteSpace(parameters.PhoneLike))
             {
-                peopleTask = peopleTask.Where(p => p.PhonePermanent.Contains(parameters.PhoneLike) ||
+                peopleQuery = peopleQuery.Where(p => p.PhonePermanent.Contains(parameters.PhoneLike) ||
                     p.PhoneToUse.Contains(parameters.PhoneLike) ||
                     p.OfficePhone.Contains(parameters.PhoneLike) ||
                     p.PublicPhone.Contains(parameters.PhoneLike));
@@ -217,16 +217,16 @@ namespace PRIVEMEX.Data.Repositories.VG
             // value leaves Email unfiltered.
             if (parameters.HasEmailAddressStatus == "E")
             {
-                peopleTask = peopleTask.Where(p => p.Email != null && p.Email != "");
+                peopleQuery = peopleQuery.Where(p => p.Email != null && p.Email != "");
             }
             else if (parameters.HasEmailAddressStatus == "N")
             {
-                peopleTask = peopleTask.Where(p => p.Email == null || p.Email == "");
+                peopleQuery = peopleQuery.Where(p => p.Email == null || p.Email == "");
             }
 
             if (parameters.IsDeceased != null)
             {
-                peopleTask = peopleTask.Where(p => p.Deceased == parameters.IsDeceased);
+                peopleQuery = peopleQuery.Where(p => p.Deceased == parameters.IsDeceased);
             }
 
             // Candidate, Staff and None each restrict PersRecordTypeK. The sub-filters
@@ -234,22 +234,22 @@ namespace PRIVEMEX.Data.Repositories.VG
             // type filter is applied.
             if (parameters.RecordType != null && parameters.RecordType == (int)DbEnums.PersRecordType.Candidate)
             {
-                peopleTask = peopleTask.Where( p => p.PersRecordTypeK == parameters.RecordType );
+                peopleQuery = peopleQuery.Where( p => p.PersRecordTypeK == parameters.RecordType );
 
                 // -1 and null both mean any candidate type.
                 if ( parameters.CandidateType is not null and not - 1 )
                 {
-                    peopleTask = peopleTask.Where( p => p.CandidateTypeK == parameters.CandidateType );
+                    peopleQuery = peopleQuery.Where( p => p.CandidateTypeK == parameters.CandidateType );
                 }
 
                 if ( !parameters.ElecStateK.IsNullOrEmpty() )
                 {
-                    peopleTask = peopleTask.Where( p => p.RaceKNavigation.OfficeKNavigation.ElecKNavigation.StateK.ToLower() == parameters.ElecStateK!.ToLower() );
+                    peopleQuery = peopleQuery.Where( p => p.RaceKNavigation.OfficeKNavigation.ElecKNavigation.StateK.ToLower() == parameters.ElecStateK!.ToLower() );
                 }
 
                 if ( parameters.ElecK > 0 )
                 {
-                    peopleTask = peopleTask.Where( p => p.RaceKNavigation.OfficeKNavigation.ElecK == parameters.ElecK );
+                    peopleQuery = peopleQuery.Where( p => p.RaceKNavigation.OfficeKNavigation.ElecK == parameters.ElecK );
                 }
 
                 // Office levels apply only when no single office is chosen. Once OfficeK is set,
@@ -258,23 +258,23 @@ namespace PRIVEMEX.Data.Repositories.VG
                 {
                     var officeLevelKs = parameters.OfficeLevels!.Select(x => x.OfficeLevelK).ToList();
 
-                    peopleTask = peopleTask.Where(p => officeLevelKs.Contains(p.RaceKNavigation.OfficeKNavigation.OfficeLevelK));
+                    peopleQuery = peopleQuery.Where(p => officeLevelKs.Contains(p.RaceKNavigation.OfficeKNavigation.OfficeLevelK));
                 }
 
                 if (parameters.OfficeK > 0)
                 {
-                    peopleTask = peopleTask.Where(p => p.RaceKNavigation.OfficeK == parameters.OfficeK);
+                    peopleQuery = peopleQuery.Where(p => p.RaceKNavigation.OfficeK == parameters.OfficeK);
                 }
 
                 if (parameters.RaceK > 0)
                 {
                     // A person matches a race as either the primary or the secondary race.
-                    peopleTask = peopleTask.Where(p => p.RaceK == parameters.RaceK || p.RaceSecK == parameters.RaceK);
+                    peopleQuery = peopleQuery.Where(p => p.RaceK == parameters.RaceK || p.RaceSecK == parameters.RaceK);
                 }
 
                 if (parameters.PartyKList is not null && parameters.PartyKList.Count > 0)
                 {
-                    peopleTask = peopleTask.Where( x => parameters.PartyKList!.Contains( x.PartyK ) );
+                    peopleQuery = peopleQuery.Where( x => parameters.PartyKList!.Contains( x.PartyK ) );
                 }
 
                 if (parameters.IsOnBallot != null)
@@ -283,29 +283,29 @@ namespace PRIVEMEX.Data.Repositories.VG
                     {
                         // On the ballot means having a primary or secondary race above 0. The else
                         // branch treats null and 0 as no race.
-                        peopleTask = peopleTask.Where( x => x.RaceK > 0  || x.RaceSecK > 0);
+                        peopleQuery = peopleQuery.Where( x => x.RaceK > 0  || x.RaceSecK > 0);
                     }
                     else
                     {
-                        peopleTask = peopleTask.Where(x => (x.RaceK ?? 0) == 0  &&  (x.RaceSecK ?? 0) == 0);
+                        peopleQuery = peopleQuery.Where(x => (x.RaceK ?? 0) == 0  &&  (x.RaceSecK ?? 0) == 0);
                     }
                 }
 
             }
             if (parameters.RecordType != null && parameters.RecordType == (int)DbEnums.PersRecordType.Staff)
             {
-                peopleTask = peopleTask.Where(p => p.PersRecordTypeK == parameters.RecordType);
+                peopleQuery = peopleQuery.Where(p => p.PersRecordTypeK == parameters.RecordType);
 
                 // -1 and null both mean any staff position. The same rule applies to onboarding
                 // status below.
                 if ( parameters.StaffPosition != null && parameters.StaffPosition.GetValueOrDefault() != -1 )
                 {
-                    peopleTask = peopleTask.Where(p => p.StaffPositionK == parameters.StaffPosition);
+                    peopleQuery = peopleQuery.Where(p => p.StaffPositionK == parameters.StaffPosition);
                 }
 
                 if ( parameters.StaffOnboardingStatus != null && parameters.StaffOnboardingStatus.GetValueOrDefault() != -1)
                 {
-                    peopleTask = peopleTask.Where(p => p.StaffOnboardingStatusK == parameters.StaffOnboardingStatus);
+                    peopleQuery = peopleQuery.Where(p => p.StaffOnboardingStatusK == parameters.StaffOnboardingStatus);
                 }
 
                 // Panel filters take precedence in order: panel list first, then panel election,
@@ -313,46 +313,46 @@ namespace PRIVEMEX.Data.Repositories.VG
                 // IsOnPanel set count.
                 if (!parameters.PanelKList.IsNullOrEmpty())
                 {
-                   peopleTask = peopleTask.Where(p => p.PanelMemRTs.Any(x => parameters.PanelKList!.Contains(x.PanelK) && x.IsOnPanel ));
+                   peopleQuery = peopleQuery.Where(p => p.PanelMemRTs.Any(x => parameters.PanelKList!.Contains(x.PanelK) && x.IsOnPanel ));
                 }
                 else
                 {
                     if (parameters.PanelElecK > 0)
                     {
-                        peopleTask = peopleTask.Where(p => p.PanelMemRTs.Any(x => x.PanelKNavigation.ElecK == parameters.PanelElecK  && x.IsOnPanel));
+                        peopleQuery = peopleQuery.Where(p => p.PanelMemRTs.Any(x => x.PanelKNavigation.ElecK == parameters.PanelElecK  && x.IsOnPanel));
                     }
                     else
                     {
                         if (!parameters.PanelStateK.IsNullOrEmpty() )
                         {
-                            peopleTask = peopleTask.Where(p => p.PanelMemRTs.Any(x => x.PanelKNavigation.StateK == parameters.PanelStateK && x.IsOnPanel));
+                            peopleQuery = peopleQuery.Where(p => p.PanelMemRTs.Any(x => x.PanelKNavigation.StateK == parameters.PanelStateK && x.IsOnPanel));
                         }
                     }
                 }
 
                 if ( !parameters.AgreedToBePanelistStatus.IsNullOrEmpty() )
                 {
-                    peopleTask = peopleTask.Where(p => p.AgreedToBePanelist == parameters.AgreedToBePanelistStatus);
+                    peopleQuery = peopleQuery.Where(p => p.AgreedToBePanelist == parameters.AgreedToBePanelistStatus);
                 }
             }
 
             if (parameters.RecordType != null && parameters.RecordType == (int)DbEnums.PersRecordType.None)
             {
-                peopleTask = peopleTask.Where(p => p.PersRecordTypeK == parameters.RecordType);
+                peopleQuery = peopleQuery.Where(p => p.PersRecordTypeK == parameters.RecordType);
             }
 
 
             // Active type works for every record type, and -1 means any.
             if (parameters.ActiveType != null && parameters.ActiveType != -1)
             {
-                peopleTask = peopleTask.Where(p => p.PersActiveTypeK == parameters.ActiveType);
+                peopleQuery = peopleQuery.Where(p => p.PersActiveTypeK == parameters.ActiveType);
             }
 
             if (!string.IsNullOrEmpty(includeProperties))
             {
                 foreach (var includeProperty in includeProperties.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    peopleTask = peopleTask.Include(includeProperty.Trim());
+                    peopleQuery = peopleQuery.Include(includeProperty.Trim());
                 }
             }
 
@@ -360,12 +360,12 @@ namespace PRIVEMEX.Data.Repositories.VG
             // which ones are kept.
             if (maxRecords != null )
             {
-                peopleTask = peopleTask.Take( maxRecords.Value );
+                peopleQuery = peopleQuery.Take( maxRecords.Value );
             }
 
             List<PersT>? people;
 
-            people = await peopleTask.AsNoTracking().ToListAsync();
+            people = await peopleQuery.AsNoTracking().ToListAsync();
 
             var rtn = _mapper.Map<IEnumerable<PersonModel>>(people);
 
@@ -380,7 +380,7 @@ namespace PRIVEMEX.Data.Repositories.VG
                     .Include(x => x.PersTRaceKNavigations)
                     .ToListAsync();
 
-                var contestedPreships = new List<PersonModel>();
+                var contestedCandidates = new List<PersonModel>();
 
                 foreach (var person in rtn)
                 {
@@ -391,11 +391,11 @@ namespace PRIVEMEX.Data.Repositories.VG
                     if ( race is not null && race.PersTRaceKNavigations.Count > 1 )
                     {
                         person.PrimaryRace.CandidateCount = race.PersTRaceKNavigations.Count;
-                        contestedPreships.Add( person );
+                        contestedCandidates.Add( person );
                     }
                 }
                 
-                return contestedPreships;
+                return contestedCandidates;
             }
 
             return rtn.ToList();

@@ -592,9 +592,9 @@ namespace PRIVEMEX.Data.Repositories.VG
                     // culture. First throws if no AnsL row has the language's CultureInfoK.
                     foreach (var language in entityToUpsert.Languages)
                     {
-                        var NoteLdb = objDb.AnsLs.First(x => x.CultureInfoK == language.CultureInfoK);
-                        language.AnsTranslationK = NoteLdb.AnsTranslationK;
-                        language.TranslationAnsTextData.TranslationDataK = NoteLdb.TranslationDataT.TranslationDataK;
+                        var savedLanguage = objDb.AnsLs.First(x => x.CultureInfoK == language.CultureInfoK);
+                        language.AnsTranslationK = savedLanguage.AnsTranslationK;
+                        language.TranslationAnsTextData.TranslationDataK = savedLanguage.TranslationDataT.TranslationDataK;
                     }
                 }
             }

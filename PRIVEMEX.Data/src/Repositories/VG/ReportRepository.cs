@@ -76,8 +76,8 @@ namespace PRIVEMEX.Data.Repositories.VG
 
                 // Results are read without tracking, since the context is disposed straight after
                 // mapping.
-                var bentity = await items.AsNoTracking().ToListAsync();
-                var model = _mapper.Map<List<ReportResultT>, IEnumerable<ReportResultModel>>(bentity);
+                var entities = await items.AsNoTracking().ToListAsync();
+                var model = _mapper.Map<List<ReportResultT>, IEnumerable<ReportResultModel>>(entities);
 
                 return model;
             }
@@ -89,15 +89,15 @@ namespace PRIVEMEX.Data.Repositories.VG
             {
                 // Includes the person navigation. SingleOrDefault throws if more than one row has
                 // this key, and returns null when none does, so the mapped model is null too.
-                var lbentity = await context.ReportResultTs
+                var entity = await context.ReportResultTs
                     .Where(x => x.ReportResultK == id)
                     .Include(p => p.PersKNavigation)
                     .AsNoTracking()
                     .SingleOrDefaultAsync();
 
-                var lmodel = _mapper.Map<ReportResultT?, ReportResultModel?>(lbentity);
+                var model = _mapper.Map<ReportResultT?, ReportResultModel?>(entity);
 
-                return lmodel;
+                return model;
             }
         }
 

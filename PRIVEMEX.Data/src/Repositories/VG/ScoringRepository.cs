@@ -91,10 +91,10 @@ namespace PRIVEMEX.Data.Repositories.VG
                 }
                 // Unlike the report reads, this query is tracked, though the context is disposed
                 // right after mapping.
-                var lentity = await items.ToListAsync();
-                var lmodel = _mapper.Map<List<ScoreQuesT>, IEnumerable<ScoreQuestionModel>>(lentity);
+                var entities = await items.ToListAsync();
+                var models = _mapper.Map<List<ScoreQuesT>, IEnumerable<ScoreQuestionModel>>(entities);
 
-                return lmodel;
+                return models;
             }
         }
 
@@ -200,10 +200,10 @@ namespace PRIVEMEX.Data.Repositories.VG
                     }
                 }
 
-                var lentity = await items.ToListAsync();
-                var lmodel = _mapper.Map<List<ScoreCanT>, IEnumerable<ScoreCandidateModel>>(lentity);
+                var entities = await items.ToListAsync();
+                var models = _mapper.Map<List<ScoreCanT>, IEnumerable<ScoreCandidateModel>>(entities);
 
-                return lmodel;
+                return models;
             }
         }
 

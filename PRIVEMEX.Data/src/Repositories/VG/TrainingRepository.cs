@@ -107,15 +107,15 @@ namespace PRIVEMEX.Data.Repositories.VG
                 .ToList();
 
 
-            var trainings2 = _mapper.Map<List<TrainingT>, List<TrainingModel>>(trainings);
-            var filteredHosts2 = _mapper.Map<List<PersT>, List<PersonModel>>(filteredHosts);
+            var trainingModels = _mapper.Map<List<TrainingT>, List<TrainingModel>>(trainings);
+            var hostModels = _mapper.Map<List<PersT>, List<PersonModel>>(filteredHosts);
 
             // Each left join keeps a training even with no matching host or member, adding a null
             // in that place.
-            var children = from t in trainings2
-                join hg in filteredHosts2 on t.HostPersK equals hg.PersK into hostGroup
+            var children = from t in trainingModels
+                join hg in hostModels on t.HostPersK equals hg.PersK into hostGroup
                 from a in hostGroup.DefaultIfEmpty()
-                join pg in filteredHosts2 on t.TrainingK equals pg.TrainingK into persGroup
+                join pg in hostModels on t.TrainingK equals pg.TrainingK into persGroup
                 from pg in persGroup.DefaultIfEmpty()
                 select new
                 {
@@ -164,13 +164,13 @@ namespace PRIVEMEX.Data.Repositories.VG
         {
             Expression<Func<TrainingT, bool>> filter = x => x.TrainingK == ID;
 
-            var filteredHosts = await GetAsync(filter, includeProperties);
-            if (filteredHosts == null)
+            var trainings = await GetAsync(filter, includeProperties);
+            if (trainings == null)
             {
                 return null;
             }
 
-            return filteredHosts.FirstOrDefault();
+            return trainings.FirstOrDefault();
         }
 
         public async Task UpsertAsync(TrainingModel entityToUpsert)

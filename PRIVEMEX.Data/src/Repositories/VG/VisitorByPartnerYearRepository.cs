@@ -54,11 +54,11 @@ namespace PRIVEMEX.Data.Repositories.VG
         {
             using (VGContext context = DbContextFactory.NewContext<VGContext>(300))
             {
-                IQueryable<TVVisitorsByPartnerYearT> raworders = context.TVVisitorsByPartnerYearTs;
+                IQueryable<TVVisitorsByPartnerYearT> query = context.TVVisitorsByPartnerYearTs;
 
                 if (filter != null)
                 {
-                    raworders = raworders.Where(filter);
+                    query = query.Where(filter);
                 }
 
                 if (!string.IsNullOrEmpty(includeProperties))
@@ -66,13 +66,13 @@ namespace PRIVEMEX.Data.Repositories.VG
                     foreach (var includeProperty in includeProperties.Split
                         (new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                     {
-                        raworders = raworders.Include(includeProperty);
+                        query = query.Include(includeProperty);
                     }
                 }
 
 
 
-                List<Db.VG.TVVisitorsByPartnerYearT> dbReturnObject = await raworders
+                List<Db.VG.TVVisitorsByPartnerYearT> dbReturnObject = await query
                 .AsNoTracking()
                 .ToListAsync();
 
@@ -90,24 +90,24 @@ namespace PRIVEMEX.Data.Repositories.VG
             using (VGContext context = DbContextFactory.NewContext<VGContext>(300))
             {
 
-                TVVisitorsByPartnerYearT izv = await context.TVVisitorsByPartnerYearTs.Where(x => x.VisitYear == entityToUpsert.VisitYear
+                TVVisitorsByPartnerYearT existing = await context.TVVisitorsByPartnerYearTs.Where(x => x.VisitYear == entityToUpsert.VisitYear
                 && x.PartnerK == entityToUpsert.PartnerK).SingleOrDefaultAsync();
 
-                if (izv == null)
+                if (existing == null)
                 {
-                    izv = _mapper.Map<Db.VG.TVVisitorsByPartnerYearT>(entityToUpsert);
+                    existing = _mapper.Map<Db.VG.TVVisitorsByPartnerYearT>(entityToUpsert);
 
-                    context.TVVisitorsByPartnerYearTs.Add(izv);
+                    context.TVVisitorsByPartnerYearTs.Add(existing);
                 }
                 else
                 {
-                    _mapper.Map<VisitorsByPartnerYearModel, TVVisitorsByPartnerYearT>(entityToUpsert, izv);
+                    _mapper.Map<VisitorsByPartnerYearModel, TVVisitorsByPartnerYearT>(entityToUpsert, existing);
 
-                    context.TVVisitorsByPartnerYearTs.Update(izv);
+                    context.TVVisitorsByPartnerYearTs.Update(existing);
                 }
 
                 // After Add or Update the entity is never Unchanged, so a save always happens.
-                if (context.Entry(izv).State != EntityState.Unchanged)
+                if (context.Entry(existing).State != EntityState.Unchanged)
                 {
                     await context.SaveChangesAsync();
 
@@ -122,13 +122,13 @@ namespace PRIVEMEX.Data.Repositories.VG
         {
             using (VGContext context = DbContextFactory.NewContext<VGContext>(300))
             {
-                TVVisitorsByPartnerYearT izv = await context.TVVisitorsByPartnerYearTs
+                TVVisitorsByPartnerYearT existing = await context.TVVisitorsByPartnerYearTs
                     .Where(x => x.VisitYear == entityToDelete.VisitYear
                 && x.PartnerK == entityToDelete.PartnerK).SingleOrDefaultAsync();
 
-                if (izv != null)
+                if (existing != null)
                 {
-                    context.TVVisitorsByPartnerYearTs.Remove(izv);
+                    context.TVVisitorsByPartnerYearTs.Remove(existing);
 
                     context.SaveChanges();
                 }

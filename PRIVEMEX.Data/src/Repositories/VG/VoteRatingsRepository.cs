@@ -171,7 +171,7 @@ namespace PRIVEMEX.Data.Repositories.VG
 					.ToList();
 
 				//Determine what to take the organization weight value from.
-				var recentVRatingRTsDomain = new List<EFEnts.VRatingRT>();
+				var weightedRatings = new List<EFEnts.VRatingRT>();
                 // A weight value other than these three cases leaves the list empty, so the mapped
                 // result is empty.
                 switch (weight)
@@ -179,7 +179,7 @@ namespace PRIVEMEX.Data.Repositories.VG
 					// Only organizations whose WeightK is below zero pass, so an organization with
 					// weight minus two is kept and one with zero is dropped.
 					case VRatingWeight.Liberal: //Grab weights from rtgroups with a negative number
-						recentVRatingRTsDomain = recentVRatingRTs
+						weightedRatings = recentVRatingRTs
 							.Join(context.VRatingOrgTs, r => r.VRatingOrgK, o => o.VRatingOrgK, (r, o) => new { r, o })
 							.Where(a => a.o.WeightK < 0)
 							.Select(a => a.r)
@@ -187,14 +187,14 @@ namespace PRIVEMEX.Data.Repositories.VG
 						break;
 					// The two comparisons together match only a WeightK of exactly zero.
 					case VRatingWeight.Other: //Grab weights from rtgroups with a zero,or potentially an unspecified weight
-						recentVRatingRTsDomain = recentVRatingRTs
+						weightedRatings = recentVRatingRTs
 							.Join(context.VRatingOrgTs, r => r.VRatingOrgK, o => o.VRatingOrgK, (r, o) => new { r, o })
 							.Where(a => 0 <= a.o.WeightK && a.o.WeightK <= 0)
 							.Select(a => a.r)
 							.ToList();
 						break;
 					case VRatingWeight.Conservative: //Grab weights from rtgroups with a positive number
-						recentVRatingRTsDomain = recentVRatingRTs
+						weightedRatings = recentVRatingRTs
 							.Join(context.VRatingOrgTs, r => r.VRatingOrgK, o => o.VRatingOrgK, (r, o) => new { r, o })
 							.Where(a => a.o.WeightK > 0)
 							.Select(a => a.r)
@@ -202,7 +202,7 @@ namespace PRIVEMEX.Data.Repositories.VG
 						break;
                 }
 				
-				return _mapper.Map<IEnumerable<Domain.VoteRatingModel>>(recentVRatingRTsDomain);
+				return _mapper.Map<IEnumerable<Domain.VoteRatingModel>>(weightedRatings);
             }
         }
 

@@ -83,8 +83,8 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
             }
           }
 
-          var repsponse = await query.ToListAsync();
-          return _mapper.Map<List<ElecF>, IEnumerable<ElectionModel>>(repsponse);
+          var elections = await query.ToListAsync();
+          return _mapper.Map<List<ElecF>, IEnumerable<ElectionModel>>(elections);
         }
       } catch (Exception ex) {
         await StaticLog.LogException(ex);
@@ -140,11 +140,11 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
                 query2 = query2.Include(includeProperty);
               }
 
-			var electionsWithBallotMeasurineFs = new List<ElecF>();
+			var electionsWithBallotMeasureFs = new List<ElecF>();
 
 			try
 			{
-				electionsWithBallotMeasurineFs = await query2.ToListAsync();
+				electionsWithBallotMeasureFs = await query2.ToListAsync();
 			}
 			catch (Exception exception)
 			{
@@ -156,24 +156,24 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
 
               // For each election from the race query, its ballot measures are taken from the
               // matching ballot-measure result. The race-side entity is the one kept.
-              foreach (ElecF electF in electionsWithRaceFs) {
-                if (electionsWithBallotMeasurineFs.Any(x => x.ElecK == electF.ElecK)) {
-                  electF.BallotMeasureFs = electionsWithBallotMeasurineFs
-                                           .Where(x => x.ElecK == electF.ElecK)
+              foreach (ElecF electionF in electionsWithRaceFs) {
+                if (electionsWithBallotMeasureFs.Any(x => x.ElecK == electionF.ElecK)) {
+                  electionF.BallotMeasureFs = electionsWithBallotMeasureFs
+                                           .Where(x => x.ElecK == electionF.ElecK)
                                            .First().BallotMeasureFs;
 
-                  _logger.LogDebug("DB:Ballot Measure Count: {BallotMeasureCount}", electF.BallotMeasureFs.Count());
+                  _logger.LogDebug("DB:Ballot Measure Count: {BallotMeasureCount}", electionF.BallotMeasureFs.Count());
                 }
 
-                electionFs.Add(electF);
-            _logger.LogDebug("DB:Election Added. ElecK:{ElecK}", electF.ElecK);
+                electionFs.Add(electionF);
+            _logger.LogDebug("DB:Election Added. ElecK:{ElecK}", electionF.ElecK);
           }
 
               // Adds elections that only the ballot-measure query returned, so no election
               // matching the filters is dropped.
-              foreach (ElecF electF in electionsWithBallotMeasurineFs) {
-                if (!electionsWithRaceFs.Any(x => x.ElecK == electF.ElecK)) {
-                  electionFs.Add(electF);
+              foreach (ElecF electionF in electionsWithBallotMeasureFs) {
+                if (!electionsWithRaceFs.Any(x => x.ElecK == electionF.ElecK)) {
+                  electionFs.Add(electionF);
                 }
               }
 
@@ -333,8 +333,8 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
 
       String includeProperties = "";
 
-      var electF = await GetAsync(filterList, includeProperties);
-      return electF.ToList();
+      var electionF = await GetAsync(filterList, includeProperties);
+      return electionF.ToList();
     }
 
     /// <summary>
@@ -351,8 +351,8 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
 
       String includeProperties = "";
 
-      var electF = await GetAsync(filterList, includeProperties);
-      return electF.ToList();
+      var electionF = await GetAsync(filterList, includeProperties);
+      return electionF.ToList();
     }
 
     /// <summary>
@@ -499,10 +499,10 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
 
     public async Task Delete(int ID) {
       using (var context = DbContextFactory.NewContext<VgFinalContext>()) {
-        var electF = context.ElecFs.Find(ID);
+        var electionF = context.ElecFs.Find(ID);
 
-        if (electF != null) {
-          context.ElecFs.Remove(electF);
+        if (electionF != null) {
+          context.ElecFs.Remove(electionF);
           await context.SaveChangesAsync();
         }
       }

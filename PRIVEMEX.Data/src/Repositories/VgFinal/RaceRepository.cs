@@ -150,9 +150,9 @@ namespace PRIVEMEX.Data.Repositories.VgFinal
         /// </summary>
         private static RaceF GetRaceTByID(int raceK, int elecK)
         {
-            using (VgFinalContext cntx = DbContextFactory.NewContext<VgFinalContext>())
+            using (VgFinalContext context = DbContextFactory.NewContext<VgFinalContext>())
             {
-                RaceF entity = cntx.RaceFs.Where(p => p.RaceK == raceK && p.ElecK == elecK).SingleOrDefault();
+                RaceF entity = context.RaceFs.Where(p => p.RaceK == raceK && p.ElecK == elecK).SingleOrDefault();
                 return entity;
             }
         }
