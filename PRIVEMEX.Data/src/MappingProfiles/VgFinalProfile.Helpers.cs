@@ -1,5 +1,6 @@
 using AutoMapper;
 using PRIVEMEX.Data.Db.VgFinal;
+using PRIVEMEX.Data.Libs;
 using PRIVEMEX.Data.Libs.Extensions;
 using PRIVEMEX.Data.Models.VG;
 using PRIVEMEX.Data.Models.VgFinal;
@@ -39,15 +40,15 @@ public partial class VgFinalProfile : Profile
 
     private static CandidateGradeModel GetDisplayGrade(CanF can)
     {
-        var grd = LookupStatic.GetGrade(255);
-        var elr = can.RaceF?.ElecKNavigation;
-        if (elr == null) return grd;
+        var grade = LookupStatic.GetGrade((int)DbEnums.Grade.EvaluationInProgress);
+        var election = can.RaceF?.ElecKNavigation;
+        if (election == null) return grade;
         // The stored grade shows only for "--" state, publish type 30 or office level 5; otherwise
         // grade 255 stays.
-        if (elr.StateK == "--" || elr.ElecPublishTypeK.GetValueOrDefault() == 30 || can.RaceF.OfficeLevelK == 5)
-            grd = LookupStatic.GetGrade(can.GradeK.Value);
+        if (election.StateK == "--" || election.ElecPublishTypeK.GetValueOrDefault() == (int)DbEnums.ElecPublishType.CanRating || can.RaceF.OfficeLevelK == (int)DbEnums.OfficeLevel.USPresident)
+            grade = LookupStatic.GetGrade(can.GradeK.Value);
 
-        return grd;
+        return grade;
     }
 
     /// <summary>

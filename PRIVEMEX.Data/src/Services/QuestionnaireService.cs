@@ -120,11 +120,11 @@ namespace PRIVEMEX.Data.Services
 			// result leaves Agreements as an empty list.
 			if (QuestionnaireTaker?.IsCandidate == true)
 			{
-				where.Add(x => x.QuestionnaireAgreementTermTypeK == 30);
+				where.Add(x => x.QuestionnaireAgreementTermTypeK == (int)QuestionnaireAgreementTermType.Candidate);
 			}
 			else
 			{
-				where.Add(x => x.QuestionnaireAgreementTermTypeK == 10);
+				where.Add(x => x.QuestionnaireAgreementTermTypeK == (int)QuestionnaireAgreementTermType.Staff);
 			}
 
 			var sort = "";
@@ -335,7 +335,7 @@ namespace PRIVEMEX.Data.Services
 			{
 				// Staff and volunteers are locked once their onboarding status reaches 30 or
 				// higher; the answer deadline does not apply to them.
-				IsReadOnly = QuestionnaireTaker.StaffOnboardingStatusK >= 30;
+				IsReadOnly = QuestionnaireTaker.StaffOnboardingStatusK >= (int)StaffOnboardingStatus.QuestionnaireCompleted;
 			}
 		}
 

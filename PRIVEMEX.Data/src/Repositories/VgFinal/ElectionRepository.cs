@@ -325,9 +325,9 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
 
       var filterList = new List<Expression<Func<ElecF, bool>>>();
       // A key of exactly 10000 matches neither this filter nor the published one.
-      filterList.Add(x => x.ElecK > 10000);
+      filterList.Add(x => x.ElecK > ElectionModel.ElecK_OffsetForPreview);
 
-      if (elecPublishTypeK != 99) {
+      if (elecPublishTypeK != (int)DbEnums.ElecPublishType.Any) {
         filterList.Add(x => x.ElecPublishTypeK == elecPublishTypeK);
       }
 
@@ -343,9 +343,9 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
     public async Task<List<ElectionModel>> GetPublishedElections(int elecPublishTypeK) {
 
       var filterList = new List<Expression<Func<ElecF, bool>>>();
-      filterList.Add(x => x.ElecK < 10000);
+      filterList.Add(x => x.ElecK < ElectionModel.ElecK_OffsetForPreview);
 
-      if (elecPublishTypeK != 99) {
+      if (elecPublishTypeK != (int)DbEnums.ElecPublishType.Any) {
         filterList.Add(x => x.ElecPublishTypeK == elecPublishTypeK);
       }
 
@@ -434,11 +434,11 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
       using (var context = DbContextFactory.NewContext<VgFinalContext>()) {
         // This is computed before validation. For a non-preview key it would be negative, but the
         // guard below throws before it is used.
-        int publicElecK = election.ElecK - 10000;
+        int publicElecK = election.ElecK - ElectionModel.ElecK_OffsetForPreview;
 
         var electionToDelete = context.ElecFs.Find(publicElecK);
 
-        if (election.ElecK < 10000) {
+        if (election.ElecK < ElectionModel.ElecK_OffsetForPreview) {
           throw new InvalidOperationException("The election is not a preview");
         }
 
@@ -484,14 +484,14 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
     /// Loads every preview election and then searches in memory for the key.
     /// </summary>
     public async Task<bool> IsElecPreview(int elecK) {
-      var elections = await GetPreviewElections(99);
+      var elections = await GetPreviewElections((int)DbEnums.ElecPublishType.Any);
       if (elections == null) { return false; }
       var election = elections.Where(e => e.ElecK == elecK).FirstOrDefault();
       return election != null;
     }
     
     public async Task<bool> IsElecPublished(int elecK) {
-      var elections = await GetPublishedElections(99);
+      var elections = await GetPublishedElections((int)DbEnums.ElecPublishType.Any);
       if (elections == null) { return false; }
       var election = elections.Where(e => e.ElecK == elecK).FirstOrDefault();
       return election != null;
@@ -517,7 +517,7 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
         throw new ArgumentNullException("entityToDelete");
       }
 
-      if (entityToDelete.ElecK < 10000) {
+      if (entityToDelete.ElecK < ElectionModel.ElecK_OffsetForPreview) {
         throw new InvalidOperationException("The election is not a preview");
       }
 
