@@ -1500,7 +1500,7 @@ public class LookupService : ILookupService
             // Only questions with QuesK below 10000 are loaded, keyed by QuesK. Their translations
             // and answer and control types are included so the mapped models are complete without
             // a context.
-            var fakeQuestions = dbContext.QuesTs.Where(x => x.QuesK < 10000)
+            var fakeQuestions = dbContext.QuesTs.Where(x => x.QuesK < (int)QuesT.MinRealQuesK)
                 .Include(x => x.QuesLs).ThenInclude(x => x.TranslationDataTNavigation)
                 .Include(x => x.AnsTypeKNavigation).ThenInclude(x => x.ControlTypeKNavigation)
                 .AsNoTracking().ToDictionary(x => x.QuesK);

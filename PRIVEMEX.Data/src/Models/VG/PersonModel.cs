@@ -438,31 +438,31 @@ public class PersonModel
                                         break;
 
                                     case DbEnums.StaffPosition.Panelist:
-                                        PersTypeK = 19;
+                                        PersTypeK = (int)DbEnums.PersType.StaffMember_ApprovedPanelist;
                                         break;
 
                                     case DbEnums.StaffPosition.OversightPanelist:
-                                        PersTypeK = 27;
+                                        PersTypeK = (int)DbEnums.PersType.StaffMember_OversightPanelist;
                                         break;
 
                                     case DbEnums.StaffPosition.Researcher:
-                                        PersTypeK = 18;
+                                        PersTypeK = (int)DbEnums.PersType.StaffMember_ApprovedTrained;
                                         break;
 
                                     case DbEnums.StaffPosition.Employee:
-                                        PersTypeK = 18;
+                                        PersTypeK = (int)DbEnums.PersType.StaffMember_ApprovedTrained;
                                         break;
 
                                     case DbEnums.StaffPosition.Manager:
-                                        PersTypeK = 31;
+                                        PersTypeK = (int)DbEnums.PersType.Administrator;
                                         break;
 
                                     case DbEnums.StaffPosition.Administrator:
-                                        PersTypeK = 32;
+                                        PersTypeK = (int)DbEnums.PersType.SuperAdministrator;
                                         break;
 
                                     case DbEnums.StaffPosition.Programmer:
-                                        PersTypeK = 100;
+                                        PersTypeK = (int)DbEnums.PersType.Programmer;
                                         break;
                                 }
 
@@ -472,7 +472,7 @@ public class PersonModel
                         break;
 
                     case DbEnums.PersActiveType.Archive:
-                        PersTypeK = 17;
+                        PersTypeK = (int)DbEnums.PersType.StaffMember_VeteranNotTrained;
                         break;
                 }
 
@@ -518,7 +518,7 @@ public class PersonModel
                 break;
 
             case DbEnums.PersRecordType.Investor:
-                PersTypeK = 9;
+                PersTypeK = (int)DbEnums.PersType.Investor;
                 break;
 
             case DbEnums.PersRecordType.None:
@@ -625,7 +625,7 @@ public class PersonModel
             return true;
 
         // Any nonzero access level counts as authorized.
-        return AuthorizationRoles.Any(x => x.AuthorizationRole.Authorizations.Any(a => a.AuthorizationItem.AuthorizationItemK == (int)authItemK && a.AccessLevelK != 0));
+        return AuthorizationRoles.Any(x => x.AuthorizationRole.Authorizations.Any(a => a.AuthorizationItem.AuthorizationItemK == (int)authItemK && a.AccessLevelK != (int)DbEnums.AccessLevel.NA));
     }
 
     public bool IsAuthorizedRW(DbEnums.AuthorizationItem authItemK)
@@ -637,7 +637,7 @@ public class PersonModel
                 return false;
 
         // Only level 20 counts as read-write.
-        return AuthorizationRoles.Any(x => x.AuthorizationRole.Authorizations.Any(a => a.AuthorizationItem.AuthorizationItemK == (int)authItemK && a.AccessLevelK == 20));
+        return AuthorizationRoles.Any(x => x.AuthorizationRole.Authorizations.Any(a => a.AuthorizationItem.AuthorizationItemK == (int)authItemK && a.AccessLevelK == (int)DbEnums.AccessLevel.RW));
     }
 
     public bool IsAuthorizedRO(DbEnums.AuthorizationItem authItemK)
@@ -650,7 +650,7 @@ public class PersonModel
 
         // Read-only means some role grants level 10 and no role grants level 20. A person with
         // both levels is treated as read-write only.
-        return AuthorizationRoles.Any(x => x.AuthorizationRole.Authorizations.Any(a => a.AuthorizationItem.AuthorizationItemK == (int)authItemK && a.AccessLevelK == 10))
+        return AuthorizationRoles.Any(x => x.AuthorizationRole.Authorizations.Any(a => a.AuthorizationItem.AuthorizationItemK == (int)authItemK && a.AccessLevelK == (int)DbEnums.AccessLevel.RO))
                && !IsAuthorizedRW(authItemK);
     }
 

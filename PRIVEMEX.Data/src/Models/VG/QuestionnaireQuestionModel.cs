@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using static PRIVEMEX.Data.Libs.DbEnums;
 
 namespace PRIVEMEX.Data.Models.VG
 {
@@ -56,7 +57,8 @@ namespace PRIVEMEX.Data.Models.VG
         public bool IsAutoScored()
         {
             // These fixed question keys are always auto-scored, whatever their answer type.
-            if (QuesK is 3 or 4 or 5 or 10 or 11 or 6)
+            if (QuesK is (int)QuesT.RecordVoteRatings or (int)QuesT.DonFromCan or (int)QuesT.DonToCan or (int)QuesT.DonFromCanToLegislators
+                or (int)QuesT.DonToCanFromLegislators or (int)QuesT.Endorsements)
                 return true;
             return IsMultipleChoice();
         }
@@ -69,7 +71,7 @@ namespace PRIVEMEX.Data.Models.VG
         { 
             // Keys 1 to 9999 are never multiple choice. Otherwise the question counts as multiple
             // choice only when the answer type's control type is a list.
-            if (this.QuesK < 10000 && this.QuesK > 0)
+            if (this.QuesK < (int)QuesT.MinRealQuesK && this.QuesK > 0)
                 return false;
             return this.AnswerType?.ControlType != null && this.AnswerType.ControlType.IsList;
         }

@@ -72,7 +72,7 @@ namespace PRIVEMEX.Data.Records.VGFinal
             {
                 // Section 9 notes only; a new list is built on every read, and a null
                 // CandidateNotes throws.
-                return CandidateNotes.Where(x => x.SectionK == 9)
+                return CandidateNotes.Where(x => x.SectionK == (int)QuesT.FromOtherSources)
                     .Select(note => new PublishedNote(note)).ToList();
             }
         }
@@ -82,7 +82,7 @@ namespace PRIVEMEX.Data.Records.VGFinal
             get
             {
                 // Section 13 notes only, same rules as OtherInformationNotes.
-                return CandidateNotes.Where(x => x.SectionK == 13)
+                return CandidateNotes.Where(x => x.SectionK == (int)QuesT.FinancialSourceDocuments)
                     .Select(note => new PublishedNote(note)).ToList();
             }
         }

@@ -44,7 +44,7 @@ namespace PRIVEMEX.Data.Repositories.VG
             {
                 // Only questions with keys from 2 to 9999 are returned as sections, with their
                 // translations loaded through QuesLs.
-                var list = await context.QuesTs.Where(x => x.QuesK > 1 && x.QuesK < 10000)
+                var list = await context.QuesTs.Where(x => x.QuesK > 1 && x.QuesK < (int)DbEnums.QuesT.MinRealQuesK)
                     .Include(x => x.QuesLs)
                     .ThenInclude(x => x.TranslationDataTNavigation)
                     .AsNoTracking()
