@@ -70,14 +70,14 @@ public class BallotMeasureModel
         {
             switch (ballotMeasureGrade)
             {
-                case -1:
-                    GradeK = 20;
+                case (int)BallotMeasureGrade.Liberal:
+                    GradeK = (int)Grade.Liberal;
                     break;
-                case 1:
-                    GradeK = 60;
+                case (int)BallotMeasureGrade.Conservative:
+                    GradeK = (int)Grade.Conservative;
                     break;
-                case 0:
-                    GradeK = 40;
+                case (int)BallotMeasureGrade.NoGrade:
+                    GradeK = (int)Grade.Moderate;
                     break;
                 default:
                     GradeK = 0;

@@ -100,10 +100,10 @@ namespace PRIVEMEX.Data.Models.VgFinal
             // Grades 0, 255, 110 and 100 sort after all other grades within the same status.
             var gradeSortPart = gradeK switch
             {
-                0 => 9,
-                255 => 8,
-                110 => 7,
-                100 => 6,
+                (int)GradeEnum.NoGrade => 9,
+                (int)GradeEnum.EvaluationInProgress => 8,
+                (int)GradeEnum.NotEvaluated => 7,
+                (int)GradeEnum.InsufficientInformation => 6,
                 _ => 1
             };
             return gradeOrderPart + gradeSortPart;
