@@ -46,7 +46,7 @@ public class ArticleLanguageModel : ILanguageModel
     /// Articles = 30
     /// </summary>
     [NotMapped]
-    public int TranslatableTableK { get; set; } = 30;
+    public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.InsightArticle;
 
     /// <summary>
     /// Title = 1

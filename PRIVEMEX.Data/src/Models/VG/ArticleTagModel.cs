@@ -54,7 +54,7 @@ public class ArticleTagLanguageModel : ILanguageModel
     /// ArticleTags = 40
     /// </summary>
     [NotMapped]
-    public int TranslatableTableK { get; set; } = 40;
+    public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.InsightArticleTag;
 
     /// <summary>
     /// Text = 1

@@ -30,7 +30,7 @@ namespace PRIVEMEX.Data.Models.VG {
         /// Fixed table and field keys identify which translation slot each text belongs to;
         /// changing them detaches existing translations.
         /// </summary>
-        public int TranslatableTableK { get; set; } = 90;
+        public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.Election;
         public int ElecAlertK { get; set; } = 1;
         public int ElecNoteK { get; set; } = 2;
         public int ElecPresidentialNoteK { get; set; } = 3;

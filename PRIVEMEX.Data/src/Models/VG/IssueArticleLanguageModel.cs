@@ -22,7 +22,7 @@ public class IssueArticleLanguageModel : ILanguageModel
     /// <summary>
     /// Table key 110 marks these translations as issue article rows.
     /// </summary>
-    public int TranslatableTableK { get; set; } = 110;
+    public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.IssueArticle;
 
     public int TitleK { get; set; } = 6;
 

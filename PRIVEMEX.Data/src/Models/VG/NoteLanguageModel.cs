@@ -18,7 +18,7 @@ public class NoteLanguageModel : ILanguageModel
     [Unicode(false)]
     public string CultureInfoK { get; set; }
 
-    public int TranslatableTableK { get; set; } = 120;
+    public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.Note;
 
     public int NoteTextK { get; set; } = 1;
 

@@ -36,6 +36,6 @@ public class PoliticalOfficeLanguageModel : ILanguageModel
     /// These defaults name the translatable table and field that the alert text row belongs to;
     /// changing them points lookups at other translations.
     /// </summary>
-    public int TranslatableTableK { get; set; } = 140;
+    public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.Office;
     public int OfficeLevelAlertK { get; set; } = 1;
 }

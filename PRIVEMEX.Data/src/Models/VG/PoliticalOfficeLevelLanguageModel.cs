@@ -31,6 +31,6 @@ public class PoliticalOfficeLevelLanguageModel : ILanguageModel
     /// Default table and field keys that identify where this level's text is stored among
     /// translations.
     /// </summary>
-    public int TranslatableTableK { get; set; } = 130;
+    public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.OfficeLevel;
     public int TextK { get; set; } = 1;
 }

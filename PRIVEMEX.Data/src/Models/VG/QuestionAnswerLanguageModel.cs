@@ -24,7 +24,7 @@ public class QuestionAnswerLanguageModel : ILanguageModel
     /// <summary>
     /// One row carries two translated fields, question and answer, with field keys 1 and 2.
     /// </summary>
-    public int TranslatableTableK { get; set; } = 170;
+    public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.FAQ;
     public int QuestionK { get; set; } = 1;
     public int AnswerK { get; set; } = 2;
 }

@@ -28,6 +28,6 @@ public class QuestionAnswerTagLanguageModel : ILanguageModel
         get { return TranslationTextData?.Value ?? ""; }
     }
 
-    public int TranslatableTableK { get; set; } = 180;
+    public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.FaqTag;
     public int TextK { get; set; } = 1;
 }

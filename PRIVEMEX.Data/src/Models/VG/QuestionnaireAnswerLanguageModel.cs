@@ -55,7 +55,7 @@ public class QuestionnaireAnswerLanguageModel : ILanguageModel
     /// So each language in the tables has to have the table row inline with the PK value.
     /// This is okay because the translation cache key is comprised of tableK, objectK, and propertyK, (not objectK)
     /// </summary>
-    public int TranslatableTableK { get; set; } = 10;
+    public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.Answer;
 
     /// <summary>
     /// The column representing the name of the field in tblVG_Ans that the Text value maps to

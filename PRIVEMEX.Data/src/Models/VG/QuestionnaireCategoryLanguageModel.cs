@@ -49,7 +49,7 @@ public class QuestionnaireCategoryLanguageModel : ILanguageModel
     /// So each language in the tables has to have the table row inline with the PK value.
     /// This is okay because the translation cache key is comprised of tableK, objectK, and propertyK, (not objectK)
     /// </summary>
-    public int TranslatableTableK { get; set; } = 80;
+    public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.QuestionnaireCategory;
 
     /// <summary>
     /// The column representing the name of the field in tblVG_Category that the Text value maps to

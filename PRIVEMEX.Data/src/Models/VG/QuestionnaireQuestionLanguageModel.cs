@@ -54,7 +54,7 @@ public class QuestionnaireQuestionLanguageModel : ILanguageModel
     /// So each language in the tables has to have the table row inline with the PK value.
     /// This is okay because the translation cache key is comprised of tableK, objectK, and propertyK, (not objectK)
     /// </summary>
-    public int TranslatableTableK { get; set; } = 160;
+    public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.QuestionnaireQuestion;
 
     /// <summary>
     /// The column representing the name of the field in tblVG_Question that the Text value maps to

@@ -49,7 +49,7 @@ public class RaceLanguageModel : ILanguageModel
     /// So each language in the tables has to have the table row inline with the PK value.
     /// This is okay because the translation cache key is comprised of tableK, objectK, and propertyK, (not objectK)
     /// </summary>
-    public int TranslatableTableK { get; set; } = 190;
+    public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.Race;
 
     /// <summary>
     /// The column representing the name of the field in tblRace that the RaceAlert value maps to

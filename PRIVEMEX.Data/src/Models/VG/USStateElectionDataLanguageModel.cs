@@ -9,7 +9,7 @@ public class USStateElectionDataLanguageModel : ILanguageModel
 	/// <summary>
 	/// Table and field keys of the translation rows this model reads.
 	/// </summary>
-	public int TranslatableTableK { get; set; } = 220;
+	public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.StateElectionData;
 	public int StateCoverageBlurbK { get; set; } = 1;
 	[Key]
 	public int StateElectionDataTranslationK { get; set; }

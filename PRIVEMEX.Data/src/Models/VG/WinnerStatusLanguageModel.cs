@@ -30,7 +30,7 @@ namespace PRIVEMEX.Data.Models.VG
         /// <summary>
         /// Fixed values that tie these rows to their entry in the translation tables.
         /// </summary>
-        public int TranslatableTableK { get; set; } = 240;
+        public int TranslatableTableK { get; set; } = (int)Data.Libs.DbEnums.TranslatableTable.WinnerStatus;
         public int TextK { get; set; } = 1;
     }
 }
