@@ -1641,9 +1641,9 @@ public class LookupService : ILookupService
         if (type == LookupType.StaffPosition || type == null)
         {
             // The local shadows the field, so the field is assigned through this.
-            var _staffPositions = dbContext.StaffPositionNs.AsNoTracking().ToList();
+            var staffPositions = dbContext.StaffPositionNs.AsNoTracking().ToList();
             this._staffPositions = _mapper
-                .Map<List<DbModels.StaffPositionN>, List<IModels.StaffPositionModel>>(_staffPositions);
+                .Map<List<DbModels.StaffPositionN>, List<IModels.StaffPositionModel>>(staffPositions);
             if (type != null) return;
         }
 

@@ -93,8 +93,8 @@ namespace PRIVEMEX.Data.Services
 
 		private async Task SetStaffContact()
 		{
-			var vc = await _singletonRepository.VolunteerCoordinator();
-			var contact = await _persRepository.GetStaffContact(QuestionnaireTaker, vc);
+			var volunteerCoordinator = await _singletonRepository.VolunteerCoordinator();
+			var contact = await _persRepository.GetStaffContact(QuestionnaireTaker, volunteerCoordinator);
 			StaffContact = contact;
 		}
 
@@ -143,9 +143,9 @@ namespace PRIVEMEX.Data.Services
 			where.Add(x => x.QuestionnaireAgreementTermTypeK == (int)type);
 			var sort = "";
 
-			var candidate = (await _questionnaireRepository.GetAsync(where, sort)).FirstOrDefault();
+			var content = (await _questionnaireRepository.GetAsync(where, sort)).FirstOrDefault();
 
-			candidate ??= type switch
+			content ??= type switch
             {
                 QuestionnaireAgreementTermType.Staff
                 or QuestionnaireAgreementTermType.Volunteer => CreateDefaultQuestionnaireContentStaff(),
@@ -154,7 +154,7 @@ namespace PRIVEMEX.Data.Services
                 _ => CreateDefaultQuestionnaireContentStaff()
             };
 
-			return candidate;
+			return content;
 		}
 
 		private async Task SetQuestionnaireAnswers()
@@ -227,11 +227,11 @@ namespace PRIVEMEX.Data.Services
 
 		private async Task<QuestionnaireModel> GetQuestionnaire(PersonModel questionnaireTaker)
 		{
-			QuestionnaireModel candidate = null;
+			QuestionnaireModel questionnaire = null;
 
 			if (questionnaireTaker == null)
 			{
-				return candidate;
+				return questionnaire;
 			}
 
 			if (questionnaireTaker.IsCandidate)
@@ -240,7 +240,7 @@ namespace PRIVEMEX.Data.Services
 				// that chain is null, the result stays null and the later setters return early.
 				if (questionnaireTaker.PrimaryRace?.Office?.Questionnaire?.SurveyK is int surveyK)
 				{
-					candidate = await _questionnaireRepository.GetByID(surveyK);
+					questionnaire = await _questionnaireRepository.GetByID(surveyK);
 				}
 			}
 			else
@@ -249,10 +249,10 @@ namespace PRIVEMEX.Data.Services
 				// memory as a side effect; SaveQuestionnaireTaker later persists it.
 				questionnaireTaker.RaceK = 1;
 				var questionnaireID = (int)questionnaireTaker.RaceK;
-				candidate = await _questionnaireRepository.GetByID(questionnaireID);
+				questionnaire = await _questionnaireRepository.GetByID(questionnaireID);
 			}
 
-			return candidate;
+			return questionnaire;
 		}
 
 		public async Task SetPersonQuestionnaireLink()

@@ -73,8 +73,8 @@ public class ExportRepository : IExportRepository
             var elections = this._mapper.Map<List<Db.VgFinal.ElecF>, IEnumerable<ExportElection>>(elecList);
 
             // Election count; the "states" figure below is the count of distinct states.
-            int stateCount = elections.Count();
-            int stateCountSum = elections.Select(e => e.StateK).Distinct().Count();
+            int electionCount = elections.Count();
+            int stateCount = elections.Select(e => e.StateK).Distinct().Count();
             // Race and candidate totals give the denominators of the progress messages, e.g.
             // "[2/5:7/40:31/300]" for election 2 of 5, race 7 of 40, candidate 31 of 300.
             int raceCount = elections.Sum(e => e.Races.Count());
@@ -83,13 +83,13 @@ public class ExportRepository : IExportRepository
 
             // These indexes run across the whole export and are never reset per election or race,
             // so they match the global totals above.
-            int stateIndex = 0;
+            int electionIndex = 0;
             int raceIndex = 0;
             int candidateIndex = 0;
 
             if (this.OnStatusChanged is not null)
             {
-                await this.OnStatusChanged.Invoke(callerId, $"Found {stateCountSum} states, {stateCount} elections, {raceCount} races, {candidateCount} candidates, {ballotMeasureCount} ballot measures to export");
+                await this.OnStatusChanged.Invoke(callerId, $"Found {stateCount} states, {electionCount} elections, {raceCount} races, {candidateCount} candidates, {ballotMeasureCount} ballot measures to export");
             }
 
             // Returns after the summary message so a caller can see counts without paying for the
@@ -104,11 +104,11 @@ public class ExportRepository : IExportRepository
 
             foreach (ExportElection election in elections)
             {
-                stateIndex++;
+                electionIndex++;
 
                 if (this.OnStatusChanged is not null)
                 {
-                    await this.OnStatusChanged.Invoke(callerId, $"Processing {election.StateK} {election.Name} election [{stateIndex}/{stateCount}]");
+                    await this.OnStatusChanged.Invoke(callerId, $"Processing {election.StateK} {election.Name} election [{electionIndex}/{electionCount}]");
                 }
 
                 foreach (ExportRace race in election.Races)
@@ -117,7 +117,7 @@ public class ExportRepository : IExportRepository
 
                     if (this.OnStatusChanged is not null)
                     {
-                        await this.OnStatusChanged.Invoke(callerId, $"Processing {election.StateK} {race.Name} race [{stateIndex}/{stateCount}:{raceIndex}/{raceCount}]");
+                        await this.OnStatusChanged.Invoke(callerId, $"Processing {election.StateK} {race.Name} race [{electionIndex}/{electionCount}:{raceIndex}/{raceCount}]");
                     }
 
                     foreach (ExportCandidate candidate in race.Candidates)
@@ -126,7 +126,7 @@ public class ExportRepository : IExportRepository
 
                         if (this.OnStatusChanged is not null)
                         {
-                            await this.OnStatusChanged.Invoke(callerId, $"Processing {election.StateK} candidate {candidate.First} {candidate.Last}  [{stateIndex}/{stateCount}:{raceIndex}/{raceCount}:{candidateIndex}/{candidateCount}]");
+                            await this.OnStatusChanged.Invoke(callerId, $"Processing {election.StateK} candidate {candidate.First} {candidate.Last}  [{electionIndex}/{electionCount}:{raceIndex}/{raceCount}:{candidateIndex}/{candidateCount}]");
                         }
 
                         // Matches the candidate on the composite key ElecK, RaceK, CanK; only the

@@ -215,8 +215,8 @@ namespace PRIVEMEX.Data.Repositories.VG
       var query = context.PersTs.Join(context.PanelistStateRs, p => p.PersK, ps => ps.PersK, (p, ps) => new { p, ps });
       // Distinct collapses the rows the join yields when one person has several PanelistStateR
       // rows matching the state. Each person appears once.
-      PersT[] candidates = query.Where(x => x.p.StaffPositionK == 20 && x.p.PersActiveTypeK == 30 && x.ps.PanelStateK == stateK).Select(x => x.p).Distinct().ToArray();
-      return await GetPanelistsCountAsync(context, candidates);
+      PersT[] panelists = query.Where(x => x.p.StaffPositionK == (int)Libs.DbEnums.StaffPosition.Panelist && x.p.PersActiveTypeK == (int)Libs.DbEnums.PersActiveType.Active && x.ps.PanelStateK == stateK).Select(x => x.p).Distinct().ToArray();
+      return await GetPanelistsCountAsync(context, panelists);
     }
 
     public async Task<IEnumerable<PanelistModel>> GetPanelPanelistsAsync(int panelK)
@@ -225,10 +225,10 @@ namespace PRIVEMEX.Data.Repositories.VG
       var query = context.PersTs.Join(context.PanelMemRTs, p => p.PersK, pm => pm.PersK, (p, pm) => new { p, pm });
       // No Distinct here, so duplicate PanelMemRT rows for the same person and panel would list
       // that person twice.
-      PersT[] candidates = query.Where(x => x.pm.PanelK == panelK && x.pm.IsOnPanel).Select(x => x.p).ToArray();
+      PersT[] panelists = query.Where(x => x.pm.PanelK == panelK && x.pm.IsOnPanel).Select(x => x.p).ToArray();
       // Passing panelK leaves this panel's own races out of each member's count and stamps PanelK
       // on every result.
-      return await GetPanelistsCountAsync(context, candidates, panelK);
+      return await GetPanelistsCountAsync(context, panelists, panelK);
     }
 
 

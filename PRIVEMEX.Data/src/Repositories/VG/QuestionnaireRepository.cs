@@ -545,9 +545,9 @@ namespace PRIVEMEX.Data.Repositories.VG
                 }
             }
 
-            var surveys = await query.AsNoTracking().ToListAsync();
+            var answers = await query.AsNoTracking().ToListAsync();
 
-            return _mapper.Map<List<AnsT>, IEnumerable<QuestionnaireAnswerModel>>(surveys);
+            return _mapper.Map<List<AnsT>, IEnumerable<QuestionnaireAnswerModel>>(answers);
         }
 
 
@@ -648,9 +648,9 @@ namespace PRIVEMEX.Data.Repositories.VG
                 }
             }
 
-            var surveys = await query.AsNoTracking().ToListAsync();
+            var answerTypes = await query.AsNoTracking().ToListAsync();
 
-            return _mapper.Map<List<AnsTypeNT>, IEnumerable<QuestionnaireAnswerTypeModel>>(surveys);
+            return _mapper.Map<List<AnsTypeNT>, IEnumerable<QuestionnaireAnswerTypeModel>>(answerTypes);
         }
 
         public async Task UpsertAsync(QuestionnaireAnswerTypeModel entityToUpsert)
@@ -738,9 +738,9 @@ namespace PRIVEMEX.Data.Repositories.VG
                 }
             }
 
-            var surveys = await query.AsNoTracking().ToListAsync();
+            var contents = await query.AsNoTracking().ToListAsync();
 
-            return _mapper.Map<List<QuestionnaireContentT>, IEnumerable<QuestionnaireContentModel>>(surveys);
+            return _mapper.Map<List<QuestionnaireContentT>, IEnumerable<QuestionnaireContentModel>>(contents);
         }
 
         /// <summary>
@@ -822,9 +822,9 @@ namespace PRIVEMEX.Data.Repositories.VG
                 }
             }
 
-            var surveys = await query.AsNoTracking().ToListAsync();
+            var agreementTerms = await query.AsNoTracking().ToListAsync();
 
-            return _mapper.Map<List<QuestionnaireAgreementTermT>, IEnumerable<QuestionnaireAgreementTermModel>>(surveys);
+            return _mapper.Map<List<QuestionnaireAgreementTermT>, IEnumerable<QuestionnaireAgreementTermModel>>(agreementTerms);
         }
 
         /// <summary>

@@ -462,9 +462,9 @@ namespace PRIVEMEX.Data.Repositories.VgFinal {
         await transaction.CommitAsync();
         // The published row is read again after the procedure. It is null if the procedure created
         // no row at publicElecK.
-        electionToDelete = context.ElecFs.Find(publicElecK);
+        var publishedElection = context.ElecFs.Find(publicElecK);
 
-        return ToElectionModel(electionToDelete);
+        return ToElectionModel(publishedElection);
       }
     }
 

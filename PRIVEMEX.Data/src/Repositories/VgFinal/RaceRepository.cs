@@ -121,14 +121,14 @@ namespace PRIVEMEX.Data.Repositories.VgFinal
         public async Task Delete(RaceModel entityToDelete)
         {
             using VgFinalContext context = DbContextFactory.NewContext<VgFinalContext>();
-            var objToUpsert = await context.RaceFs.Where(x =>
+            var objToDelete = await context.RaceFs.Where(x =>
                                         x.RaceK == entityToDelete.RaceK &&
                                         x.ElecK == entityToDelete.ElecK && 
                                         x.PrimaryPartyK == entityToDelete.PrimaryPartyK).SingleOrDefaultAsync();
 
-            if (objToUpsert != null)
+            if (objToDelete != null)
             {
-                context.RaceFs.Remove(objToUpsert);
+                context.RaceFs.Remove(objToDelete);
                 await context.SaveChangesAsync();
             }
         }
