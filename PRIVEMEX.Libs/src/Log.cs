@@ -390,10 +390,10 @@ namespace PRIVEMEX.Libs
 
             string BrowserInfoString = "Version: " + version + " ";
 
-            using (VgLogsContext sidesDb = DbContextFactory.NewContext<VgLogsContext>())
+            using (VgLogsContext db = DbContextFactory.NewContext<VgLogsContext>())
             {
                 // A null ex throws here, before the loop.
-                ExcepT looked = LookupActionForException(sidesDb, ex);
+                ExcepT looked = LookupActionForException(db, ex);
 
                 string exceptionString = string.Empty;
                 while (ex != null)
@@ -435,14 +435,14 @@ namespace PRIVEMEX.Libs
                 ;
 
                 string subject = $"ERROR. Site={Log.SiteK} Version={version} Machine={Environment.MachineName.ToUpper()} " +
-                    $"DB={sidesDb.Database.GetDbConnection()}";
+                    $"DB={db.Database.GetDbConnection()}";
 
                 try
                 {
-                    sidesDb.LogErrorTs.Add(errorLog);
+                    db.LogErrorTs.Add(errorLog);
                     try
                     {
-                        sidesDb.SaveChanges();
+                        db.SaveChanges();
                     }
                     catch (Exception ex2)
                     {
@@ -467,10 +467,10 @@ namespace PRIVEMEX.Libs
                             ,
                             Body = errorLog.Text
                         };
-                        sidesDb.EmailQueueTs.Add(email);
+                        db.EmailQueueTs.Add(email);
                     }
 
-                    sidesDb.SaveChanges();
+                    db.SaveChanges();
                     return null;
                 }
 
@@ -478,8 +478,8 @@ namespace PRIVEMEX.Libs
                 {
                     if (DateTime.UtcNow > sLastCatastrophe.AddMinutes(15)) // To avoid filling mailboxes with infinite messages in a cascade catastrophe.
                     {
-                        sidesDb.ChangeTracker.Clear();
-                        sidesDb.EmailQueueTs.Add(new EmailQueueT
+                        db.ChangeTracker.Clear();
+                        db.EmailQueueTs.Add(new EmailQueueT
                         {
                             Subject = $"ERROR on site {SiteK} during error processing: {ex2.GetType().Name} {ex2.Message}"
                             ,
@@ -489,7 +489,7 @@ namespace PRIVEMEX.Libs
                             ,
                             ToAddr = WebmasterAddr
                         });
-                        sidesDb.SaveChanges();
+                        db.SaveChanges();
                         sLastCatastrophe = DateTime.UtcNow;
                     }
                     return Log.UnknownError;

@@ -37,10 +37,10 @@ namespace PRIVEMEX.Libs
 
         static PartnerUtil()
         {
-            using (var _context = PRIVEMEX.Data.Db._Customization.Contexts.DbContextFactory.NewContext<PRIVEMEX.Data.Db.Context.VGContext>(300))
+            using (var context = PRIVEMEX.Data.Db._Customization.Contexts.DbContextFactory.NewContext<PRIVEMEX.Data.Db.Context.VGContext>(300))
             {
-                Defaults = _context.PartnerTs.Find("Defaults");
-                priveMex = _context.PartnerTs.Find("priveMex");
+                Defaults = context.PartnerTs.Find("Defaults");
+                priveMex = context.PartnerTs.Find("priveMex");
                 // RefreshCache must run before the key arrays are built, since both arrays read
                 // PartnerTs. Only active partners reach the cache, so these arrays hold active
                 // keys, upper-cased.
@@ -67,15 +67,15 @@ namespace PRIVEMEX.Libs
 
         public static void RefreshCache()
         {
-            using (var _context = PRIVEMEX.Data.Db._Customization.Contexts.DbContextFactory.NewContext<PRIVEMEX.Data.Db.Context.VGContext>(300))
+            using (var context = PRIVEMEX.Data.Db._Customization.Contexts.DbContextFactory.NewContext<PRIVEMEX.Data.Db.Context.VGContext>(300))
             {
                 // The keys are upper-cased so that Find and FindKeysByPrefix match without regard
                 // to case. Two partners whose keys differ only in case would make Add throw.
                 var partnerTs = new Dictionary<string, PartnerT>();
-                foreach (var _pt in _context.PartnerTs)
+                foreach (var partner in context.PartnerTs)
                 {
-                    if (_pt.IsActive.Value)
-                        partnerTs.Add(_pt.PartnerK.ToUpper(), _pt);
+                    if (partner.IsActive.Value)
+                        partnerTs.Add(partner.PartnerK.ToUpper(), partner);
                 }
                 PartnerTs = partnerTs;
 

@@ -177,7 +177,7 @@ public static class Cicero
     public static CiceroDistrictList GetNonGeoCodedLD(CiceroQuery ciceroQuery, bool UseCache = true)
     {
         GeoLegDist.NonGeoCodedRootObject nonGeoCodedLDRootObject = null;
-        var rt = "";
+        var errorText = "";
 
         // ApiCallType is set here, before the cache lookup, because it forms part of the cache key
         // and the URL path.
@@ -195,27 +195,27 @@ public static class Cicero
             throw new Exception("CiceroError: Error decoding Cicero JSON result", ex);
         }
 
-        rt = "";
+        errorText = "";
         // errors and messages must be non-null in the JSON; a response missing either throws
         // NullReferenceException here.
         if (nonGeoCodedLDRootObject.response.errors.Count > 0)
-            rt += string.Join("\r\n", nonGeoCodedLDRootObject.response.errors.ToArray());
+            errorText += string.Join("\r\n", nonGeoCodedLDRootObject.response.errors.ToArray());
 
         if (nonGeoCodedLDRootObject.response.messages.Count > 0)
         {
-            rt += "\r\n\r\n --- Messages\r\n";
-            rt += string.Join("\r\n", nonGeoCodedLDRootObject.response.messages.ToArray());
+            errorText += "\r\n\r\n --- Messages\r\n";
+            errorText += string.Join("\r\n", nonGeoCodedLDRootObject.response.messages.ToArray());
         }
 
         // Cicero throws an error if no district was found - it's not really an error 
         // - so don't treat it as an error.  Instead, let the function caller know 
         // that we didn't find a district.
         // We need to do this check before we show the user all errors because this is one of them! :(
-        if (rt != "" && rt.Contains("No cicero results found"))
+        if (errorText != "" && errorText.Contains("No cicero results found"))
             return null;
 
-        if (rt != "")
-            throw new Exception("CiceroError: Format Error: " + rt + "; Parameters: " + GetNonGeoCodedSearchQS(ciceroQuery));
+        if (errorText != "")
+            throw new Exception("CiceroError: Format Error: " + errorText + "; Parameters: " + GetNonGeoCodedSearchQS(ciceroQuery));
 
         // Null when the response has no results object, same as the not-found case.
         return nonGeoCodedLDRootObject.response.results?.districts;
@@ -228,7 +228,7 @@ public static class Cicero
     public static CiceroDistrictList GetNonGeoCodedNonLD(CiceroQuery ciceroQuery, bool UseCache = true)
     {
         GeoNonLegDist.NonGeoCodedRootObject nonGeoCodedNLDRootObject = null;
-        var rt = "";
+        var errorText = "";
 
         ciceroQuery.ApiCallType = CiceroQuery.Api.NonLegislative_District;
         var ciceroCache = GetCiceroNonGeoCodedResult(ciceroQuery, UseCache);
@@ -245,22 +245,22 @@ public static class Cicero
             throw new Exception("CiceroError: Error decoding Cicero JSON result", ex);
         }
 
-        rt = "";
+        errorText = "";
         if (nonGeoCodedNLDRootObject.response.errors.Count > 0)
-            rt += string.Join("\r\n", nonGeoCodedNLDRootObject.response.errors.ToArray());
+            errorText += string.Join("\r\n", nonGeoCodedNLDRootObject.response.errors.ToArray());
         if (nonGeoCodedNLDRootObject.response.messages.Count > 0)
         {
-            rt += "\r\n\r\n --- Messages\r\n";
-            rt += string.Join("\r\n", nonGeoCodedNLDRootObject.response.messages.ToArray());
+            errorText += "\r\n\r\n --- Messages\r\n";
+            errorText += string.Join("\r\n", nonGeoCodedNLDRootObject.response.messages.ToArray());
         }
 
         // Non-legislative and official lookups treat a different phrase as not-found than the
         // legislative one does.
-        if (rt != "" && rt.Contains("No geocoding results found"))
+        if (errorText != "" && errorText.Contains("No geocoding results found"))
             return null;
 
-        if (rt != "")
-            throw new Exception("CiceroError: Format Error: " + rt + ", Parameters: " + GetNonGeoCodedSearchQS(ciceroQuery));
+        if (errorText != "")
+            throw new Exception("CiceroError: Format Error: " + errorText + ", Parameters: " + GetNonGeoCodedSearchQS(ciceroQuery));
         return nonGeoCodedNLDRootObject.response.results?.districts;
     }
 
@@ -272,7 +272,7 @@ public static class Cicero
     public static List<GeoOfficial.Official> GetNonGeoCodedOfficial(CiceroQuery ciceroQuery, bool UseCache = true)
     {
         GeoOfficial.NonGeoCodedRootObject nonGeoCodedOfficialRootObject = null;
-        var rt = "";
+        var errorText = "";
 
         ciceroQuery.ApiCallType = CiceroQuery.Api.Official;
 
@@ -291,20 +291,20 @@ public static class Cicero
             return null;
         }
 
-        rt = "";
+        errorText = "";
         if (nonGeoCodedOfficialRootObject.response.errors.Count > 0)
-            rt += string.Join("\r\n", nonGeoCodedOfficialRootObject.response.errors.ToArray());
+            errorText += string.Join("\r\n", nonGeoCodedOfficialRootObject.response.errors.ToArray());
         if (nonGeoCodedOfficialRootObject.response.messages.Count > 0)
         {
-            rt += "\r\n\r\n --- Messages\r\n";
-            rt += string.Join("\r\n", nonGeoCodedOfficialRootObject.response.messages.ToArray());
+            errorText += "\r\n\r\n --- Messages\r\n";
+            errorText += string.Join("\r\n", nonGeoCodedOfficialRootObject.response.messages.ToArray());
         }
 
-        if (rt != "" && rt.Contains("No geocoding results found"))
+        if (errorText != "" && errorText.Contains("No geocoding results found"))
             return null;
 
-        if (rt != "")
-            throw new Exception("CiceroError: Format Error: " + rt + ", Parameters: " + GetNonGeoCodedSearchQS(ciceroQuery));
+        if (errorText != "")
+            throw new Exception("CiceroError: Format Error: " + errorText + ", Parameters: " + GetNonGeoCodedSearchQS(ciceroQuery));
         return nonGeoCodedOfficialRootObject.response.results?.officials;
     }
 

@@ -142,31 +142,31 @@ public class RadarService : IRadarService
         var endpoint = "geocode/forward" + query;
         var resp = await GetAsync<RadarAutoCompleteResponse>(endpoint);
 
-        NormalizedAddressModel? addr = null;
+        NormalizedAddressModel? normalized = null;
         // Only the first match is used. No match, or no response, gives null.
-        var a = resp?.Addresses?.FirstOrDefault();
-        if (a != null)
+        var match = resp?.Addresses?.FirstOrDefault();
+        if (match != null)
         {
             // PartialMatch is true unless confidence is "exact" or "interpolated" in any case. A
             // missing confidence counts as partial.
-            addr = new NormalizedAddressModel
+            normalized = new NormalizedAddressModel
             {
                 Source = "Radar API",
-                Lat = a.Latitude.ToString(),
-                Long = a.Longitude.ToString(),
-                StreetAddress = a.AddressLabel,
-                City = a.City,
-                State = a.StateCode,
-                Zip = a.PostalCode,
-                County = a.County,
-                NormalizedAddress = a.FormattedAddress,
-                PartialMatch = a.Confidence == null || (
-                    !a.Confidence.ToLower().Equals("exact") &&
-                    !a.Confidence.ToLower().Equals("interpolated"))
+                Lat = match.Latitude.ToString(),
+                Long = match.Longitude.ToString(),
+                StreetAddress = match.AddressLabel,
+                City = match.City,
+                State = match.StateCode,
+                Zip = match.PostalCode,
+                County = match.County,
+                NormalizedAddress = match.FormattedAddress,
+                PartialMatch = match.Confidence == null || (
+                    !match.Confidence.ToLower().Equals("exact") &&
+                    !match.Confidence.ToLower().Equals("interpolated"))
             };
         }
 
-        return addr;
+        return normalized;
     }
 
     public async Task<RadarIpGeocodeResponse?> GetIpGeocode()

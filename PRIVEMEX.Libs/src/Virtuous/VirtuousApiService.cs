@@ -372,8 +372,8 @@ namespace PRIVEMEX.Libs.Virtuous
                     var httpContent = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
                     // Trimming and re-adding '/' gives exactly one separator whatever BaseURL ends
                     // with. The null-body branch below does not do this.
-                    var post = BaseURL.TrimEnd('/') + "/" + endpoint;
-                    httpResponse = await httpClient.PostAsync(post, httpContent);
+                    var requestUri = BaseURL.TrimEnd('/') + "/" + endpoint;
+                    httpResponse = await httpClient.PostAsync(requestUri, httpContent);
                 }
                 else
                 {
@@ -429,9 +429,9 @@ namespace PRIVEMEX.Libs.Virtuous
                     if (body != null)
                     {
                         var httpContent = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
-                        var post = BaseURL.TrimEnd('/') + "/" + endpoint;
+                        var requestUri = BaseURL.TrimEnd('/') + "/" + endpoint;
                         // A non-2xx status throws, as do transport exceptions.
-                        (await httpClient.PutAsync(post, httpContent)).EnsureSuccessStatusCode();
+                        (await httpClient.PutAsync(requestUri, httpContent)).EnsureSuccessStatusCode();
                     }
                     else
                         (await httpClient.PutAsync(BaseURL + endpoint, null)).EnsureSuccessStatusCode();
@@ -458,8 +458,8 @@ namespace PRIVEMEX.Libs.Virtuous
                     if (body != null)
                     {
                         var httpContent = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
-                        var post = BaseURL.TrimEnd('/') + "/" + endpoint;
-                        httpResponse = await httpClient.PutAsync(post, httpContent);
+                        var requestUri = BaseURL.TrimEnd('/') + "/" + endpoint;
+                        httpResponse = await httpClient.PutAsync(requestUri, httpContent);
                     }
                     else
                     {

@@ -382,8 +382,8 @@ namespace PRIVEMEX.Libs.VotingDistricts
             List<Expression<Func<CacheVotingDistrictT, bool>>> preds = new List<Expression<Func<CacheVotingDistrictT, bool>>>();
             preds.Add(x => x.SingleLineAddress == address && x.TimePeriod == effectiveDate.Year.ToString());
 
-            List<CacheVotingDistrictModel> cachedVotingDistrictsT = (await _vgCacheRepository.GetAsync(preds)).ToList();
-            foreach (CacheVotingDistrictModel cd in cachedVotingDistrictsT)
+            List<CacheVotingDistrictModel> cachedVotingDistricts = (await _vgCacheRepository.GetAsync(preds)).ToList();
+            foreach (CacheVotingDistrictModel cd in cachedVotingDistricts)
             {
 
                 // SourceName is not stored in the cache, so cached districts come back with none
