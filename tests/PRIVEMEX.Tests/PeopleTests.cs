@@ -194,6 +194,25 @@ public class PeopleTests
     }
 
     [Fact]
+    public void ActiveTrainedOrApprovedStaffHoldTheirPositionsRights()
+    {
+        PersonModel Staff(StaffPosition position, StaffOnboardingStatus status, string partnerK = null) => new()
+        {
+            PersK = 1, PersRecordTypeK = (int)PersRecordType.Staff, PersActiveTypeK = (int)PersActiveType.Active,
+            StaffOnboardingStatusK = (int)status, StaffPositionK = (int)position, PartnerK = partnerK, StateK = "TX"
+        };
+        var programmer = Staff(StaffPosition.Programmer, StaffOnboardingStatus.Trained);
+        var manager = Staff(StaffPosition.Manager, StaffOnboardingStatus.Approved, "P1");
+
+        // A programmer may change any profile's status without any granted right.
+        Assert.True(programmer.CanChangeProfileStatus(2, (int)StaffPosition.Administrator, "CA"));
+        Assert.Equal((true, true, false, false), (programmer.IsProgrammer, programmer.IsAdministrator, programmer.IsManager, programmer.IsPartnerContact));
+        Assert.Equal((false, false, true, true), (manager.IsProgrammer, manager.IsAdministrator, manager.IsManager, manager.IsPartnerContact));
+        Assert.False(Staff(StaffPosition.Manager, StaffOnboardingStatus.Trained).IsPartnerContact);
+        Assert.False(Staff(StaffPosition.Programmer, StaffOnboardingStatus.Invited).IsProgrammer);
+    }
+
+    [Fact]
     public void PersonMapsToItsRecordAndBack()
     {
         using var scope = TestHost.Provider.CreateScope();

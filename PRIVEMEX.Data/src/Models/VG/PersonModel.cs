@@ -1063,9 +1063,9 @@ public class PersonModel
     {
         get
         {
-            if (PersActiveTypeK != (int)DbEnums.PersActiveType.Prospect) return false;
+            if (PersActiveTypeK != (int)DbEnums.PersActiveType.Active) return false;
             if (StaffOnboardingStatusK != (int)DbEnums.StaffOnboardingStatus.Trained
-                || StaffOnboardingStatusK != (int)DbEnums.StaffOnboardingStatus.Approved)
+                && StaffOnboardingStatusK != (int)DbEnums.StaffOnboardingStatus.Approved)
                 return false;
 
             return StaffPositionK == (int)DbEnums.StaffPosition.Programmer;
@@ -1076,9 +1076,9 @@ public class PersonModel
     {
         get
         {
-            if (PersActiveTypeK != (int)DbEnums.PersActiveType.Prospect) return false;
+            if (PersActiveTypeK != (int)DbEnums.PersActiveType.Active) return false;
             if (StaffOnboardingStatusK != (int)DbEnums.StaffOnboardingStatus.Trained
-                || StaffOnboardingStatusK != (int)DbEnums.StaffOnboardingStatus.Approved)
+                && StaffOnboardingStatusK != (int)DbEnums.StaffOnboardingStatus.Approved)
                 return false;
 
             if (StaffPositionK < (int)DbEnums.StaffPosition.Administrator) return false;
@@ -1090,9 +1090,9 @@ public class PersonModel
     {
         get
         {
-            if (PersActiveTypeK != (int)DbEnums.PersActiveType.Prospect) return false;
+            if (PersActiveTypeK != (int)DbEnums.PersActiveType.Active) return false;
             if (StaffOnboardingStatusK != (int)DbEnums.StaffOnboardingStatus.Trained
-                || StaffOnboardingStatusK != (int)DbEnums.StaffOnboardingStatus.Approved)
+                && StaffOnboardingStatusK != (int)DbEnums.StaffOnboardingStatus.Approved)
                 return false;
 
             return StaffPositionK == (int)DbEnums.StaffPosition.Manager;
@@ -1255,10 +1255,10 @@ public class PersonModel
             if (PersRecordTypeK != (int)DbEnums.PersRecordType.Staff) return false;
             if (PersActiveTypeK != (int)DbEnums.PersActiveType.Active) return false;
             if (StaffOnboardingStatusK != (int)DbEnums.StaffOnboardingStatus.Trained
-                || StaffOnboardingStatusK != (int)DbEnums.StaffOnboardingStatus.Approved)
+                && StaffOnboardingStatusK != (int)DbEnums.StaffOnboardingStatus.Approved)
                 return false;
             if (StaffPositionK == (int)DbEnums.StaffPosition.Programmer) return false;
-            if (PartnerK.ToUpper().Equals("PRIVEMEX")) return false;
+            if (PartnerK?.ToUpper() == "PRIVEMEX") return false;
             return !PartnerK.IsNullOrEmpty();
         }
     }
