@@ -112,6 +112,8 @@ public class TrakstarTests
         Assert.Equal(404, (await Assert.ThrowsAsync<HttpResponseException>(() => trakstar.AuthorizeUser(Email("nobody")))).ResponseCode);
         Assert.Null(await trakstar.GetUsersInGroup("999999999"));
         Assert.Null(await trakstar.GetAllUsersForCourse("999999999"));
+        Assert.Equal(404, (await Assert.ThrowsAsync<HttpResponseException>(() => trakstar.RemoveUserFromGroup("999999999", ana.ID.ToString()))).ResponseCode);
+        Assert.Equal(404, (await Assert.ThrowsAsync<HttpResponseException>(() => trakstar.InviteUserToCourse("1", "999999999"))).ResponseCode);
         var duplicate = new TrakstarUserNewRequestModel { Users = [new() { Firstname = "Ana", Lastname = "Ruiz", Email = ana.Email }] };
         Assert.Equal(409, (await Assert.ThrowsAsync<HttpResponseException>(() => trakstar.AddUser(duplicate))).ResponseCode);
     }

@@ -182,8 +182,7 @@ namespace PRIVEMEX.Libs.Trakstar
         {
             string endpoint = $"group/{groupId}/user/{userId}";
 
-            // The response body is read and discarded. An exception is thrown only when there is
-            // no content.
+            // The response body is read and discarded. An error status or no content throws.
             await DeleteAsync<string>(endpoint);
         }
 
@@ -287,8 +286,7 @@ namespace PRIVEMEX.Libs.Trakstar
                 IsRequired = isRequired
             };
 
-            // The non-generic overload does not read the response, so an error status here is not
-            // surfaced.
+            // The non-generic overload does not read the response body; an error status throws.
             await PostAsync(endpoint, request);
         }
 
@@ -337,6 +335,8 @@ namespace PRIVEMEX.Libs.Trakstar
 
             AddStandardHeaders(httpClient.DefaultRequestHeaders);
 
+            HttpResponseMessage httpResponse;
+
             if (body != null)
             {
                 var requestJson = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
@@ -346,12 +346,21 @@ namespace PRIVEMEX.Libs.Trakstar
                 var requestUri = baseUrl.TrimEnd('/') + "/" + endpoint;
 
                 // body is serialized with Newtonsoft, so the models' JsonProperty names are sent.
-                await httpClient.PostAsync(requestUri, requestJson);
+                httpResponse = await httpClient.PostAsync(requestUri, requestJson);
             }
             else
             {
                 // A null body posts no content at all.
-                await httpClient.PostAsync(baseUrl + endpoint, null);
+                httpResponse = await httpClient.PostAsync(baseUrl + endpoint, null);
+            }
+
+            // The body is not read on success, but an error status throws as in the other calls.
+            if (!httpResponse.IsSuccessStatusCode)
+            {
+                throw new HttpResponseException(await httpResponse.Content.ReadAsStringAsync())
+                {
+                    ResponseCode = (int)httpResponse.StatusCode,
+                };
             }
         }
 
@@ -401,7 +410,15 @@ namespace PRIVEMEX.Libs.Trakstar
 
             if (httpResponse.Content != null)
             {
-                await httpResponse.Content.ReadAsStringAsync();
+                var httpResponseBody = await httpResponse.Content.ReadAsStringAsync();
+
+                if (!httpResponse.IsSuccessStatusCode)
+                {
+                    throw new HttpResponseException(httpResponseBody)
+                    {
+                        ResponseCode = (int)httpResponse.StatusCode,
+                    };
+                }
             }
             else
             {
