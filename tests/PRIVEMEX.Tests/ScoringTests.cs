@@ -59,6 +59,11 @@ public class ScoringTests
         await scoring.UpsertAsync(new ScoreCandidateModel { ScoreCanK = total.ScoreCanK, CanK = canK, PanelistK = 1, Average = 5 });
         Assert.Equal((byte?)5, Assert.Single(await scoring.GetAsync(byCandidate)).Score);
         Assert.Equal((byte?)5, Assert.Single(await scoring.GetAsync(candidateScores)).Average);
+        // A second panelist's total cannot be moved onto the first panelist's: the failed save throws.
+        var second = new ScoreCandidateModel { CanK = canK, PanelistK = 2, Average = 2 };
+        await scoring.UpsertAsync(second);
+        await Assert.ThrowsAnyAsync<Exception>(() => scoring.UpsertAsync(new ScoreCandidateModel { ScoreCanK = second.ScoreCanK, CanK = canK, PanelistK = 1, Average = 2 }));
+        await scoring.DeleteAsync(second);
 
         await scoring.DeleteAsync(new ScoreQuestionModel { CanK = canK, PanelistK = 2, QuesK = 3001 });
         await scoring.DeleteAsync(new ScoreCandidateModel { CanK = canK, PanelistK = 2 });

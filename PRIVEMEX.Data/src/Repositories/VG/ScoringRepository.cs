@@ -128,13 +128,14 @@ namespace PRIVEMEX.Data.Repositories.VG
                 {
                     try
                     {
-                        // Save failures are logged and swallowed, so the caller cannot tell a
-                        // failed upsert from a successful one.
+                        // Save failures are logged and then thrown to the caller.
                         await context.SaveChangesAsync();
                     }
                     catch (Exception ex)
                     {
                         await StaticLog.LogException(ex);
+
+                        throw;
                     }
                 }
             }
@@ -236,6 +237,8 @@ namespace PRIVEMEX.Data.Repositories.VG
                         catch (Exception ex)
                         {
                             await StaticLog.LogException(ex);
+
+                            throw;
                         }
                     }
                 }
@@ -245,8 +248,8 @@ namespace PRIVEMEX.Data.Repositories.VG
 
                     context.ScoreCanTs.Add(obj);
 
-                    // Here a save failure is not caught and reaches the caller, unlike the update
-                    // branch.
+                    // Here a save failure reaches the caller without being logged, unlike the
+                    // update branch.
                     await context.SaveChangesAsync();
 
                     // Hands the generated key back to the caller's model.
