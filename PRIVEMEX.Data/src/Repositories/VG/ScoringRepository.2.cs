@@ -20,7 +20,7 @@ namespace PRIVEMEX.Data.Repositories.VG
         public ScoringRepository(VG_Context context, IMapper mapper) : base(context)
         {
             // A null mapper is rejected here, when the repository is built.
-            this.mapper = mapper ?? throw new ArgumentNullException(nameof(mapper));
+            _mapper = this.mapper = mapper ?? throw new ArgumentNullException(nameof(mapper));
         }
         #endregion CTOR   =================================================================================================
     }
