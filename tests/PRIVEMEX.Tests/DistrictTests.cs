@@ -39,12 +39,35 @@ public class DistrictTests
         var cachedYear = await service.GetDistricts(new VotingDistrictRequestModel { Address = address, StateK = "TX", EffectiveDate = new DateTime(2031, 3, 1) });
         var otherYear = await service.GetDistricts(new VotingDistrictRequestModel { Address = address, EffectiveDate = new DateTime(2032, 3, 1) });
 
-        // The cached year gets the common districts and the stored row, and nothing fetched.
-        Assert.Equal(6, cachedYear.Count);
+        // The cached year gets the common districts (one U.S. Senate entry and no state-wide House
+        // district) and the stored row, and nothing fetched.
+        Assert.Equal(5, cachedYear.Count);
+        Assert.Single(cachedYear, d => d.OfficeTypeK == OfficeType.UsSenate);
+        Assert.DoesNotContain(cachedYear, d => d.OfficeTypeK == OfficeType.UsCongress);
         Assert.Single(cachedYear, d => d.OfficeTypeK == OfficeType.County && d.DistrictValue == "Stored");
         // Another year is fetched; without a state only the national common district is added.
         Assert.Contains(otherYear, d => d.OfficeTypeK == OfficeType.County && d.DistrictValue == "Lufkin" && d.SourceName == "Census");
         Assert.Single(otherYear, d => d.SourceName == "priveMex");
         await Assert.ThrowsAsync<ArgumentNullException>(() => service.GetDistricts((VotingDistrictRequestModel)null));
+    }
+
+    [Fact]
+    public async Task DistrictsFoundDuringACensusOutageAreNotCached()
+    {
+        using var scope = TestHost.Provider.CreateScope();
+        var service = scope.Get<IVotingDistrictService>();
+        var request = new VotingDistrictRequestModel { Address = $"{Random.Shared.Next(10, 9999)} Outage Ln, Tyler, TX 75701", StateK = "TX", EffectiveDate = new DateTime(2033, 3, 1) };
+        var censusUrl = Environment.GetEnvironmentVariable("CENSUS_BASE_URL");
+        Environment.SetEnvironmentVariable("CENSUS_BASE_URL", censusUrl + "down/");
+        try
+        {
+            Assert.DoesNotContain(await service.GetDistricts(request), d => d.SourceName == "Census");
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("CENSUS_BASE_URL", censusUrl);
+        }
+
+        Assert.Contains(await service.GetDistricts(request), d => d.OfficeTypeK == OfficeType.County && d.SourceName == "Census");
     }
 }

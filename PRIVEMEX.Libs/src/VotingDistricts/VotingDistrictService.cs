@@ -151,8 +151,9 @@ namespace PRIVEMEX.Libs.VotingDistricts
             {
                 _logger.LogDebug("VotingDistrictService:GetDistrict(VotingDistrictRequestModel):NOT using Cached Districts");
                 List<VotingDistrictModel> districtsCensus = new List<VotingDistrictModel>();
-                // Census and Cicero failures are logged and swallowed. If both fail, only the
-                // common districts are returned, and they are cached as the result for the year.
+                // Census and Cicero failures are logged and swallowed. If either fails, the
+                // districts found are returned but not cached, so the next call fetches again.
+                bool fetchFailed = false;
                 try
                 {
                     districtsCensus = await _censusService.GetVotingDistricts(request.Address,
@@ -162,6 +163,7 @@ namespace PRIVEMEX.Libs.VotingDistricts
                 catch (Exception ex)
                 {
                     Log.SimpleError(ex);
+                    fetchFailed = true;
                 }
 
                 // Get voting districts from Cicero
@@ -177,6 +179,7 @@ namespace PRIVEMEX.Libs.VotingDistricts
                 catch (Exception ex)
                 {
                     Log.SimpleError(ex);
+                    fetchFailed = true;
                 }
 
                 // Combine districts
@@ -186,7 +189,8 @@ namespace PRIVEMEX.Libs.VotingDistricts
                 // The cache is keyed by the year of the effective date as a string, for example
                 // 2024-11-05 becomes "2024". GetCachedDistricts must build the same key or it
                 // never finds these rows.
-                await CacheDistricts(request.Address, request.EffectiveDate.Year.ToString(), rtn);
+                if (!fetchFailed)
+                    await CacheDistricts(request.Address, request.EffectiveDate.Year.ToString(), rtn);
             }
 
 
@@ -235,12 +239,12 @@ namespace PRIVEMEX.Libs.VotingDistricts
                     SourceName = "priveMex"
                 });
 
-                // This entry's OfficeTypeK and DistrictName do not match each other.
-                // Comparer-based dedup with Cicero rows depends on these exact values.
+                // The same U.S. Senate district as the entry above, so the comparer keeps only one
+                // of the two.
                 rtn.Add(new VotingDistrictModel
                 {
                     StateK = request.StateK,
-                    OfficeTypeK = OfficeType.UsCongress,
+                    OfficeTypeK = OfficeType.UsSenate,
                     DistrictValue = request.StateK,
                     DistrictName = "U.S. Senator",
                     SourceName = "priveMex"
