@@ -12,7 +12,7 @@ namespace PRIVEMEX.Data.MappingProfiles
 	/// AutoMapper profile holding every map between VG database records and VG business models. The
 	/// configuration is fixed once the constructor finishes, so all maps must be declared there.
 	/// </summary>
-	public class VGProfile : Profile
+	public partial class VGProfile : Profile
 	{
 		/// <summary>
 		/// Each region pairs one record with one model. A ForMember fills a model member whose name

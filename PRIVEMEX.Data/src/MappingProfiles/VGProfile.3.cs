@@ -7,7 +7,7 @@ using ArticleModel = PRIVEMEX.Data.Models.VG.ArticleModel;
 
 namespace PRIVEMEX.Data.MappingProfiles;
 
-public class VGProfile : Profile
+public partial class VGProfile : Profile
 {
     /// <summary>
     /// Members with matching names are mapped by AutoMapper convention. ForMember is only needed

@@ -7,7 +7,7 @@ namespace PRIVEMEX.Data.MappingProfiles
 	/// Holds all maps between stored VgFinal entities and the voter guide models and records. Both
 	/// the model maps and the record maps must apply the same flag and plain-text rules.
 	/// </summary>
-	public class VgFinalProfile : Profile
+	public partial class VgFinalProfile : Profile
 	{
 		public VgFinalProfile()
 		{

@@ -9,7 +9,7 @@ using PRIVEMEX.Data.Services;
 
 namespace PRIVEMEX.Data.MappingProfiles
 {
-    public class VgFinalProfile : Profile
+    public partial class VgFinalProfile : Profile
     {
         public VgFinalProfile()
         {

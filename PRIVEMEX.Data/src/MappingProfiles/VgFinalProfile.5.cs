@@ -11,7 +11,7 @@ namespace PRIVEMEX.Data.MappingProfiles;
 /// AutoMapper profile for election, race, candidate and link records; maps not listed here are not
 /// configured by this profile.
 /// </summary>
-public class VgFinalProfile : Profile
+public partial class VgFinalProfile : Profile
 {
     public VgFinalProfile()
     {
