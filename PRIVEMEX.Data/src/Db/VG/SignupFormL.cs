@@ -13,7 +13,10 @@ namespace PRIVEMEX.Data.Db.VG
         /// Each key below names a translated text for the matching field of SignupFormT in one
         /// culture.
         /// </summary>
-        public int SignupFormK { get; set; }
+        [Required]
+        [StringLength(16)]
+        [Unicode(false)]
+        public string SignupFormK { get; set; }
         [Required]
         [StringLength(5)]
         [Unicode(false)]
