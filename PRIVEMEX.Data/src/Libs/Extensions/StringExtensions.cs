@@ -386,11 +386,12 @@ public static class StringExtensions
     }
 
     /// <summary>
-    /// Used for normalizing names and titles
+    /// Used for normalizing names and titles. Not named Normalize, which string's own method would
+    /// hide when called on a string.
     /// </summary>
     /// <param name="value"></param>
     /// <returns></returns>
-    public static string Normalize(this string value)
+    public static string NormalizeName(this string value)
     {
         if (value == null)
             return "";
