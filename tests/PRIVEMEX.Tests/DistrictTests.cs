@@ -22,7 +22,8 @@ public class DistrictTests
 
         Assert.Contains(districts, d => d.OfficeTypeK == OfficeType.PresVP && d.SourceName == "priveMex");
         Assert.Contains(districts, d => d.OfficeTypeK == OfficeType.County && d.DistrictValue == "Abilene" && d.SourceName == "Census");
-        Assert.Contains(districts, d => d.OfficeTypeK == OfficeType.StateSenate && d.DistrictName.StartsWith("TX State Senate District ") && d.SourceName == "Cicero");
+        Assert.Contains(districts, d => d.OfficeTypeK == OfficeType.StateSenate && d.DistrictName == $"TX State Senate District {d.DistrictValue}" && d.SourceName == "Cicero");
+        Assert.Contains(districts, d => d.OfficeTypeK == OfficeType.UsCongress && d.VotingDistrict == $"TX-{d.DistrictName.Split(' ').Last()}");
         // The cache holds one row per office type.
         Assert.Equal(districts.Select(d => d.OfficeTypeK).Distinct().Order(), cached.Select(d => d.OfficeTypeK).Order());
         Assert.Contains(cached, d => d.OfficeTypeK == OfficeType.County && d.DistrictValue == "Abilene" && d.DistrictName == "Abilene County" && d.StateK == "TX");

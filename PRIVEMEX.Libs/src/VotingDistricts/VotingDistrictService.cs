@@ -322,15 +322,12 @@ namespace PRIVEMEX.Libs.VotingDistricts
                     rtn.DistrictValue = "USA";
                     break;
 
-                case OfficeType.StateSenate:
-                case OfficeType.StateHouse:
                 case OfficeType.JudicialStatewide:
                 case OfficeType.Proposition:
                 case OfficeType.UsSenate:
-                case OfficeType.UsCongress:
                     // State-wide types are keyed by the state abbreviation, the same as the common
                     // districts. This lets the comparer collapse them with those entries.
-                    rtn.DistrictValue = district.state;        // should be, as there is one Assembly etc per state.
+                    rtn.DistrictValue = district.state;
                     break;
 
                 case OfficeType.CityCouncil:
@@ -359,6 +356,10 @@ namespace PRIVEMEX.Libs.VotingDistricts
                     rtn.DistrictValue = district.district_id;
                     break;
 
+                // Legislative districts are numbered within the state, e.g. "TX-5".
+                case OfficeType.StateSenate:
+                case OfficeType.StateHouse:
+                case OfficeType.UsCongress:
                 case OfficeType.Countywide:
                 case OfficeType.Municipal:
                 case OfficeType.Judgeship:
