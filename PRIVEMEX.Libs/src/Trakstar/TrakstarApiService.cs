@@ -182,7 +182,7 @@ namespace PRIVEMEX.Libs.Trakstar
         {
             string endpoint = $"group/{groupId}/user/{userId}";
 
-            // The response body is read and discarded. An error status or no content throws.
+            // The response body is discarded. An error status or no content throws.
             await DeleteAsync<string>(endpoint);
         }
 
@@ -354,14 +354,7 @@ namespace PRIVEMEX.Libs.Trakstar
                 httpResponse = await httpClient.PostAsync(baseUrl + endpoint, null);
             }
 
-            // The body is not read on success, but an error status throws as in the other calls.
-            if (!httpResponse.IsSuccessStatusCode)
-            {
-                throw new HttpResponseException(await httpResponse.Content.ReadAsStringAsync())
-                {
-                    ResponseCode = (int)httpResponse.StatusCode,
-                };
-            }
+            await ThrowOnErrorStatusAsync(httpResponse);
         }
 
         private async Task<T?> PostAsync<T>(string endpoint, object? body)
@@ -410,15 +403,7 @@ namespace PRIVEMEX.Libs.Trakstar
 
             if (httpResponse.Content != null)
             {
-                var httpResponseBody = await httpResponse.Content.ReadAsStringAsync();
-
-                if (!httpResponse.IsSuccessStatusCode)
-                {
-                    throw new HttpResponseException(httpResponseBody)
-                    {
-                        ResponseCode = (int)httpResponse.StatusCode,
-                    };
-                }
+                await ThrowOnErrorStatusAsync(httpResponse);
             }
             else
             {
@@ -443,6 +428,21 @@ namespace PRIVEMEX.Libs.Trakstar
 
             // Every request authenticates with the static key in this custom header.
             headers.Add("x-mindflash-apikey", apiKey);
+        }
+
+        /// <summary>
+        /// For calls whose reply body is not used: any status other than 2xx throws, with the error
+        /// body as the exception message.
+        /// </summary>
+        private static async Task ThrowOnErrorStatusAsync(HttpResponseMessage httpResponse)
+        {
+            if (!httpResponse.IsSuccessStatusCode)
+            {
+                throw new HttpResponseException(await httpResponse.Content.ReadAsStringAsync())
+                {
+                    ResponseCode = (int)httpResponse.StatusCode,
+                };
+            }
         }
 
         /// <summary>
